@@ -1,0 +1,8 @@
+namespace IxlaVel.Gaming.Engine.Map
+{
+    public struct CountryInfo
+    {
+        public string CountryName;
+        public string CountryCode;
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Sets the screen sleep timeout once when the scene starts. Update does nothing.
+/// </summary>
+public class ScreenTime : MonoBehaviour {
+
+		// Use this for initialization
+		void Start () {
+
+			Screen.sleepTimeout = 0;
+		}
+	
+		// Update is called once per frame
+		void Update () {
+	
+		}
+	}

@@ -1,0 +1,6 @@
+using IxlaVel.Gaming.Engine;
+using UnityEngine;
+
+public class SocialShare : _SocialShare
+{
+}

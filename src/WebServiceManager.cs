@@ -1,0 +1,6 @@
+using UnityEngine;
+using IxlaVel.Gaming.Engine.GoKart;
+
+public class WebServiceManager : _WebServiceManagerBase
+{
+}
