@@ -80,9 +80,9 @@ namespace IxlaVel.Gaming.Engine
 			{
 				if (MLLoginTitle)
 				{
-					MLLoginTitle.text = _PGS.MLGameAanxLoginTitle.Message;
-					MLLoginTitle.font = _PGS.MLGameAanxLoginTitle.LanguageFont;
-					MLLoginTitle.renderer.material = _PGS.MLGameAanxLoginTitle.FontMaterial;
+					MLLoginTitle.text = _PGS.MLDorvaTorLoginTitle.Message;
+					MLLoginTitle.font = _PGS.MLDorvaTorLoginTitle.LanguageFont;
+					MLLoginTitle.renderer.material = _PGS.MLDorvaTorLoginTitle.FontMaterial;
 				}
 				if (MLEMailLIHeading)
 				{
