@@ -55,6 +55,7 @@ namespace IxlaVel.Gaming.Engine
 		public static void SetMusicVolume (float volume01)
 		{
 			volume = volume01 / 100;
+			isVolumeChange = true;
 		}
 		
 		public static void ChangeBGSound ()

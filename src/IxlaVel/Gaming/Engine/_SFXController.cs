@@ -16,6 +16,7 @@ namespace IxlaVel.Gaming.Engine
 		void Start ()
 		{
 			sfxs = SFXSounds;
+			NotificationCentre.AddObserver (this, "AudioPlaySFX"); // buttons with IsSound post their clip number
 		}
 		
 		void Update ()
