@@ -1,0 +1,152 @@
+using System.Collections.Generic;
+using IxlaVel.Gaming.Engine;
+using UnityEngine;
+using Xunit;
+
+public class SocialTests
+{
+	/// <summary>Records the button notifications the share menu posts.</summary>
+	public class ButtonsWatcher : MonoBehaviour
+	{
+		public string Last;
+		void DisableButtons () { Last = "Disable"; }
+		void EnableButtons () { Last = "Enable"; }
+	}
+
+	static ButtonsWatcher watcher;
+	static Camera shareCam;
+
+	/// <summary>
+	/// The share menu as a scene holds it: a camera tagged Sharecam and, below the screen, the
+	/// menu with one collider per button tagged by its action.
+	/// </summary>
+	static SocialShare ShareMenu (string name)
+	{
+		GameObject camera = new GameObject ("ShareCamera");
+		camera.tag = "Sharecam";
+		camera.transform.position = new Vector3 (0f, 0f, -10f);
+		shareCam = camera.AddComponent<Camera> ();
+		shareCam.orthographic = true;
+		GameObject menu = new GameObject ("ShareMenu");
+		menu.transform.position = new Vector3 (0f, -150f, 0f);
+		string[] tags = { "Facebook", "Twitter", "Mail", "Back" };
+		for (int i = 0; i < tags.Length; i++) {
+			GameObject button = new GameObject ("btn" + tags [i]);
+			button.tag = tags [i];
+			button.AddComponent<BoxCollider> ();
+			button.transform.parent = menu.transform;
+			button.transform.localPosition = new Vector3 (2f * i - 3f, 0f, 0f);
+		}
+		SocialShare share = new GameObject (name).AddComponent<SocialShare> ();
+		share.ShareObject = menu;
+		share.FBTint = new GameObject ("FBTint");
+		share.TweetTint = new GameObject ("TweetTint");
+		share.FBBut = new GameObject ("FBBut").AddComponent<BoxCollider> ();
+		share.TweetBut = new GameObject ("TweetBut").AddComponent<BoxCollider> ();
+		watcher = new GameObject ("Buttons").AddComponent<ButtonsWatcher> ();
+		NotificationCentre.AddObserver (watcher, "DisableButtons");
+		NotificationCentre.AddObserver (watcher, "EnableButtons");
+		GameEngine.CurrentLayer = "Base";
+		Host.Frame ();
+		return share;
+	}
+
+	static SocialShare Open (bool online)
+	{
+		Host.Reset ();
+		PluginCallbacks.Reset ();
+		Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
+		SocialShare share = ShareMenu ("INICShare");
+		share.Share ("Beat my lap", "http://127.0.0.1/karts");
+		Host.Run (1.1f);
+		return share;
+	}
+
+	static void Tap (string tag)
+	{
+		Host.Tap (shareCam.WorldToScreenPoint (GameObject.FindWithTag (tag).transform.position));
+		Host.Run (0.2f);
+	}
+
+	[Fact]
+	public void ShareMenuSlidesInPostsToEachServiceAndGoesBack ()
+	{
+		SocialShare share = Open (true);
+		Assert.Equal ("Social", GameEngine.CurrentLayer);
+		Assert.Equal (0f, Time.timeScale);
+		Assert.Equal ("Disable", watcher.Last);
+		Assert.Equal (0f, share.ShareObject.transform.position.y, 3);
+
+		FacebookAndroid.OpenSessionForTest (new Dictionary<string, object> ());
+		FacebookAndroid.loginWithReadPermissions (new[] { "email" });
+		Tap ("Facebook");
+		Assert.Equal ("Beat my lap", FacebookAndroid.LastShareDialog ["caption"]);
+		Assert.Equal ("http://127.0.0.1/karts", FacebookAndroid.LastShareDialog ["link"]);
+		Assert.Equal ("Message successfully posted", EtceteraAndroid.LastAlert.Message);
+
+		EtceteraAndroidManager.PressAlertButton ("OK");
+		TwitterAndroid.SignInForTest ("ada");
+		Tap ("Twitter");
+		Assert.Equal ("Beat my lap, http://127.0.0.1/karts", TwitterAndroid.LastTweet);
+		Assert.True (EtceteraAndroid.IsAlertShowing);
+
+		Tap ("Mail");
+		Assert.Equal ("Beat my lap<br/>url : http://127.0.0.1/karts", EtceteraAndroid.LastEmail.Body);
+
+		Tap ("Back");
+		Host.Run (0.2f);
+		Assert.Equal ("Base", GameEngine.CurrentLayer);
+		Assert.Equal (1f, Time.timeScale);
+		Assert.Equal ("Enable", watcher.Last);
+		Assert.Equal (-150f, share.ShareObject.transform.localPosition.y, 3);
+	}
+
+	[Fact]
+	public void OfflineEveryActionShowsNoConnection ()
+	{
+		Open (false);
+		TwitterAndroid.SignInForTest ("ada");
+		foreach (string tag in new[] { "Facebook", "Twitter", "Mail" }) {
+			Tap (tag);
+			Assert.Equal ("Internet connection not available", EtceteraAndroid.LastAlert.Message);
+			EtceteraAndroidManager.PressAlertButton ("OK");
+		}
+		Assert.Null (FacebookAndroid.LastShareDialog);
+		Assert.Null (TwitterAndroid.LastTweet);
+		Assert.Null (EtceteraAndroid.LastEmail);
+	}
+
+	[Fact]
+	public void ResultsCountOnlyForAPostThisMenuStarted ()
+	{
+		Open (true);
+		// Not signed in: the dialog completes unposted, and the post is over.
+		Tap ("Facebook");
+		Assert.Null (EtceteraAndroid.LastAlert);
+
+		// Another part of the game's dialog or sign-in reaches the menu's handlers.
+		FacebookAndroid.OpenSessionForTest (new Dictionary<string, object> ());
+		FacebookAndroid.loginWithReadPermissions (new[] { "email" });
+		FacebookAndroid.showFacebookShareDialog (new Dictionary<string, object> ());
+		TwitterAndroid.SignInForTest ("ada");
+		TwitterAndroid.showLoginDialog ();
+		Host.Run (0.2f);
+		Assert.Null (EtceteraAndroid.LastAlert);
+		Assert.Null (TwitterAndroid.LastTweet);
+	}
+
+	[Fact]
+	public void PromotionSharesTheStorePageThroughSYNONORShare ()
+	{
+		// Booted offline: online, the boot asks outside hosts for this machine's address.
+		Game.Boot (Game.NewDataFolder ());
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		ShareMenu ("SYNONORShare");
+		NotificationCentre.PostNotification (new Notification (null, "OpenSharePop"));
+		Host.Run (1.1f);
+		Assert.Equal ("Social", GameEngine.CurrentLayer);
+		Tap ("Facebook");
+		Assert.StartsWith ("Joy of driving a go kart", (string)FacebookAndroid.LastShareDialog ["caption"]);
+		Assert.Equal (GS.Game_Url, FacebookAndroid.LastShareDialog ["link"]);
+	}
+}
