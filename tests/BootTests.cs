@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
@@ -100,6 +101,7 @@ public class BootTests
 	{
 		public object Received = "none";
 		void Ping (object data) { Received = data; }
+		IEnumerator Later (object data) { yield return null; Received = data; }
 	}
 
 	[Fact]
@@ -110,6 +112,11 @@ public class BootTests
 		NotificationCentre.AddObserver (observer, "Ping");
 		NotificationCentre.PostNotification (new Notification (observer, "Ping", 7));
 		Assert.Equal (7, observer.Received);
+		NotificationCentre.AddObserver (observer, "Later");
+		NotificationCentre.PostNotification (new Notification (observer, "Later", 9));
+		Assert.Equal (7, observer.Received);
+		Host.Frame ();
+		Assert.Equal (9, observer.Received);
 		Object.Destroy (observer.gameObject);
 		Host.Frame ();
 		NotificationCentre.PostNotification (new Notification (null, "Ping", 8));

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -22,7 +23,8 @@ namespace IxlaVel.Gaming.Engine
 		}
 
 		/// <summary>
-		/// Destroyed observers are dropped. A method with a parameter gets the notification's data.
+		/// Destroyed observers are dropped. A method with a parameter gets the notification's data, and
+		/// one that returns an IEnumerator runs as a coroutine.
 		/// </summary>
 		public static void PostNotification (Notification notification)
 		{
@@ -34,7 +36,10 @@ namespace IxlaVel.Gaming.Engine
 			foreach (Component observer in list.ToArray ()) {
 				MethodInfo method = FindMethod (observer.GetType (), notification.FunctionName);
 				if (method != null) {
-					method.Invoke (observer, method.GetParameters ().Length == 0 ? null : new object[] { notification.Data });
+					object result = method.Invoke (observer, method.GetParameters ().Length == 0 ? null : new object[] { notification.Data });
+					if (result is IEnumerator) {
+						((MonoBehaviour)observer).StartCoroutine ((IEnumerator)result);
+					}
 				}
 			}
 		}
