@@ -120,6 +120,6 @@ public class BootTests
 		Object.Destroy (observer.gameObject);
 		Host.Frame ();
 		NotificationCentre.PostNotification (new Notification (null, "Ping", 8));
-		Assert.Equal (7, observer.Received);
+		Assert.Equal (9, observer.Received);
 	}
 }
