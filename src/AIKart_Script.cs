@@ -359,8 +359,8 @@ public class AIKart_Script : MonoBehaviour
 			rayStart = tRayCastLeft.position;
 			rayStart2 = tRayCastRight.position;
 			
-			Debug.DrawRay(rayStart,transform.forward * fHitDistance, Color.red);
-			Debug.DrawRay(rayStart2, transform.forward * fHitDistance, Color.red);
+			UnityEngine.Debug.DrawRay(rayStart,transform.forward * fHitDistance, Color.red);
+			UnityEngine.Debug.DrawRay(rayStart2, transform.forward * fHitDistance, Color.red);
 			
 			// pass the ray
 			if( Physics.Raycast(rayStart, transform.forward , out hitAI , fHitDistance, maskAILayer|maskPlayerLayer)	||
