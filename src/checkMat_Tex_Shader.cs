@@ -61,13 +61,15 @@ public class checkMat_Tex_Shader: MonoBehaviour
 			
 			TempStr += strMatOut;
 			
-			// After every 51 objects the gathered text is cleared and the count restarts.
+			// After every 51 objects the gathered text is logged and cleared and the count restarts.
 			if (++j == 51)
 			{
+				Debug.Log(TempStr);
 				TempStr = string.Empty;;
 				j = 0;
 			}
 			
 		}
+		Debug.Log(TempStr);
 	}
 }

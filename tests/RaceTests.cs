@@ -1,0 +1,194 @@
+using System;
+using System.IO;
+using System.Threading;
+using IxlaVel.Gaming.Engine;
+using UnityEngine;
+using Xunit;
+using PlayMode = GS.SelectionStatus.PlayMode;
+
+public class RaceTests
+{
+	/// <summary>Opens the race scene "01_France" in that mode, on a fresh install.</summary>
+	static void Race (PlayMode mode, int totalLaps = 2)
+	{
+		Scenes.Start (Game.NewDataFolder ());
+		_PGS.CurrentProfile = new Profile ();
+		GS.selectionStatus = new GS.SelectionStatus { playMode = mode, totalLaps = totalLaps };
+		GS.lapStatus = GS.LapStatus.Racing;
+		GS.playStatus = GS.PlayPause.Play;
+		Application.LoadLevel ("01_France");
+		Host.Frame ();
+	}
+
+	/// <summary>Runs the intro and the countdown of a quick race, until the karts are released.</summary>
+	static AIKart_Script Released ()
+	{
+		Race (PlayMode.QuickRace);
+		Assert.True (Host.RunUntil (() => !GameObject.Find ("StartingScenario"), 10f));
+		return GS.goKartAI [0].script;
+	}
+
+	static GameObject Find (string name) => GameObject.Find (name);
+
+	/// <summary>The kart leaves waypoint trigger i, as the physics engine would tell it.</summary>
+	static void Pass (AIKart_Script kart, params int[] waypoints)
+	{
+		foreach (int i in waypoints) {
+			kart.SendMessage ("OnTriggerExit", Find ("WayPoints/" + i).collider);
+		}
+	}
+
+	[Fact]
+	public void ChampionshipIntroToursTheCamerasThenCountsDownAndReleasesTheKarts ()
+	{
+		Race (PlayMode.ChampionShipRound);
+		PlayerKart_Script player = Find ("Kart_Player").GetComponent<PlayerKart_Script> ();
+		Assert.Equal (new[] { 0, 4, 8 }, GS.lapCheckPoints);
+		Assert.Equal (12, GS.wp.Length);
+		Assert.Equal (3, GS.goKartAI.Length);
+		Host.Frame ();
+		Assert.True (Find ("StartingCam1").activeSelf);
+		Assert.Equal (0.8f, player.anim.time);
+		for (int cam = 2; cam <= 5; cam++) {
+			Host.Run (2f);
+			Assert.True (Find ("StartingCam" + cam).activeSelf);
+			Assert.False (Find ("StartingCam" + (cam - 1)));
+		}
+		Assert.False (Find ("Main Camera"));
+		Assert.False (player.GetComponent<AudioListener> ().enabled);
+
+		Host.Run (2f);
+		Assert.True (Find ("Main Camera"));
+		Assert.False (Find ("camGUI_Start"));
+		Assert.True (Find ("TrafficLight1") && Find ("321_Go"));
+		Assert.True (SoundController.audioSourceSignalLight1.isPlaying);
+		Assert.False (SoundController.audioSourceSignalLight2.isPlaying);
+		Assert.True (player.rigidbody.isKinematic);
+		Assert.False (GS.goKartAI [0].script.enabled);
+		Host.Run (2.2f);
+		Assert.True (SoundController.audioSourceSignalLight2.isPlaying);
+		Assert.False (GS.stopWatch.IsRunning);
+
+		Host.Run (0.8f);
+		Assert.False (Find ("StartingScenario"));
+		Assert.False (Find ("321_Go"));
+		Assert.False (Find ("TopScore"));
+		Assert.True (player.enabled && !player.rigidbody.isKinematic && player.audio.isPlaying);
+		Assert.All (GS.goKartAI, ai => Assert.True (ai.script.enabled && !ai.script.rigidbody.isKinematic));
+		Assert.True (GS.stopWatch.IsRunning);
+		Assert.True (Find ("HUD/LapTitle") && Find ("HUD/PlayPause") && Find ("CamSwitch"));
+		Assert.True (PlayerKart_Script.camGUI.enabled);
+	}
+
+	[Fact]
+	public void ATapSkipsTheTourAndOtherModesShowOnlyTheLastCamera ()
+	{
+		Race (PlayMode.ChampionShipRound);
+		Host.Run (3f);
+		Host.Tap (new Vector2 (500, 400));
+		Assert.True (Find ("Main Camera"));
+		Assert.False (Find ("StartingCam2"));
+		Assert.True (SoundController.audioSourceSignalLight1.isPlaying);
+
+		Race (PlayMode.QualifyRound);
+		Host.Frame ();
+		Assert.True (Find ("StartingCam5"));
+		Assert.False (Find ("StartingCam1"));
+		Assert.True (Host.RunUntil (() => Find ("Main Camera"), 4.1f));
+		Assert.True (Host.RunUntil (() => !Find ("StartingScenario"), 3f));
+		Assert.True (Find ("Kart_Player").GetComponent<PlayerKart_Script> ().enabled);
+		Assert.True (Find ("HUD/QualifyTime"));
+		Assert.False (Find ("HUD/LapTitle"));
+		Assert.All (GS.goKartAI, ai => Assert.False (ai.script.enabled));
+	}
+
+	[Fact]
+	public void AIKartSteersFourWaypointsAheadAndTurnsItsLightInLightTriggers ()
+	{
+		AIKart_Script ai = Released ();
+		Pass (ai, 0);
+		Assert.Equal (1, ai.currentWaypoint);
+		Assert.Equal (5, ai.currentWaypointWithOffset);
+		Host.Frame ();
+		// Waypoint 5 is ahead on the right of the grid.
+		Assert.True (ai.FrontLeftWheel.steerAngle > 5f && ai.FrontRightWheel.steerAngle == ai.FrontLeftWheel.steerAngle);
+		Assert.True (ai.anim.time > 0.7f);
+
+		Collider lightTrigger = Find ("LightTrigger").collider;
+		ai.SendMessage ("OnTriggerStay", lightTrigger);
+		Assert.False (ai.lightKart.enabled);
+		ai.SendMessage ("OnTriggerExit", lightTrigger);
+		Assert.True (ai.lightKart.enabled);
+	}
+
+	[Fact]
+	public void LapsCountOnlyThroughTheCheckpointsInOrderKeepTheBestTimeAndEndTheRace ()
+	{
+		AIKart_Script ai = Released ();
+		GS.selectionStatus.totalLaps = 3;
+		Pass (ai, 0);
+		Assert.Equal (1, ai.lap.currentLap);
+		// A shortcut past checkpoints 4 and 8 does not count.
+		Pass (ai, 1, 9, 10, 11, 0);
+		Assert.Equal (1, ai.lap.currentLap);
+		Assert.Equal (0, ai.bestTime);
+
+		Thread.Sleep (150);
+		Pass (ai, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 0);
+		Assert.Equal (2, ai.lap.currentLap);
+		double firstLap = ai.bestTime;
+		Assert.True (firstLap >= 150);
+		Pass (ai, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 0);
+		double fastLap = ai.bestTime;
+		Assert.True (fastLap < firstLap);
+		Thread.Sleep (150);
+		Pass (ai, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11);
+		Assert.False (ai.blnLapsFinished);
+		Pass (ai, 0);
+		Assert.Equal (fastLap, ai.bestTime);
+		Assert.True (ai.blnLapsFinished);
+
+		// It blinks for four seconds, then goes.
+		Renderer shell = ai.transform.FindChild ("Shell").renderer;
+		Assert.True (Host.RunUntil (() => !shell.enabled, 1f));
+		Host.Run (3.9f);
+		Assert.True (ai.gameObject.activeSelf);
+		Host.Run (0.2f);
+		Assert.False (ai.gameObject.activeSelf);
+		Assert.True (shell.enabled);
+		Assert.True (GS.goKartAI [1].script.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void AIKartShiftsToTheGearThatKeepsTheEngineInItsRange ()
+	{
+		AIKart_Script ai = Released ();
+		ai.BackLeftWheel.rpm = ai.BackRightWheel.rpm = 1500f;
+		Host.Frame ();
+		Assert.Equal (2, ai.CurrentGear);
+		ai.BackLeftWheel.rpm = ai.BackRightWheel.rpm = 400f;
+		Host.Frame ();
+		Assert.Equal (1, ai.CurrentGear);
+		// No gear brings 50 rpm over the minimum: the gear stays.
+		ai.BackLeftWheel.rpm = ai.BackRightWheel.rpm = 50f;
+		Host.Frame ();
+		Assert.Equal (1, ai.CurrentGear);
+		Assert.Equal (60f / AIKart_Script.GearRatio [1], ai.BackLeftWheel.motorTorque, 3);
+	}
+
+	[Fact]
+	public void AIKartThatPassesNoWaypointForFiveSecondsIsPutBackOnItsWaypoint ()
+	{
+		AIKart_Script ai = Released ();
+		Pass (ai, 0);
+		ai.transform.position = new Vector3 (500, 0, 500);
+		Host.Run (4.8f);
+		Assert.Equal (new Vector3 (500, 0, 500), ai.transform.position);
+		Assert.True (Host.RunUntil (() => ai.transform.position == GS.wp [1].waypoint, 0.5f));
+		Assert.True (ai.transform.forward == GS.wp [1].direction);
+		Assert.True (ai.rigidbody.isKinematic);
+		Host.Frame ();
+		Host.Frame ();
+		Assert.False (ai.rigidbody.isKinematic);
+	}
+}
