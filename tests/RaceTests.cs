@@ -191,4 +191,124 @@ public class RaceTests
 		Host.Frame ();
 		Assert.False (ai.rigidbody.isKinematic);
 	}
+
+	[Fact]
+	public void RaceSoundsTakeATrackNotYetPlayedAndTheSavedSettings ()
+	{
+		Race (PlayMode.QuickRace);
+		_PGS.CurrentProfile.UsedAudio.AddRange (new[] { 0, 2, 3 });
+		Host.Frame ();
+		AudioSource music = SoundController.audioSourceBg;
+		Assert.Same (Find ("Sounds").GetComponent<SoundController> ().goBgSound [1], music.clip);
+		Assert.True (music.isPlaying && music.loop);
+		_PGS.CurrentProfile = new Profile ();
+		Assert.True (_PGS.LoadPlayerPrefabs ());
+		Assert.Equal (new[] { 0, 2, 3, 1 }, _PGS.CurrentProfile.UsedAudio);
+		// First run: the defaults are written.
+		Assert.True (PlayerPrefs.HasKey ("MusicValue"));
+
+		// All four tracks used: the list starts over. Sound effects off, music at 0.3 saved.
+		GS.selectionStatus.blnSounds = false;
+		GS.selectionStatus.musicValue = 0.3f;
+		GS.selectionStatus.soundValue = 0.6f;
+		GS.SetPlayerPrefsData ();
+		GS.selectionStatus = new GS.SelectionStatus ();
+		Application.LoadLevel ("01_France");
+		Host.Frame ();
+		Host.Frame ();
+		music = SoundController.audioSourceBg;
+		Assert.Single (_PGS.CurrentProfile.UsedAudio);
+		Assert.False (music.mute);
+		Assert.Equal (0.3f, music.volume);
+		Assert.True (SoundController.audioSourceSkid.mute && SoundController.audioSourceClick.mute);
+		Assert.Equal (0.6f, SoundController.audioSourceSkid.volume);
+		Assert.True (Find ("Static_Sound/Audience1").audio.mute);
+	}
+
+	[Fact]
+	public void PauseStopsTheRaceSoundsAndResumeRestartsThemButTheCountdown ()
+	{
+		Released ();
+		AudioSource music = SoundController.audioSourceBg, audience = Find ("Static_Sound/Audience1").audio;
+		AudioSource kart = Find ("Kart_Player").audio, collide = SoundController.audioSourceCollideWithAIKart;
+		audience.Play ();
+		collide.Play ();
+		SoundController.allSoundStop ();
+		Assert.False (music.isPlaying || audience.isPlaying || kart.isPlaying || collide.isPlaying);
+		SoundController.allSoundPlay ();
+		Assert.True (music.isPlaying && audience.isPlaying);
+		Assert.False (SoundController.audioSourceSignalLight1.isPlaying || SoundController.audioSourceSignalLight2.isPlaying);
+
+		// With sound effects off, neither touches anything.
+		GS.selectionStatus.blnSounds = false;
+		SoundController.allSoundStop ();
+		Assert.True (music.isPlaying);
+	}
+
+	[Fact]
+	public void ChaseCameraAndMapMarkerFollowThePlayer ()
+	{
+		Released ();
+		GameObject player = Find ("Kart_Player");
+		Camera camera = Find ("Main Camera").camera;
+		Assert.Equal (5f, camera.layerCullDistances [13]);
+		Assert.Equal (0f, camera.layerCullDistances [12]);
+		player.rigidbody.velocity = new Vector3 (0, 0, 100);
+		player.transform.position = new Vector3 (5, 0, 20);
+		Host.Frame ();
+		Assert.Equal (90f, camera.fieldOfView, 3);
+		Assert.True (camera.transform.position == new Vector3 (5, 0.08f, 19.8f));
+		Assert.True (Find ("MapMarker").transform.position == player.transform.position);
+		player.rigidbody.velocity = Vector3.zero;
+		Host.Frame ();
+		Assert.Equal (72f, camera.fieldOfView, 3);
+
+		UnityEngine.Object.Destroy (player);
+		Host.Frame ();
+		Host.Frame ();
+		Assert.False (Find ("MapMarker"));
+	}
+
+	[Fact]
+	public void SceneEffectsRunOnTheirFirstFrames ()
+	{
+		Race (PlayMode.QuickRace);
+		StringWriter log = new StringWriter ();
+		TextWriter stdout = Console.Out;
+		Console.SetOut (log);
+		try {
+			Host.Frame ();
+		} finally {
+			Console.SetOut (stdout);
+		}
+		// checkMat_Tex_Shader lists each object's materials once.
+		Assert.Contains ("\nShell,<Material>,Kart,<Shader>,Diffuse,<TextureMain>,-", log.ToString ());
+		Assert.Contains ("\nKart_Player,<Material>,-,<Shader>,-,<TextureMain>,-", log.ToString ());
+
+		// MeshMerger: the body's parts become one skinned mesh, a bone per part.
+		GameObject body = Find ("Kart_Player/Body");
+		SkinnedMeshRenderer skin = body.GetComponent<SkinnedMeshRenderer> ();
+		Assert.Equal (new[] { 0, 1, 2, 3, 4, 5 }, skin.sharedMesh.triangles);
+		Assert.Equal (new[] { 0, 0, 0, 1, 1, 1 }, Array.ConvertAll (skin.sharedMesh.boneWeights, w => w.boneIndex0));
+		Assert.Equal (new[] { "Part0", "Part1" }, Array.ConvertAll (skin.bones, t => t.name));
+		Assert.Equal ("Kart", skin.sharedMaterial.name);
+		Assert.False (skin.bones [0].gameObject.activeSelf);
+
+		// NosEffect: the flame pulses between its two scales and spins; it hides when switched off.
+		Transform nos = Find ("Kart_AI1/Nos").transform;
+		float first = nos.localScale.x;
+		Host.Frame ();
+		Assert.Equal (1.7f, Math.Max (first, nos.localScale.x), 3);
+		Assert.InRange (Math.Min (first, nos.localScale.x), 1.1f, 1.5f);
+		Assert.True (nos.rotation != Quaternion.identity);
+		nos.gameObject.SetActive (false);
+		Assert.False (nos.renderer.enabled);
+		nos.gameObject.SetActive (true);
+		Assert.True (nos.renderer.enabled);
+		Assert.Equal (1.3f, nos.localScale.y);
+
+		// PatrolPoint keeps where it woke.
+		Find ("PatrolPoint").transform.position = Vector3.zero;
+		Assert.True (Find ("PatrolPoint").GetComponent<PatrolPoint> ().position == new Vector3 (100, 0, 100));
+	}
 }
