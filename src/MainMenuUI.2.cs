@@ -1,15 +1,6 @@
 using UnityEngine;
 using System;
-using Realtime.Messages;
-using ExitGames.Client.Photon;
 using IxlaVel.Gaming.Engine;
-using IxlaVel.Gaming.Serializable;
-using P31RestKit;
-using P31RestKit.Service;
-using P31RestKit.Service.Response;
-using jsonserviceparser;
-using GooglePurchasing;
-using GoogleAnalyticsV3;
 
 public partial class MainMenuUI : MonoBehaviour
 {

@@ -5,7 +5,6 @@ using IxlaVel.Gaming.Engine;
 using System.IO;
 using System;
 using Prime31;
-using GameAnalyticsSDK;
 
 public partial class MainMenuUI : MonoBehaviour {
 

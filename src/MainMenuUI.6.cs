@@ -3,9 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using IxlaVel.Gaming.Engine;
 using Prime31;
-using GK;
 using System.IO;
-using Json;
 
 public partial class MainMenuUI : MonoBehaviour
 {
