@@ -66,6 +66,9 @@ public static class Scenes
 			MainCamera ();
 			new GameObject ("VideoPlay").AddComponent<VideoPlay> ();
 			break;
+		case "MainMenu":
+			MainMenuScene.Build ();
+			break;
 		}
 	}
 
