@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using IxlaVel.Gaming.Engine;
 using System.Reflection;
 using UnityEngine;
 
@@ -68,11 +70,12 @@ public static class MainMenuScene
 		}
 		New ("txtTrackNM").AddComponent<TextMesh> ();
 		New ("MainMenu");
-		New ("_RemoveAdsBtnBuy");
 		Place (New ("BgStore").transform, 0, 0, 20f, 12f);
 		menu.tLapSelector.parent = New ("LapSelection").transform;
 		menu.tDlgBox.parent = New ("DialogBoxInApp").transform;
 		Child (menu.tDlgBox, "Box");
+		menu.tDlgBoxOkYes.parent = menu.tDlgBoxTitle.transform.parent = menu.tDlgBoxMsg.transform.parent = menu.tDlgBox;
+		RemoveAdsButton (menu.camMain);
 		menu.tmWait.text = string.Empty;
 
 		// Carousels: each item needs its selection frame, and circuits their round titles.
@@ -202,6 +205,27 @@ public static class MainMenuScene
 	{
 		t.position = new Vector3 (x, y, 10f);
 		t.localScale = new Vector3 (width, height, 1f);
+	}
+
+	/// <summary>The store's remove-ads button: its click posts "PurchaseRemoveAds".</summary>
+	static void RemoveAdsButton (Camera camMain)
+	{
+		GameObject go = New ("_RemoveAdsBtnBuy");
+		Place (go.transform, 10f, 6f, 3f, 1.5f);
+		go.SetActive (false);
+		Button button = go.AddComponent<Button> ();
+		button.camMain = camMain;
+		button.ChildObjects = new GameObject[0];
+		button.DownEvent = new List<ButtonEvents> ();
+		button.PressEvent = new List<ButtonEvents> ();
+		button.UpEvent = new List<ButtonEvents> ();
+		button.ClickCancel = new List<ButtonEvents> ();
+		button.DisableClick = new List<ButtonEvents> ();
+		button.DoubleClick = new List<ButtonEvents> ();
+		button.GotFocus = new List<ButtonEvents> ();
+		button.LostFocus = new List<ButtonEvents> ();
+		button.Click = new List<ButtonEvents> { new ButtonEvents { Function = "PurchaseRemoveAds", EventData = new ButtonEventArgs () } };
+		go.SetActive (true);
 	}
 
 	static void Knob (Transform knob, float x, float y)
