@@ -69,6 +69,9 @@ public static class Scenes
 		case "01_France":
 			Race ();
 			break;
+		case "MainMenu":
+			MainMenuScene.Build ();
+			break;
 		}
 	}
 

@@ -13,7 +13,9 @@ public class RaceTests
 	{
 		Scenes.Start (Game.NewDataFolder ());
 		_PGS.CurrentProfile = new Profile ();
-		GS.selectionStatus = new GS.SelectionStatus { playMode = mode, totalLaps = totalLaps };
+		GS.selectionStatus.SetDefaults ();
+		GS.selectionStatus.playMode = mode;
+		GS.selectionStatus.totalLaps = totalLaps;
 		GS.lapStatus = GS.LapStatus.Racing;
 		GS.playStatus = GS.PlayPause.Play;
 		Application.LoadLevel ("01_France");
@@ -212,7 +214,7 @@ public class RaceTests
 		GS.selectionStatus.musicValue = 0.3f;
 		GS.selectionStatus.soundValue = 0.6f;
 		GS.SetPlayerPrefsData ();
-		GS.selectionStatus = new GS.SelectionStatus ();
+		GS.selectionStatus.SetDefaults ();
 		Application.LoadLevel ("01_France");
 		Host.Frame ();
 		Host.Frame ();
