@@ -10,6 +10,9 @@ public static class Scenes
 	/// <summary>The first scene the player opens.</summary>
 	public const string First = "Splash";
 
+	/// <summary>The account web service the game is pointed at (WebServiceManager.BasicServiceURL).</summary>
+	public static string ServiceURL = "http://127.0.0.1:8080/api.php";
+
 	/// <summary>
 	/// Sets the engine up for a new run of the game and opens the first scene; each scene loaded
 	/// is also handed to the watcher, if any.
@@ -66,6 +69,12 @@ public static class Scenes
 			MainCamera ();
 			new GameObject ("VideoPlay").AddComponent<VideoPlay> ();
 			break;
+		case "LoginUI":
+			LoginUI ();
+			break;
+		case "MainMenu":
+			ProfilePanel ();
+			break;
 		}
 	}
 
@@ -77,5 +86,175 @@ public static class Scenes
 		go.AddComponent<AudioListener> ();
 		go.AddComponent<GUILayer> ();
 		return camera;
+	}
+
+	/// <summary>
+	/// The login scene: the service settings, the profile camera (which the keyboard shifts), the
+	/// log-in and sign-up panels with their named field and button colliders.
+	/// </summary>
+	static void LoginUI ()
+	{
+		WebServiceManager service = new GameObject ("WebServiceManager").AddComponent<WebServiceManager> ();
+		service.BasicServiceURL = ServiceURL;
+		service.ServiceKey = "APPWEBSERVICE";
+		if (UnityEngine.Object.FindObjectsOfType (typeof (SFXController)).Length == 0) {
+			GameObject sfx = new GameObject ("SFX");
+			sfx.AddComponent<AudioSource> ();
+			sfx.AddComponent<SFXController> ().SFXSounds = new[] { new AudioClip (), new AudioClip () };
+		}
+		GameObject loginObject = new GameObject ("LoginUI");
+		loginObject.SetActive (false);
+		ProfileSettings settings = loginObject.AddComponent<ProfileSettings> ();
+		// Created after the login script so that a tap reaches its buttons before the keyboard
+		// form shifts the camera in the same frame.
+		Camera cam = UICamera ("ProfileCam", 0f);
+		Material[] fontMat = { new Material (Shader.Find ("Font")), new Material (Shader.Find ("Font")) };
+		GameObject layout = new GameObject ("ScreenLayout");
+		GameObject login = Child ("LoginParent", layout.transform, 0f, 0f);
+		GameObject signUp = Child ("SignUpParent", layout.transform, 0f, 0f);
+		settings.ProfileCam = cam;
+		settings.ScreenLayout = layout;
+		settings.LoginParent = login;
+		settings.SignUpParent = signUp;
+		settings.IsCloseButton = true;
+		CreateProfile form = cam.gameObject.AddComponent<CreateProfile> ();
+		form.ProfileCam = cam;
+		form.FontMat = fontMat;
+		form.EMailIDLI = Field ("BGEMailLI", login.transform, -3f, 3f, "VALID EMAIL ID");
+		form.PasswordLI = Field ("BGPasswordLI", login.transform, -3f, 2f, "********");
+		Buttons (login.transform, -3f, 1f, "06_Log In", "05_ForgetPassword", "10_FacebookLogin", "11_RegisterLetter", "02_Note");
+		settings.CloseLogin = Button ("10_CloseButton", login.transform, 5f, 4f);
+		form.FirstNameSU = Field ("BGFName", signUp.transform, 3f, 3f, "FIRST NAME");
+		form.LastNameSU = Field ("BGLName", signUp.transform, 3f, 2f, "LAST NAME");
+		form.EMailIDSU = Field ("BGEMail", signUp.transform, 3f, 1f, "VALID EMAIL ID");
+		form.PasswordSU = Field ("BGPassword", signUp.transform, 3f, 0f, "********");
+		form.RetypePasswordSU = Field ("BGRetypePassword", signUp.transform, 3f, -1f, "********");
+		Buttons (signUp.transform, 3f, -2f, "09_Submit", "08_Back");
+		settings.CloseCreateProfile = Button ("15_CloseButton", signUp.transform, 5f, 4f);
+		loginObject.SetActive (true);
+	}
+
+	/// <summary>
+	/// The profile panel of the main menu (Settings &gt; Profile) with its own camera, the info and
+	/// edit groups, the change-profile dialog and their named colliders; the panel starts hidden.
+	/// </summary>
+	public static ProfileMainMenu ProfilePanel ()
+	{
+		Camera cam = UICamera ("ProfileCam", 0.9f);
+		GameObject profile = new GameObject ("Profile");
+		profile.transform.position = new Vector3 (0f, 0.9f, 0f);
+		GameObject panelObject = new GameObject ("ProfileMainMenu");
+		panelObject.SetActive (false);
+		ProfileMainMenu panel = panelObject.AddComponent<ProfileMainMenu> ();
+		panel.ProfileCam = cam;
+		panel.Profile = profile;
+		panel.IsCloseButton = true;
+		panel.FontMat = new[] { new Material (Shader.Find ("Font")), new Material (Shader.Find ("Font")) };
+		panel.ProfilePictureMat = new Material (Shader.Find ("Diffuse"));
+		panel.DefaultProfilePic = new Texture2D (128, 128);
+		GameObject info = Child ("GroupProfileInfo", profile.transform, 0f, 0f);
+		panel.GroupProfileInfo = info;
+		panel.TMProfileName = Text ("ProfileName", info.transform, -3f, 3f, string.Empty);
+		panel.TMProfileEmailId = Text ("ProfileEmailId", info.transform, -3f, 2f, string.Empty);
+		panel.ButtonEditProfile = Button ("04_EditProfile", info.transform, -3f, 1f);
+		panel.ButtonChangeProfile = Button ("05_ChangeProfile", info.transform, -3f, 0f);
+		panel.ButtonSignUp = Button ("06_Sign Up", info.transform, -3f, -1f);
+		panel.ButtonLogin = Button ("07_Log In", info.transform, -3f, -2f);
+		panel.PInfoCloseButton = Button ("08_CloseButton", info.transform, 5f, 4f);
+		GameObject edit = Child ("GroupEditProfileInfo", profile.transform, 0f, 0f);
+		panel.GroupEditProfileInfo = edit;
+		panel.TMFirstName = Field ("BGFName", edit.transform, 3f, 3f, string.Empty);
+		panel.TMLastName = Field ("BGLName", edit.transform, 3f, 2f, string.Empty);
+		panel.TMOldPassword = Field ("BGOPassword", edit.transform, 3f, 1f, "********");
+		panel.TMNewPassword = Field ("BGNPassword", edit.transform, 3f, 0f, "********");
+		panel.TMRetypePassword = Field ("BGRTNPassword", edit.transform, 3f, -1f, "********");
+		Buttons (edit.transform, 3f, -2f, "10_Confirm", "11_Cancel");
+		panel.PInfoEditCloseButton = Button ("12_CloseButton", edit.transform, 5f, 4f);
+		GameObject dialog = Child ("ProfileDialogBox", profile.transform, 0f, 0f);
+		panel.ProfileDialogBox = dialog;
+		panel.TMDialogBoxText = Text ("DialogBoxText", dialog.transform, 0f, 2f, string.Empty);
+		Buttons (dialog.transform, 0f, 1f, "05_Proceed", "04_Back");
+		edit.SetActiveRecursively (false);
+		panelObject.SetActive (true);
+		profile.SetActiveRecursively (false);
+		return panel;
+	}
+
+	/// <summary>
+	/// Taps the named collider where the profile camera shows it, once the view has come to rest
+	/// (the keyboard shifts the view while it is open).
+	/// </summary>
+	public static void Tap (string name)
+	{
+		Transform target = GameObject.Find (name).transform;
+		Camera cam = GameObject.Find ("ProfileCam").GetComponent<Camera> ();
+		Vector3 point = cam.WorldToScreenPoint (target.position);
+		for (int i = 0; i < 300; i++) {
+			Host.Frame ();
+			Vector3 next = cam.WorldToScreenPoint (target.position);
+			if ((next - point).magnitude < 0.5f) {
+				break;
+			}
+			point = next;
+		}
+		Host.Tap (new Vector2 (point.x, point.y));
+	}
+
+	/// <summary>Taps the named field and types the text on the keyboard it opens.</summary>
+	public static void Type (string field, string text)
+	{
+		Tap (field);
+		TouchScreenKeyboard.LastOpened.text = text;
+		Host.Frame ();
+		TouchScreenKeyboard.LastOpened.done = true;
+		Host.Frame ();
+	}
+
+	static Camera UICamera (string name, float y)
+	{
+		GameObject go = new GameObject (name);
+		go.transform.position = new Vector3 (0f, y, 0f);
+		Camera camera = go.AddComponent<Camera> ();
+		camera.orthographic = true;
+		return camera;
+	}
+
+	static GameObject Child (string name, Transform parent, float x, float y)
+	{
+		GameObject go = new GameObject (name);
+		go.transform.parent = parent;
+		go.transform.localPosition = new Vector3 (x, y, 10f);
+		return go;
+	}
+
+	static TextMesh Text (string name, Transform parent, float x, float y, string text)
+	{
+		GameObject go = Child (name, parent, x, y);
+		go.AddComponent<MeshRenderer> ();
+		TextMesh mesh = go.AddComponent<TextMesh> ();
+		mesh.text = text;
+		return mesh;
+	}
+
+	static GameObject Button (string name, Transform parent, float x, float y)
+	{
+		GameObject go = Child (name, parent, x, y);
+		go.transform.localScale = new Vector3 (2.5f, 0.8f, 1f);
+		go.AddComponent<BoxCollider> ();
+		return go;
+	}
+
+	/// <summary>Buttons one under the other.</summary>
+	static void Buttons (Transform parent, float x, float y, params string[] names)
+	{
+		foreach (string name in names) {
+			Button (name, parent, x, y--);
+		}
+	}
+
+	/// <summary>A named field collider with its text.</summary>
+	static TextMesh Field (string name, Transform parent, float x, float y, string placeholder)
+	{
+		return Text (name + "Text", Button (name, parent, x, y).transform, 0f, 0f, placeholder);
 	}
 }

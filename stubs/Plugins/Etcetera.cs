@@ -23,6 +23,8 @@ public static class EtceteraAndroid
 
     /// <summary>Last alert shown (null if none yet).</summary>
     public static Alert LastAlert { get; private set; }
+    /// <summary>Every alert shown since the last reset, oldest first.</summary>
+    public static System.Collections.Generic.List<Alert> AlertsShown { get; } = new System.Collections.Generic.List<Alert>();
     /// <summary>Whether the last alert is still showing (no button pressed yet).</summary>
     public static bool IsAlertShowing { get; internal set; }
     /// <summary>Url of the last web view opened (null if none yet).</summary>
@@ -34,7 +36,7 @@ public static class EtceteraAndroid
 
     internal static void Reset()
     {
-        LastAlert = null; IsAlertShowing = false; LastWebViewUrl = null; LastEmail = null; IsProgressDialogShowing = false;
+        LastAlert = null; AlertsShown.Clear(); IsAlertShowing = false; LastWebViewUrl = null; LastEmail = null; IsProgressDialogShowing = false;
         EtceteraAndroidManager.ClearSubscribers();
     }
 
@@ -51,6 +53,7 @@ public static class EtceteraAndroid
     static void ShowAlert(string title, string message, string[] buttons)
     {
         LastAlert = new Alert { Title = title, Message = message, Buttons = buttons };
+        AlertsShown.Add(LastAlert);
         IsAlertShowing = true;
         PluginCallbacks.Log("EtceteraAndroid", "alert " + LastAlert);
     }

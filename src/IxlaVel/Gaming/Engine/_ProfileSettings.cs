@@ -801,10 +801,10 @@ namespace IxlaVel.Gaming.Engine
 						regType = "EMail";
 						isFreshLogin = true;
 						_PGS.SavePlayerPrefabs();
-						// isSignup is cleared so the welcome alert in EnterTheGame shows for a
-						// plain login; after a sign-up it stays true and that alert is skipped.
-						isSignup = false;
+						// After a sign-up isSignup is still true here, so EnterTheGame skips the
+						// welcome alert; it is cleared afterwards so a plain login shows it.
 						EnterTheGame(data["Firstname"] + " " + data["Lastname"], data["EmailID"]);
+						isSignup = false;
 						break;
 					}
 					if (result == 201)
