@@ -33,7 +33,7 @@ public sealed class AccountService : IDisposable
 
 	/// <summary>The service address to put in WebServiceManager.BasicServiceURL.</summary>
 	public string Url { get; private set; }
-	/// <summary>Actions received, oldest first.</summary>
+	/// <summary>Actions received (and picture paths), oldest first.</summary>
 	public List<string> Requests { get; } = new List<string> ();
 	/// <summary>Mails the service would send: "verification to ADDRESS" or "password PASSWORD to ADDRESS".</summary>
 	public List<string> Mails { get; } = new List<string> ();
@@ -101,6 +101,9 @@ public sealed class AccountService : IDisposable
 			}
 			byte[] body;
 			if (context.Request.Url.AbsolutePath.EndsWith (".png", StringComparison.OrdinalIgnoreCase)) {
+				lock (accounts) {
+					Requests.Add (context.Request.Url.AbsolutePath);
+				}
 				context.Response.ContentType = "image/png";
 				body = Picture;
 			} else {
