@@ -163,12 +163,14 @@ public static class Scenes
 		panel.PInfoCloseButton = Button ("08_CloseButton", info.transform, 5f, 4f);
 		GameObject edit = Child ("GroupEditProfileInfo", profile.transform, 0f, 0f);
 		panel.GroupEditProfileInfo = edit;
-		panel.TMFirstName = Field ("BGFName", edit.transform, 3f, 3f, string.Empty);
-		panel.TMLastName = Field ("BGLName", edit.transform, 3f, 2f, string.Empty);
-		panel.TMOldPassword = Field ("BGOPassword", edit.transform, 3f, 1f, "********");
-		panel.TMNewPassword = Field ("BGNPassword", edit.transform, 3f, 0f, "********");
-		panel.TMRetypePassword = Field ("BGRTNPassword", edit.transform, 3f, -1f, "********");
-		Buttons (edit.transform, 3f, -2f, "10_Confirm", "11_Cancel");
+		// The buttons sit above the fields: a field's keyboard lowers the camera before the
+		// finger is lifted, and the lift counts as a tap on what is then under it.
+		Buttons (edit.transform, 3f, 3f, "10_Confirm", "11_Cancel");
+		panel.TMFirstName = Field ("BGFName", edit.transform, 3f, 1f, string.Empty);
+		panel.TMLastName = Field ("BGLName", edit.transform, 3f, 0f, string.Empty);
+		panel.TMOldPassword = Field ("BGOPassword", edit.transform, 3f, -1f, "********");
+		panel.TMNewPassword = Field ("BGNPassword", edit.transform, 3f, -2f, "********");
+		panel.TMRetypePassword = Field ("BGRTNPassword", edit.transform, 3f, -3f, "********");
 		panel.PInfoEditCloseButton = Button ("12_CloseButton", edit.transform, 5f, 4f);
 		GameObject dialog = Child ("ProfileDialogBox", profile.transform, 0f, 0f);
 		panel.ProfileDialogBox = dialog;

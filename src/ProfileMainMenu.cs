@@ -591,6 +591,7 @@ public class ProfileMainMenu : MonoBehaviour
 							{
 								if (!_ProfileSettings.RGXPassword.IsMatch(NewPassword))
 								{
+									ss = false;
 									message = MultilingualManager.GetRegionalText("216", _PGS.Language).Message;
 								}
 								else if (GameEngine.IsInternetConnection())
