@@ -295,25 +295,19 @@ public class LoginTests
 	}
 
 	[Theory]
-	[InlineData ("ada@example.com", true)]
-	[InlineData ("ada.l-ove_lace@example.co.uk", true)]
-	[InlineData ("ada@example.c", false)]
-	[InlineData ("ada@example.info", false)]
-	[InlineData ("ada@@example.com", false)]
-	[InlineData ("ada example@example.com", false)]
-	public void EMailPattern (string email, bool valid)
+	[InlineData ("ada@example.com", true, "")]
+	[InlineData ("ada.l-ove_lace@example.co.uk", true, "")]
+	[InlineData ("ada@example.c", false, "")]
+	[InlineData ("ada@example.info", false, "")]
+	[InlineData ("ada@@example.com", false, "")]
+	[InlineData ("ada example@example.com", false, "")]
+	[InlineData ("", true, "kart9")]
+	[InlineData ("", true, "k@rt!99-kart!99")]
+	[InlineData ("", false, "kart")]
+	[InlineData ("", false, "kart99kart99kart")]
+	[InlineData ("", false, "kart 99")]
+	public void EMailAndPasswordPatterns (string email, bool valid, string password)
 	{
-		Assert.Equal (valid, _ProfileSettings.RGXEMail.IsMatch (email));
-	}
-
-	[Theory]
-	[InlineData ("kart9", true)]
-	[InlineData ("k@rt!99-kart!99", true)]
-	[InlineData ("kart", false)]
-	[InlineData ("kart99kart99kart", false)]
-	[InlineData ("kart 99", false)]
-	public void PasswordPattern (string password, bool valid)
-	{
-		Assert.Equal (valid, _ProfileSettings.RGXPassword.IsMatch (password));
+		Assert.Equal (valid, email.Length > 0 ? _ProfileSettings.RGXEMail.IsMatch (email) : _ProfileSettings.RGXPassword.IsMatch (password));
 	}
 }
