@@ -24,7 +24,12 @@ public static class Game
 	/// </summary>
 	public static List<string> Boot (string dataPath, bool online = false)
 	{
+		// A new start of the game: the scripts' static state as at launch.
 		_PGS.CurrentProfile = new Profile ();
+		_PGS.IsLoadGame = _PGS.IsProfileChangeCall = _PGS.IsLoginForScreen = _PGS.IsFBLoaded = false;
+		_PGS.IsUIAccess = true;
+		CreateProfile.FirstName = CreateProfile.LastName = CreateProfile.EMailID = CreateProfile.Password = CreateProfile.RetypePassword = string.Empty;
+		ProfileMainMenu.FirstName = ProfileMainMenu.LastName = ProfileMainMenu.OldPassword = ProfileMainMenu.NewPassword = ProfileMainMenu.RetypePassword = string.Empty;
 		List<string> scenes = new List<string> ();
 		Scenes.Start (dataPath, online, scenes.Add);
 		Assert.True (Host.RunUntil (() => Application.loadedLevelName == "LoginUI", 60f));
