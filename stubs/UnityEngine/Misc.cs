@@ -62,12 +62,13 @@ namespace UnityEngine
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 
-    /// Kept in persistentDataPath/PlayerPrefs.txt; loaded on first use after the path changes, written on each change.
+    /// Kept in persistentDataPath/shared_prefs/PlayerPrefs.txt (a folder of its own, as on the device, so the game's
+    /// clean-up of its data files leaves it alone); loaded on first use after the path changes, written on each change.
     public static class PlayerPrefs
     {
         static Dictionary<string, string> values;
         static string loadedFrom;
-        const string FileName = "PlayerPrefs.txt";
+        const string FileName = "shared_prefs/PlayerPrefs.txt";
 
         static Dictionary<string, string> Values
         {
@@ -113,7 +114,9 @@ namespace UnityEngine
         {
             var sb = new StringBuilder();
             foreach (var kv in Values) sb.Append(Escape(kv.Key)).Append('\t').Append(Escape(kv.Value)).Append('\n');
-            File.WriteAllText(Path.Combine(Application.persistentDataPath, FileName), sb.ToString());
+            string file = Path.Combine(Application.persistentDataPath, FileName);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, sb.ToString());
         }
     }
 
