@@ -17,12 +17,13 @@ public static class Scenes
 	/// Sets the engine up for a new run of the game and opens the first scene; each scene loaded
 	/// is also handed to the watcher, if any.
 	/// </summary>
-	public static void Start (string dataPath, bool online = false, Action<string> watcher = null)
+	public static void Start (string dataPath, Action<string> watcher = null)
 	{
 		Host.Reset ();
 		PluginCallbacks.Reset ();
 		Application.persistentDataPath = dataPath;
-		Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
+		// Offline: online, the boot asks fixed internet hosts for this machine's address and country.
+		Application.internetReachability = NetworkReachability.NotReachable;
 		Screen.SetResolution (1024, 768, true);
 		Application.levelNames = new[] { "Splash", "Init", "VideoPlay", "LoginUI", "MainMenu" };
 		Host.SceneLoader = name => {

@@ -22,7 +22,7 @@ public static class Game
 	/// <summary>
 	/// Boots from the splash scene until the login scene is asked for; returns the scenes loaded.
 	/// </summary>
-	public static List<string> Boot (string dataPath, bool online = false)
+	public static List<string> Boot (string dataPath)
 	{
 		// A new start of the game: the scripts' static state as at launch.
 		_PGS.CurrentProfile = new Profile ();
@@ -31,7 +31,7 @@ public static class Game
 		CreateProfile.FirstName = CreateProfile.LastName = CreateProfile.EMailID = CreateProfile.Password = CreateProfile.RetypePassword = string.Empty;
 		ProfileMainMenu.FirstName = ProfileMainMenu.LastName = ProfileMainMenu.OldPassword = ProfileMainMenu.NewPassword = ProfileMainMenu.RetypePassword = string.Empty;
 		List<string> scenes = new List<string> ();
-		Scenes.Start (dataPath, online, scenes.Add);
+		Scenes.Start (dataPath, scenes.Add);
 		Assert.True (Host.RunUntil (() => Application.loadedLevelName == "LoginUI", 60f));
 		return scenes;
 	}

@@ -248,7 +248,8 @@ public class LoginTests
 		Assert.Equal (new[] { Login.Text ("306") }, Login.Alerts ());
 		Assert.True (_PGS.IsUIAccess);
 
-		Dictionary<string, object> picture = new Dictionary<string, object> { { "data", new Dictionary<string, object> { { "url", "http://127.0.0.1/me.png" } } } };
+		string photo = service.Url.Replace ("api.php", "me.png");
+		Dictionary<string, object> picture = new Dictionary<string, object> { { "data", new Dictionary<string, object> { { "url", photo } } } };
 		FacebookAndroid.OpenSessionForTest (new Dictionary<string, object> { { "id", "42" }, { "first_name", "Ada" }, { "last_name", "Lovelace" },
 			{ "email", "ada@example.com" }, { "picture", picture } });
 		Scenes.Tap ("10_FacebookLogin");
@@ -256,7 +257,7 @@ public class LoginTests
 		Assert.Equal ("MainMenu", Application.loadedLevelName);
 		Assert.Equal (Login.Text ("106"), Login.Alerts () [1]);
 		Assert.Equal ("Facebook", service.Find ("ada@example.com").ProfileType);
-		Assert.Equal ("http://127.0.0.1/me.png", _PGS.CurrentProfile.PhotoUrl);
+		Assert.Equal (photo, _PGS.CurrentProfile.PhotoUrl);
 		Assert.Equal ("Facebook", _PGS.CurrentProfile.RegType);
 		Assert.Equal ("Login", _PGS.CurrentProfile.Status);
 		Assert.Equal ("Ada Lovelace", GS.UserInfo.displayName);
