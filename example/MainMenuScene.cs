@@ -224,7 +224,7 @@ public static class MainMenuScene
 		button.DoubleClick = new List<ButtonEvents> ();
 		button.GotFocus = new List<ButtonEvents> ();
 		button.LostFocus = new List<ButtonEvents> ();
-		button.Click = new List<ButtonEvents> { new ButtonEvents { Function = "PurchaseRemoveAds", EventData = new ButtonEventArgs () } };
+		button.Click = new List<ButtonEvents> { new ButtonEvents { Function = "PurchaseRemoveAds", EventData = new ButtonEventArgs (), IsSound = true, SFXClipNo = 0 } };
 		go.SetActive (true);
 	}
 

@@ -77,6 +77,7 @@ public static class Scenes
 			Race ();
 			break;
 		case "MainMenu":
+			SoundEffects ();
 			MainMenuScene.Build ();
 			ProfilePanel ();
 			break;
@@ -229,6 +230,16 @@ public static class Scenes
 		return go;
 	}
 
+	/// <summary>The menus' sound effects player (clicks, touches), unless one is there.</summary>
+	static void SoundEffects ()
+	{
+		if (UnityEngine.Object.FindObjectsOfType (typeof (SFXController)).Length == 0) {
+			GameObject sfx = new GameObject ("SFX");
+			sfx.AddComponent<AudioSource> ();
+			sfx.AddComponent<SFXController> ().SFXSounds = new[] { new AudioClip (), new AudioClip () };
+		}
+	}
+
 	/// <summary>
 	/// The login scene: the service settings, the profile camera (which the keyboard shifts), the
 	/// log-in and sign-up panels with their named field and button colliders.
@@ -238,11 +249,7 @@ public static class Scenes
 		WebServiceManager service = new GameObject ("WebServiceManager").AddComponent<WebServiceManager> ();
 		service.BasicServiceURL = ServiceURL;
 		service.ServiceKey = "APPWEBSERVICE";
-		if (UnityEngine.Object.FindObjectsOfType (typeof (SFXController)).Length == 0) {
-			GameObject sfx = new GameObject ("SFX");
-			sfx.AddComponent<AudioSource> ();
-			sfx.AddComponent<SFXController> ().SFXSounds = new[] { new AudioClip (), new AudioClip () };
-		}
+		SoundEffects ();
 		GameObject loginObject = new GameObject ("LoginUI");
 		loginObject.SetActive (false);
 		ProfileSettings settings = loginObject.AddComponent<ProfileSettings> ();
@@ -258,6 +265,7 @@ public static class Scenes
 		settings.LoginParent = login;
 		settings.SignUpParent = signUp;
 		settings.IsCloseButton = true;
+		settings.MLLoginTitle = Text ("LoginTitle", login.transform, -3f, 4f, "LOG IN");
 		CreateProfile form = cam.gameObject.AddComponent<CreateProfile> ();
 		form.ProfileCam = cam;
 		form.FontMat = fontMat;

@@ -264,6 +264,20 @@ public class LoginTests
 	}
 
 	[Fact]
+	public void MultilingualLoginTitleComesFromTheLanguageFile ()
+	{
+		_PGS.IsMultilingual = true;
+		try {
+			Login.Open (Game.NewDataFolder ());
+		} finally {
+			_PGS.IsMultilingual = false;
+		}
+		TextMesh title = GameObject.Find ("LoginTitle").GetComponent<TextMesh> ();
+		Assert.Equal (Login.Text ("DORVATOR_LOGIN_TITLE"), title.text);
+		Assert.Equal (204f / 256f, title.renderer.material.color.g, 4);
+	}
+
+	[Fact]
 	public void SavedSignedInProfileEntersAtOnce ()
 	{
 		AccountService service = Login.Service ();
