@@ -9,16 +9,6 @@ public class PluginCallbacks : MonoBehaviour
     static readonly Queue<Action> pending = new Queue<Action>();
     static PluginCallbacks runner;
 
-    /// <summary>Number of SDK replies waiting for the next frame.</summary>
-    public static int PendingCount { get { return pending.Count; } }
-
-    /// <summary>Delivers the replies queued so far now, without waiting for a frame (replies they queue wait).</summary>
-    public static void RunPending()
-    {
-        for (int n = pending.Count; n > 0 && pending.Count > 0; n--)
-            pending.Dequeue()();
-    }
-
     /// <summary>
     /// Test only: drops pending replies and puts every SDK stand-in back to its first state: nothing shown or posted,
     /// no test accounts, no armed purchase, no event subscribers (e.g. after Host.Reset, whose objects never unsubscribe).
@@ -49,7 +39,12 @@ public class PluginCallbacks : MonoBehaviour
         Debug.Log("[" + sdk + "] " + text);
     }
 
-    void Update() { RunPending(); }
+    /// <summary>Delivers the replies queued so far; replies they queue wait for the next frame.</summary>
+    void Update()
+    {
+        for (int n = pending.Count; n > 0 && pending.Count > 0; n--)
+            pending.Dequeue()();
+    }
 
     void OnDestroy() { if (runner == this) runner = null; }
 }

@@ -56,7 +56,7 @@ namespace UnityEngine
 
     public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
 
-    /// Stand-in: the host types into the last opened keyboard (LastOpened) and finishes it (done / wasCanceled).
+    /// Stand-in: the host types into the last opened keyboard (LastOpened) and finishes it (done).
     public sealed class TouchScreenKeyboard
     {
         /// Stand-in only: the keyboard the scripts opened last (null if none).
@@ -66,12 +66,10 @@ namespace UnityEngine
         public string text { get; set; } = "";
         /// Stand-in only: the type the script asked for.
         public TouchScreenKeyboardType type { get; private set; }
-        bool isDone, isCanceled;
+        bool isDone;
         public bool active { get; set; } = true;
         /// Host may set it: finishing the keyboard also hides it.
         public bool done { get => isDone; set { isDone = value; if (value) active = false; } }
-        /// Host may set it: cancelling also finishes and hides it.
-        public bool wasCanceled { get => isCanceled; set { isCanceled = value; if (value) done = true; } }
 
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert)
         {

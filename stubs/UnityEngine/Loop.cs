@@ -136,7 +136,7 @@ namespace UnityEngine
             try { r = m.Invoke(mb, args.Length == 0 ? null : args); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); return; }
             catch (Exception e) { Debug.LogException(e); return; }
-            if (r is IEnumerator routine) StartCoroutine(mb, routine, m.Name);
+            if (r is IEnumerator routine) StartCoroutine(mb, routine);
         }
 
         // ---------------- lifecycle ----------------
@@ -284,7 +284,7 @@ namespace UnityEngine
         }
 
         // ---------------- coroutines ----------------
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) return null;
             if (!owner || !owner.gameObject.activeInHierarchy)
@@ -292,7 +292,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + (owner ? owner.name : "null") + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = owner, routine = routine, methodName = name };
+            var co = new Coroutine { owner = owner, routine = routine };
             coroutines.Add(co);
             Step(co);
             return co;
@@ -318,7 +318,7 @@ namespace UnityEngine
                         if (c.done) continue;
                         c.waiters.Add(co); return;
                     case IEnumerator e:
-                        var nested = StartCoroutine(co.owner, e, null);
+                        var nested = StartCoroutine(co.owner, e);
                         if (nested == null || nested.done) continue;
                         co.waitingFor = nested; nested.waiters.Add(co); return;
                     default: return;
@@ -373,7 +373,6 @@ namespace UnityEngine
             foreach (var i in invokes) if (i.owner == (object)owner && (name == null || i.name == name)) i.dead = true;
             invokes.RemoveAll(i => i.dead);
         }
-        internal static bool IsInvoking(MonoBehaviour owner, string name) => invokes.Exists(i => !i.dead && i.owner == (object)owner && (name == null || i.name == name));
 
         static void RunInvokes()
         {
@@ -398,20 +397,12 @@ namespace UnityEngine
             Invoke(mb, m, m.GetParameters().Length == 0 ? Array.Empty<object>() : new[] { value });
             return true;
         }
-        internal static void SendMessage(GameObject go, string name, object value, SendMessageOptions options)
+        internal static void SendMessage(GameObject go, string name, object value)
         {
             bool any = false;
             if (go.activeInHierarchy)
                 foreach (var c in go.components.ToArray()) if (c is MonoBehaviour mb && !mb.destroyed) any |= Deliver(mb, name, value);
-            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + name + " has no receiver!");
-        }
-        internal static bool Broadcast(GameObject go, string name, object value)
-        {
-            if (!go.activeInHierarchy) return false;
-            bool any = false;
-            foreach (var c in go.components.ToArray()) if (c is MonoBehaviour mb && !mb.destroyed) any |= Deliver(mb, name, value);
-            foreach (var t in go.transform.children.ToArray()) any |= Broadcast(t.gameObject, name, value);
-            return any;
+            if (!any) Debug.LogError("SendMessage " + name + " has no receiver!");
         }
 
         // ---------------- destroy ----------------
