@@ -246,7 +246,8 @@ namespace UnityEngine
     public enum DeviceType { Unknown, Handheld, Console, Desktop }
     public static class SystemInfo
     {
-        public static string deviceModel => "Stand-in PC";
+        /// This machine's model as its firmware names it, else its host name.
+        public static string deviceModel => File.Exists("/sys/class/dmi/id/product_name") ? File.ReadAllText("/sys/class/dmi/id/product_name").Trim() : Environment.MachineName;
         public static DeviceType deviceType => DeviceType.Desktop;
         public static string operatingSystem => System.Runtime.InteropServices.RuntimeInformation.OSDescription;
     }
