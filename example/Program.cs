@@ -14,7 +14,7 @@ public static class Program
 	public static int Main (string[] args)
 	{
 		bool email = Array.IndexOf (args, "email") >= 0;
-		string dataPath = Path.Combine (Path.GetTempPath (), "gokarts-data");
+		string dataPath = Path.Combine (Path.GetTempPath (), "kart-data");
 		foreach (string arg in args) {
 			if (arg != "email" && arg != "guest") {
 				dataPath = arg;

@@ -219,8 +219,8 @@ public static class GS
 	/// </summary>
 	public struct WayPoint
 	{
-		public UnityEngine.Vector3 waypoint;
-		public UnityEngine.Vector3 direction;
+		public Vector3 waypoint;
+		public Vector3 direction;
 	}
 
 	/// <summary>The track's waypoints, by the index their triggers are named with.</summary>

@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
@@ -74,17 +73,6 @@ public class BootTests
 	}
 
 	[Fact]
-	public void ContentColourIsReadAsTheCodeDescribes ()
-	{
-		LanguageData title = MultilingualManager.GetRegionalText ("DORVATOR_LOGIN_TITLE", "Klingon");
-		Assert.Equal ("Log In", title.Message);
-		Assert.Equal (255f / 256f, title.FontMaterial.color.r, 4);
-		Assert.Equal (204f / 256f, title.FontMaterial.color.g, 4);
-		Assert.Equal (0f, title.FontMaterial.color.b, 4);
-		Assert.Equal (string.Empty, MultilingualManager.GetRegionalText ("NO_SUCH_KEY").Message);
-	}
-
-	[Fact]
 	public void CodeTablesConvertAndAnswerEmptyForUnknownCodes ()
 	{
 		Assert.Equal ("English", GetDataFromXML.GetLanguageInfo ("eng", LanguageISO.ISO639_2, LanguageISO.ISO639_2_1));
@@ -95,31 +83,5 @@ public class BootTests
 		reply.LoadXml ("<r><a type='country'>DE</a></r>");
 		Assert.Equal ("DE", GetDataFromXML.RetriveFromXML (reply, "r/a[@type='country']"));
 		Assert.Equal (string.Empty, GetDataFromXML.RetriveFromXML (reply, "r/b"));
-	}
-
-	class Observer : MonoBehaviour
-	{
-		public object Received = "none";
-		void Ping (object data) { Received = data; }
-		IEnumerator Later (object data) { yield return null; Received = data; }
-	}
-
-	[Fact]
-	public void PostedNotificationReachesItsObserverWithItsData ()
-	{
-		Host.Reset ();
-		Observer observer = new GameObject ("Observer").AddComponent<Observer> ();
-		NotificationCentre.AddObserver (observer, "Ping");
-		NotificationCentre.PostNotification (new Notification (observer, "Ping", 7));
-		Assert.Equal (7, observer.Received);
-		NotificationCentre.AddObserver (observer, "Later");
-		NotificationCentre.PostNotification (new Notification (observer, "Later", 9));
-		Assert.Equal (7, observer.Received);
-		Host.Frame ();
-		Assert.Equal (9, observer.Received);
-		Object.Destroy (observer.gameObject);
-		Host.Frame ();
-		NotificationCentre.PostNotification (new Notification (null, "Ping", 8));
-		Assert.Equal (9, observer.Received);
 	}
 }

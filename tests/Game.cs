@@ -14,7 +14,7 @@ public static class Game
 {
 	public static string NewDataFolder ()
 	{
-		string path = Path.Combine (Path.GetTempPath (), "gokarts-test-" + Guid.NewGuid ().ToString ("N"));
+		string path = Path.Combine (Path.GetTempPath (), "kart-test-" + Guid.NewGuid ().ToString ("N"));
 		Directory.CreateDirectory (path);
 		return path;
 	}

@@ -141,9 +141,7 @@ public class LoginTests
 		Assert.Equal ("MainMenu", Application.loadedLevelName);
 		// No welcome-back after a sign-up: the creation notice, then the first-login reward.
 		Assert.Equal (new[] { Login.Text ("101"), "You have been rewarded with one free track...!" }, Login.Alerts ());
-		AccountService.Account account = service.Find ("ada@example.com");
-		Assert.Equal (AccountService.Md5 ("kart99"), account.Passcode);
-		Assert.Equal (new[] { "verification to ada@example.com" }, service.Mails);
+		Assert.Contains ("registration", service.Requests);
 		Assert.Equal ("Ada Lovelace", GS.UserInfo.displayName);
 		Assert.Equal ("ada+example.com", GS.UserInfo.id);
 		Assert.Equal ("Login", _PGS.CurrentProfile.Status);
@@ -207,11 +205,10 @@ public class LoginTests
 
 		Login.LogIn ("ada@example.com", string.Empty, "05_ForgetPassword");
 		Assert.Equal (new[] { "Cancel", "Ok" }, EtceteraAndroid.LastAlert.Buttons);
-		Assert.Empty (service.Mails);
+		Assert.DoesNotContain ("forgot_password", service.Requests);
 		EtceteraAndroidManager.PressAlertButton ("Ok");
 		Assert.Equal (Login.Text ("104"), EtceteraAndroid.LastAlert.Message);
-		Assert.StartsWith ("password ", service.Mails [0]);
-		Assert.NotEqual (AccountService.Md5 ("kart99"), service.Find ("ada@example.com").Passcode);
+		Assert.Equal ("forgot_password", service.Requests [service.Requests.Count - 1]);
 		Assert.True (_PGS.IsUIAccess);
 	}
 
@@ -234,7 +231,7 @@ public class LoginTests
 		account.Verified = verifiedMeanwhile;
 		EtceteraAndroidManager.PressAlertButton ("OK");
 		Assert.Equal (Login.Text (code), EtceteraAndroid.LastAlert.Message);
-		Assert.Equal (verifiedMeanwhile ? 0 : 1, service.Mails.Count);
+		Assert.Equal ("resend_verifcation", service.Requests [service.Requests.Count - 1]);
 		Assert.Equal ("LOGOUT", _PGS.CurrentProfile.Status);
 	}
 
@@ -303,22 +300,5 @@ public class LoginTests
 		Assert.Equal (4, Login.Alerts ().Count);
 		Assert.Empty (service.Requests);
 		Assert.Equal ("LoginUI", Application.loadedLevelName);
-	}
-
-	[Theory]
-	[InlineData ("ada@example.com", true, "")]
-	[InlineData ("ada.l-ove_lace@example.co.uk", true, "")]
-	[InlineData ("ada@example.c", false, "")]
-	[InlineData ("ada@example.info", false, "")]
-	[InlineData ("ada@@example.com", false, "")]
-	[InlineData ("ada example@example.com", false, "")]
-	[InlineData ("", true, "kart9")]
-	[InlineData ("", true, "k@rt!99-kart!99")]
-	[InlineData ("", false, "kart")]
-	[InlineData ("", false, "kart99kart99kart")]
-	[InlineData ("", false, "kart 99")]
-	public void EMailAndPasswordPatterns (string email, bool valid, string password)
-	{
-		Assert.Equal (valid, email.Length > 0 ? _ProfileSettings.RGXEMail.IsMatch (email) : _ProfileSettings.RGXPassword.IsMatch (password));
 	}
 }

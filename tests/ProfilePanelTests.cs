@@ -202,12 +202,12 @@ public class ProfilePanelTests
 		Assert.Equal (2, panel.ProfilePictureMat.mainTexture.width);
 
 		string data = Application.persistentDataPath;
-		Login.Service ();
+		service.Requests.Clear ();
 		Login.Open (data);
 		panel = (ProfileMainMenu)UnityEngine.Object.FindObjectsOfType (typeof (ProfileMainMenu)) [0];
 		Host.Frame ();
 		Assert.Equal (2, panel.ProfilePictureMat.mainTexture.width);
-		Assert.DoesNotContain ("/photo.png", Login.Service ().Requests);
+		Assert.DoesNotContain ("/photo.png", service.Requests);
 	}
 
 	[Fact]

@@ -146,7 +146,7 @@ public class SocialTests
 		Host.Run (1.1f);
 		Assert.Equal ("Social", GameEngine.CurrentLayer);
 		Tap ("Facebook");
-		Assert.StartsWith ("Joy of driving a go kart", (string)FacebookAndroid.LastShareDialog ["caption"]);
+		Assert.EndsWith ("Check it out!", (string)FacebookAndroid.LastShareDialog ["caption"]);
 		Assert.Equal (GS.Game_Url, FacebookAndroid.LastShareDialog ["link"]);
 	}
 

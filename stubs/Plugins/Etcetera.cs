@@ -15,10 +15,7 @@ public static class EtceteraAndroid
     /// <summary>A mail as handed to the composer.</summary>
     public sealed class Email
     {
-        public string To { get; internal set; }
-        public string Subject { get; internal set; }
         public string Body { get; internal set; }
-        public bool IsHtml { get; internal set; }
     }
 
     /// <summary>Last alert shown (null if none yet).</summary>
@@ -31,12 +28,10 @@ public static class EtceteraAndroid
     public static string LastWebViewUrl { get; private set; }
     /// <summary>Last mail composer opened (null if none yet).</summary>
     public static Email LastEmail { get; private set; }
-    /// <summary>Whether a progress dialog is showing.</summary>
-    public static bool IsProgressDialogShowing { get; private set; }
 
     internal static void Reset()
     {
-        LastAlert = null; AlertsShown.Clear(); IsAlertShowing = false; LastWebViewUrl = null; LastEmail = null; IsProgressDialogShowing = false;
+        LastAlert = null; AlertsShown.Clear(); IsAlertShowing = false; LastWebViewUrl = null; LastEmail = null;
         EtceteraAndroidManager.ClearSubscribers();
     }
 
@@ -66,19 +61,17 @@ public static class EtceteraAndroid
 
     public static void showEmailComposer(string toAddress, string subject, string text, bool isHTML)
     {
-        LastEmail = new Email { To = toAddress, Subject = subject, Body = text, IsHtml = isHTML };
+        LastEmail = new Email { Body = text };
         PluginCallbacks.Log("EtceteraAndroid", "mail to '" + toAddress + "' subject '" + subject + "': " + text);
     }
 
     public static void showProgressDialog(string title, string message)
     {
-        IsProgressDialogShowing = true;
         PluginCallbacks.Log("EtceteraAndroid", "progress dialog shown '" + title + "' '" + message + "'");
     }
 
     public static void hideProgressDialog()
     {
-        IsProgressDialogShowing = false;
         PluginCallbacks.Log("EtceteraAndroid", "progress dialog hidden");
     }
 }

@@ -86,7 +86,7 @@ public static class FacebookAndroid
     internal static object graphReply;
 
     /// <summary>Whether a Facebook session is open (only after a login that a test allowed).</summary>
-    public static bool IsSessionOpen { get; private set; }
+    internal static bool IsSessionOpen { get; private set; }
 
     /// <summary>Parameters of the last share dialog shown (null if none yet).</summary>
     public static Dictionary<string, object> LastShareDialog { get; private set; }

@@ -71,7 +71,7 @@ namespace UnityEngine
         public Texture mainTexture { get => textures.TryGetValue("_MainTex", out var t) ? t : null; set => SetTexture("_MainTex", value); }
         public Vector2 mainTextureOffset { get; set; }
         public void SetColor(string propertyName, Color color) => colors[propertyName] = color;
-        public Color GetColor(string propertyName) => colors.TryGetValue(propertyName, out var c) ? c : Color.white;
+        internal Color GetColor(string propertyName) => colors.TryGetValue(propertyName, out var c) ? c : Color.white;
         public void SetTexture(string propertyName, Texture texture) => textures[propertyName] = texture;
     }
     public sealed class Shader : Object
@@ -197,11 +197,9 @@ namespace UnityEngine
     public sealed class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-        /// Stand-in only: the name of the clip last played ("" for the default clip), or null when none.
-        public string playing;
-        public bool Play() { playing = ""; return true; }
-        public bool Play(string animation) { playing = animation; return true; }
-        public bool isPlaying => playing != null;
+        /// Stand-in: nothing is animated.
+        public bool Play() => true;
+        public bool Play(string animation) => true;
         /// A state per clip name (made on first use; clips are not known here).
         public AnimationState this[string name]
         {
@@ -219,8 +217,8 @@ namespace UnityEngine
         public float time { get; set; }
     }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-    public enum TextAlignment { Left, Center, Right }
+    public enum TextAnchor { MiddleLeft }
+    public enum TextAlignment { Left }
     public sealed class TextMesh : Component
     {
         public string text { get; set; } = "";
@@ -233,7 +231,6 @@ namespace UnityEngine
     {
         internal byte[] data;
         public string text => data == null ? "" : System.Text.Encoding.UTF8.GetString(data);
-        public byte[] bytes => data;
     }
     public sealed class Font : Object { }
 }

@@ -23,7 +23,7 @@ namespace UnityEngine
         public static LocationService location { get; private set; } = new LocationService();
     }
 
-    public enum LocationServiceStatus { Stopped, Initializing, Running, Failed }
+    public enum LocationServiceStatus { Stopped, Initializing, Failed }
     public struct LocationInfo
     {
         public float latitude { get; set; }
@@ -51,10 +51,10 @@ namespace UnityEngine
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
+        internal const int SystemSetting = -2;
     }
 
-    public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
+    public enum TouchScreenKeyboardType { ASCIICapable, EmailAddress }
 
     /// Stand-in: the host types into the last opened keyboard (LastOpened) and finishes it (done).
     public sealed class TouchScreenKeyboard
@@ -64,8 +64,6 @@ namespace UnityEngine
         public static bool hideInput { get; set; }
 
         public string text { get; set; } = "";
-        /// Stand-in only: the type the script asked for.
-        public TouchScreenKeyboardType type { get; private set; }
         bool isDone;
         public bool active { get; set; } = true;
         /// Host may set it: finishing the keyboard also hides it.
@@ -73,7 +71,7 @@ namespace UnityEngine
 
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert)
         {
-            LastOpened = new TouchScreenKeyboard { text = text ?? "", type = keyboardType };
+            LastOpened = new TouchScreenKeyboard { text = text ?? "" };
             return LastOpened;
         }
         internal static void Reset() { LastOpened = null; hideInput = false; }

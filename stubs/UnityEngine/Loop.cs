@@ -70,7 +70,7 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        internal static float fixedDeltaTime { get; set; } = 0.02f;
         public static float realtimeSinceStartup { get; internal set; }
         public static int frameCount { get; internal set; }
         internal static float fixedTime;
@@ -468,7 +468,6 @@ namespace UnityEngine
             int index = Array.IndexOf(Application.levelNames, name);
             if (index < 0) { Application.levelNames = Append(Application.levelNames, name); index = Application.levelNames.Length - 1; }
             Application.loadedLevelName = name;
-            Application.loadedLevel = index;
             try { Host.SceneLoader?.Invoke(name); }
             catch (Exception e) { Debug.LogException(e); }
             foreach (var mb in new List<MonoBehaviour>(Behaviours()))
@@ -514,7 +513,7 @@ namespace UnityEngine
         // ---------------- instantiate ----------------
         static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
-        internal static Object Clone(Object original, (Vector3 pos, Quaternion rot)? at)
+        internal static Object Clone(Object original)
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject srcRoot = original as GameObject ?? (original as Component)?.gameObject;
@@ -530,8 +529,7 @@ namespace UnityEngine
             GameObject root = CloneTree(srcRoot, null, map, pairs);
             root.name = srcRoot.name + "(Clone)";
             foreach (var (src, dst) in pairs) CopyFields(src, dst, map);
-            if (at.HasValue) { root.transform.localPosition = at.Value.pos; root.transform.localRotation = at.Value.rot; }
-            else { root.transform.localPosition = srcRoot.transform.position; root.transform.localRotation = srcRoot.transform.rotation; }
+            root.transform.localPosition = srcRoot.transform.position; root.transform.localRotation = srcRoot.transform.rotation;
             var states = ActiveStates(root);
             for (int i = 0; i < states.Count; i++) states[i] = (states[i].Item1, false);
             ApplyActivation(states);

@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -29,7 +29,6 @@ namespace UnityEngine
         public static string[] levelNames { get; set; } = new string[0];
         public static int levelCount => levelNames.Length;
         public static string loadedLevelName { get; internal set; } = "";
-        public static int loadedLevel { get; internal set; }
 
         /// Carried out at the end of the current frame (see Host.SceneLoader).
         public static void LoadLevel(string name) => Engine.RequestLoad(name);
@@ -47,7 +46,7 @@ namespace UnityEngine
         {
             internetReachability = NetworkReachability.NotReachable;
             levelNames = new string[0];
-            loadedLevelName = ""; loadedLevel = 0;
+            loadedLevelName = "";
             PlayerPrefs.Unload();
             Resources.Clear();
         }
@@ -58,7 +57,7 @@ namespace UnityEngine
         public static void Log(object message) => Console.WriteLine(message ?? "Null");
         public static void LogWarning(object message) => Console.WriteLine("Warning: " + (message ?? "Null"));
         public static void LogError(object message) => Console.WriteLine("Error: " + (message ?? "Null"));
-        public static void LogException(Exception exception) => Console.WriteLine(exception.GetType().FullName + ": " + exception.Message + "\n" + exception.StackTrace);
+        internal static void LogException(Exception exception) => Console.WriteLine(exception.GetType().FullName + ": " + exception.Message + "\n" + exception.StackTrace);
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 
@@ -213,12 +212,10 @@ namespace UnityEngine
             });
         }
 
-        public bool isDone => task.IsCompleted;
+        internal bool isDone => task.IsCompleted;
         public string error => isDone ? err : null;
         public byte[] bytes => isDone ? data : new byte[0];
         public string text => isDone && data != null ? Encoding.UTF8.GetString(data) : "";
-        /// A new texture from the downloaded bytes on each read.
-        public Texture2D texture { get { var t = new Texture2D(2, 2); if (isDone && data != null) t.LoadImage(data); return t; } }
 
         public static string EscapeURL(string s) => System.Web.HttpUtility.UrlEncode(s, Encoding.UTF8);
     }
@@ -232,7 +229,7 @@ namespace UnityEngine
         internal static void Reset() { depth = 0; color = Color.white; }
     }
 
-    public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
+    public enum FullScreenMovieControlMode { CancelOnInput }
     public static class Handheld
     {
         /// No device: prints and returns at once.
@@ -243,7 +240,7 @@ namespace UnityEngine
         }
     }
 
-    public enum DeviceType { Unknown, Handheld, Console, Desktop }
+    public enum DeviceType { Desktop }
     public static class SystemInfo
     {
         /// This machine's model as its firmware names it, else its host name.

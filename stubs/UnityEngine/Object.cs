@@ -36,8 +36,7 @@ namespace UnityEngine
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
             if (go) go.transform.root.gameObject.keepOnLoad = true;
         }
-        public static Object Instantiate(Object original) => Engine.Clone(original, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, (position, rotation));
+        public static Object Instantiate(Object original) => Engine.Clone(original);
         public static Object[] FindObjectsOfType(Type type) => Engine.FindObjectsOfType(type);
     }
 
@@ -49,7 +48,6 @@ namespace UnityEngine
         internal bool isAsset;
         string tagName = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) { this.name = name; Engine.Register(this); AddComponentInternal(typeof(Transform)); }
 
         public GameObject gameObject => this;
@@ -78,11 +76,6 @@ namespace UnityEngine
             return null;
         }
         public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
-        public Component GetComponent(string type)
-        {
-            foreach (var c in components) if (!c.destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
-            return null;
-        }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
         {
             var list = new List<T>();
@@ -144,12 +137,8 @@ namespace UnityEngine
         public AudioSource audio => go.audio;
         public Animation animation => go.animation;
         public Rigidbody rigidbody => go.rigidbody;
-        public Collider collider => go.collider;
-        public Light light => go.light;
 
-        public Component GetComponent(Type type) => go.GetComponent(type);
         public T GetComponent<T>() where T : Component => go.GetComponent<T>();
-        public Component GetComponent(string type) => go.GetComponent(type);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component => go.GetComponentsInChildren<T>(includeInactive);
 
         public void SendMessage(string methodName, object value = null) => go.SendMessage(methodName, value);
@@ -201,7 +190,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0;
+        internal Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
     }
 }

@@ -11,8 +11,14 @@ namespace IxlaVel.Gaming.Engine
 		/// </summary>
 		public static void GetRegionalFont (out Font font, out Material material, string language)
 		{
-			font = (Resources.Load ("Language/" + language + "/Font") ?? Resources.Load ("Language/English/Font")) as Font;
-			material = (Resources.Load ("Language/" + language + "/FontMaterial") ?? Resources.Load ("Language/English/FontMaterial")) as Material;
+			font = Resources.Load ("Language/" + language + "/Font") as Font;
+			if (font == null) {
+				font = Resources.Load ("Language/English/Font") as Font;
+			}
+			material = Resources.Load ("Language/" + language + "/FontMaterial") as Material;
+			if (material == null) {
+				material = Resources.Load ("Language/English/FontMaterial") as Material;
+			}
 			if (font == null) {
 				font = new Font ();
 			}
