@@ -123,12 +123,22 @@ public static class Scenes
 		}
 
 		Part ("Disabled", null, Vector3.zero, typeof(MeshRenderer)).renderer.sharedMaterial = new Material (material);
-		Part ("camGUI", null, Vector3.zero, typeof(Camera)).camera.enabled = false;
+		// The HUD camera looks at the HUD and the results, far above the track.
+		GameObject gui = Part ("camGUI", null, new Vector3 (0, 1000, -10), typeof(Camera));
+		gui.camera.orthographic = true;
+		gui.camera.enabled = false;
 		Part ("TopScore", null, Vector3.zero, null);
 		Part ("camGUI_Start", null, Vector3.zero, null);
 		Part ("CamSwitch", null, Vector3.zero, null);
 		Part ("321_Go", null, Vector3.zero, typeof(Animation));
-		GameObject hud = Part ("HUD", null, Vector3.zero, null);
+		GameObject hud = Part ("HUD", null, new Vector3 (0, 1000, 0), null);
+		GameObject results = Part ("Results", gui, new Vector3 (0, 1000, 0), typeof(BoxCollider));
+		((BoxCollider)results.collider).size = new Vector3 (12, 8, 1);
+		foreach (string name in new[] { "txtPosition", "txtTime", "txtBestTime", "txtScore" }) {
+			Part (name, results, new Vector3 (0, 1000, 0), typeof(TextMesh));
+		}
+		Part ("btnShareOnFB", results, new Vector3 (0, 997, -1), typeof(BoxCollider)).AddComponent<ShareOnFB> ();
+		ShareMenu ();
 
 		for (int i = 1; i <= 3; i++) {
 			GameObject kart = Kart ("Kart_AI" + i, new Vector3 (-6 * i, 0, -10 - 6 * i), material);
@@ -158,18 +168,21 @@ public static class Scenes
 			};
 		}
 		body.AddComponent<MeshMerger> ();
+		// Its inspector values are set before it wakes.
+		player.SetActive (false);
 		PlayerKart_Script playerKart = player.AddComponent<PlayerKart_Script> ();
 		playerKart.enabled = false;
-		playerKart.tmQualifyTime = Part ("QualifyTime", hud, Vector3.zero, typeof(TextMesh)).GetComponent<TextMesh> ();
-		playerKart.goPosTitle = Part ("PosTitle", hud, Vector3.zero, null);
-		playerKart.goLapTitle = Part ("LapTitle", hud, Vector3.zero, null);
-		playerKart.goBestTimeTitle = Part ("BestTimeTitle", hud, Vector3.zero, null);
-		playerKart.goTimeTitle = Part ("TimeTitle", hud, Vector3.zero, null);
-		playerKart.goScoreTitle = Part ("ScoreTitle", hud, Vector3.zero, null);
-		playerKart.goPlayPause = Part ("PlayPause", hud, Vector3.zero, null);
+		playerKart.tmQualifyTime = Part ("QualifyTime", hud, new Vector3 (0, 1004, 0), typeof(TextMesh)).GetComponent<TextMesh> ();
+		playerKart.goPosTitle = Title ("PosTitle", hud, "txtPos");
+		playerKart.goLapTitle = Title ("LapTitle", hud, "txtLap");
+		playerKart.goBestTimeTitle = Title ("BestTimeTitle", hud, "txtBestTime");
+		playerKart.goTimeTitle = Title ("TimeTitle", hud, "txtTime");
+		playerKart.goScoreTitle = Title ("ScoreTitle", hud, "txtScore");
+		playerKart.goPlayPause = Part ("PlayPause", hud, new Vector3 (6, 1004, 0), typeof(BoxCollider));
 		foreach (GameObject title in new[] { playerKart.goPosTitle, playerKart.goLapTitle, playerKart.goBestTimeTitle, playerKart.goTimeTitle, playerKart.goScoreTitle, playerKart.goPlayPause }) {
 			title.SetActive (false);
 		}
+		player.SetActive (true);
 
 		Camera mainCamera = MainCamera ();
 		mainCamera.gameObject.AddComponent<SmoothFollow> ().camMain = mainCamera;
@@ -193,6 +206,39 @@ public static class Scenes
 		start.signalLight1.SetActive (false);
 		start.signalLight2.SetActive (false);
 		startObject.SetActive (true);
+	}
+
+	/// <summary>A HUD title along the top of the screen, with its value text as its child.</summary>
+	static GameObject Title (string name, GameObject hud, string text)
+	{
+		GameObject title = Part (name, hud, new Vector3 (-6 + 2 * hud.transform.childCount, 1004, 0), null);
+		Part (text, title, title.transform.position + new Vector3 (0, -0.5f, 0), typeof(TextMesh));
+		return title;
+	}
+
+	/// <summary>
+	/// The share menu "INICShare" with its own camera, tagged Sharecam, away from the track: its
+	/// buttons, tagged by their action, wait below that camera's view until the menu slides up.
+	/// </summary>
+	static void ShareMenu ()
+	{
+		GameObject cam = Part ("ShareCamera", null, new Vector3 (-1000, 0, -10), typeof(Camera));
+		cam.tag = "Sharecam";
+		cam.camera.orthographic = true;
+		GameObject menu = Part ("ShareMenu", null, new Vector3 (-1000, -150, 0), null);
+		string[] tags = { "Facebook", "Twitter", "Mail", "Back" };
+		BoxCollider[] buttons = new BoxCollider[tags.Length];
+		for (int i = 0; i < tags.Length; i++) {
+			GameObject button = Part ("btn" + tags [i], menu, new Vector3 (-1003 + 2 * i, -150, 0), typeof(BoxCollider));
+			button.tag = tags [i];
+			buttons [i] = (BoxCollider)button.collider;
+		}
+		SocialShare share = Part ("INICShare", null, Vector3.zero, null).AddComponent<SocialShare> ();
+		share.ShareObject = menu;
+		share.FBTint = Part ("FBTint", menu, Vector3.zero, null);
+		share.TweetTint = Part ("TweetTint", menu, Vector3.zero, null);
+		share.FBBut = buttons [0];
+		share.TweetBut = buttons [1];
 	}
 
 	/// <summary>A kart: body collider, rigidbody, engine sound, steering clip, wheels and ray starts.</summary>

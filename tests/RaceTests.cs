@@ -33,11 +33,84 @@ public class RaceTests
 	static GameObject Find (string name) => GameObject.Find (name);
 
 	/// <summary>The kart leaves waypoint trigger i, as the physics engine would tell it.</summary>
-	static void Pass (AIKart_Script kart, params int[] waypoints)
+	static void Pass (Component kart, params int[] waypoints)
 	{
 		foreach (int i in waypoints) {
 			kart.SendMessage ("OnTriggerExit", Find ("WayPoints/" + i).collider);
 		}
+	}
+
+	/// <summary>A lap from the start line round to it again.</summary>
+	static readonly int[] fullLap = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 0 };
+
+	static PlayerKart_Script Player ()
+	{
+		return Find ("Kart_Player").GetComponent<PlayerKart_Script> ();
+	}
+
+	static WheelCollider Wheel (string name)
+	{
+		return Find ("Kart_Player/WheelColliders/" + name + "Collider").GetComponent<WheelCollider> ();
+	}
+
+	static TextMesh Text (string path)
+	{
+		return Find (path).GetComponent<TextMesh> ();
+	}
+
+	/// <summary>Taps the middle of an object as the camera shows it.</summary>
+	static void Tap (Transform t, Camera cam)
+	{
+		Rect r = GS.getBoundingRect (t, cam);
+		Host.Tap (new Vector2 (r.center.x, Screen.height - r.center.y));
+		Host.Frame ();
+	}
+
+	/// <summary>
+	/// A fresh install boots, a guest enters, continues past the first-launch page and starts
+	/// France from the menu: in Career Mode or as a quick race.
+	/// </summary>
+	static PlayerKart_Script FromMenu (bool career)
+	{
+		Game.Boot (Game.NewDataFolder ());
+		_PGS.isCareerMode = false;
+		Scenes.Tap ("11_RegisterLetter");
+		Assert.True (Host.RunUntil (() => Application.loadedLevelName == "MainMenu", 10f));
+		Host.Run (0.5f);
+		MainMenuUI menu = Find ("MainMenuUI").GetComponent<MainMenuUI> ();
+		Tap (menu.tContinue, menu.camMain);
+		if (career) {
+			Tap (menu.goCareerMode.transform, menu.camMain);
+		}
+		return StartRace ();
+	}
+
+	/// <summary>Taps Start Race in the menu and runs until the karts are released.</summary>
+	static PlayerKart_Script StartRace ()
+	{
+		Tap (Find ("StartRace").transform, Find ("MainMenuUI").GetComponent<MainMenuUI> ().camMain);
+		Assert.Equal ("01_France", Application.loadedLevelName);
+		Assert.True (Host.RunUntil (() => !Find ("StartingScenario"), 15f));
+		return Player ();
+	}
+
+	/// <summary>The player's kart crosses the start line and runs every lap of the race.</summary>
+	static void RunTheRace (PlayerKart_Script player)
+	{
+		Pass (player, 0);
+		for (int i = 0; i < GS.selectionStatus.totalLaps; i++) {
+			Pass (player, fullLap);
+		}
+		Assert.Equal (GS.LapStatus.GameFinish, GS.lapStatus);
+	}
+
+	/// <summary>A tap on the results goes back to the menu.</summary>
+	static MainMenuUI BackToMenu ()
+	{
+		Tap (Find ("camGUI/Results").transform, PlayerKart_Script.camGUI);
+		Assert.Equal ("MainMenu", Application.loadedLevelName);
+		Host.Run (0.5f);
+		return Find ("MainMenuUI").GetComponent<MainMenuUI> ();
 	}
 
 	[Fact]
@@ -312,5 +385,147 @@ public class RaceTests
 		// PatrolPoint keeps where it woke.
 		Find ("PatrolPoint").transform.position = Vector3.zero;
 		Assert.True (Find ("PatrolPoint").GetComponent<PatrolPoint> ().position == new Vector3 (100, 0, 100));
+	}
+
+	[Fact]
+	public void TheChosenPadSteersTheFrontWheelsAndTheEngineDrivesTheBackWheels ()
+	{
+		Released ();
+		// Tilt pad: full lock (20°) at twice the profile's tilt sensitivity.
+		Input.acceleration = new Vector3 (_PGS.CurrentProfile.TiltSensitivity / 2f, 0f, 0f);
+		Host.Frame ();
+		Assert.Equal (5f, Wheel ("FrontLeftWheel").steerAngle, 3);
+		Assert.Equal (5f, Wheel ("FrontRightWheel").steerAngle, 3);
+		Assert.Equal (70f, Wheel ("BackLeftWheel").motorTorque);
+		Assert.Equal (70f, Wheel ("BackRightWheel").motorTorque);
+		Input.acceleration = new Vector3 (-1f, 0f, 0f);
+		Host.Frame ();
+		Assert.Equal (-20f, Wheel ("FrontLeftWheel").steerAngle);
+		Assert.Equal (0.2f, Player ().anim.time, 3);
+
+		// Touch pad: the tilt is not read; a touch on the right half steers right.
+		GS.selectionStatus.controlPad = GS.SelectionStatus.ControlPad.Touch1;
+		Input.SetMouse (new Vector3 (900f, 384f), true);
+		Host.Frame ();
+		Assert.Equal (20f, Wheel ("FrontRightWheel").steerAngle);
+		Input.SetMouse (new Vector3 (900f, 384f), false);
+		Host.Frame ();
+		Assert.Equal (0f, Wheel ("FrontRightWheel").steerAngle);
+
+		// At top speed the engine lets go and the kart drags.
+		Player ().rigidbody.velocity = new Vector3 (0f, 0f, 60f);
+		Host.Frame ();
+		Assert.Equal (0f, Wheel ("BackLeftWheel").motorTorque);
+		Assert.Equal (0.5f, Player ().rigidbody.drag);
+	}
+
+	[Fact]
+	public void PlayerLapsCountOnlyThroughTheCheckpointsInOrderAndTheHUDShowsTheRace ()
+	{
+		Released ();
+		PlayerKart_Script player = Player ();
+		TextMesh lap = Text ("HUD/LapTitle/txtLap"), best = Text ("HUD/BestTimeTitle/txtBestTime");
+		TextMesh time = Text ("HUD/TimeTitle/txtTime"), position = Text ("HUD/PosTitle/txtPos");
+		Pass (player, 0);
+		Host.Frame ();
+		Assert.Equal ("1/2", lap.text);
+		Assert.Equal (MainMenuUI.Filler, best.text);
+		Assert.Equal ("1/4", position.text);
+		Assert.Equal ("10", Text ("HUD/ScoreTitle/txtScore").text);
+
+		// An AI kart that has passed more waypoints is ahead.
+		Pass (GS.goKartAI [0].script, 0, 1, 2);
+		Host.Frame ();
+		Assert.Equal ("2/4", position.text);
+		Assert.Equal ("8", Text ("HUD/ScoreTitle/txtScore").text);
+
+		// A shortcut past checkpoints 4 and 8 does not count.
+		Thread.Sleep (150);
+		Pass (player, 1, 9, 10, 11, 0);
+		Host.Frame ();
+		Assert.Equal ("1/2", lap.text);
+		Assert.Equal (MainMenuUI.Filler, best.text);
+		Pass (player, fullLap);
+		Host.Frame ();
+		Assert.Equal ("2/2", lap.text);
+		Assert.Equal ("1/4", position.text);
+		Assert.True (string.CompareOrdinal (best.text, "00:00.15") >= 0);
+		Assert.True (string.CompareOrdinal (time.text, best.text) >= 0);
+		Assert.Equal (GS.LapStatus.Racing, GS.lapStatus);
+	}
+
+	[Fact]
+	public void ATapOnPlayPausePausesTheRaceAndTheNextResumesIt ()
+	{
+		Released ();
+		Transform playPause = Find ("HUD/PlayPause").transform;
+		Tap (playPause, PlayerKart_Script.camGUI);
+		Assert.Equal (GS.PlayPause.Paused, GS.playStatus);
+		Assert.Equal (0f, Time.timeScale);
+		Assert.False (SoundController.audioSourceBg.isPlaying || GS.stopWatch.IsRunning);
+		Assert.True (GS.goKartAI [0].script.enabled);
+		Input.acceleration = new Vector3 (1f, 0f, 0f);
+		Host.Frame ();
+		Assert.Equal (0f, Wheel ("FrontLeftWheel").steerAngle);
+
+		Tap (playPause, PlayerKart_Script.camGUI);
+		Assert.Equal (GS.PlayPause.Play, GS.playStatus);
+		Assert.Equal (1f, Time.timeScale);
+		Assert.True (SoundController.audioSourceBg.isPlaying && GS.stopWatch.IsRunning);
+		Assert.Equal (20f, Wheel ("FrontLeftWheel").steerAngle);
+	}
+
+	[Fact]
+	public void AFinishedQuickRaceIsKeptInTheRecordsSharedAndLeadsBackToTheMenu ()
+	{
+		PlayerKart_Script player = FromMenu (false);
+		Pass (player, 0);
+		Pass (player, fullLap);
+		Assert.False (Find ("camGUI/Results"));
+		Pass (player, fullLap);
+		Assert.Equal (GS.LapStatus.GameFinish, GS.lapStatus);
+		Assert.False (GS.stopWatch.IsRunning);
+		string raceTime = Text ("camGUI/Results/txtTime").text;
+		Assert.Equal ("1", Text ("camGUI/Results/txtPosition").text);
+		Assert.Equal ("10", Text ("camGUI/Results/txtScore").text);
+		Assert.Equal (raceTime + ",,,,,,,,,,|2,,,,,,,,,,|", _PGS.ReadDataFromFile (GS.fileScores) [0]);
+
+		// The share button shares this race through INICShare.
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Tap (Find ("camGUI/Results/btnShareOnFB").transform, PlayerKart_Script.camGUI);
+		Host.Run (1.1f);
+		Assert.Equal ("Social", GameEngine.CurrentLayer);
+		Camera shareCam = GameObject.FindWithTag ("Sharecam").camera;
+		Tap (GameObject.FindWithTag ("Facebook").transform, shareCam);
+		Assert.Equal ("Hey! I have Scored 10 Points & with Best Time: " + GS.GameBestTime + " in France in Go Karts..!! Can you beat my Score..!! ", FacebookAndroid.LastShareDialog ["caption"]);
+		Tap (GameObject.FindWithTag ("Back").transform, shareCam);
+		Host.Run (0.5f);
+		Assert.Equal ("01_France", Application.loadedLevelName);
+
+		MainMenuUI menu = BackToMenu ();
+		Tap (menu.goRecords.transform, menu.camMain);
+		Transform plate = Find ("tRecordsLocal0").transform.FindChild ("TitlePlate");
+		Assert.Equal (raceTime, plate.FindChild ("0/txtBestPoints").GetComponent<TextMesh> ().text);
+		Assert.Equal ("2", plate.FindChild ("0/txtBestLap").GetComponent<TextMesh> ().text);
+	}
+
+	[Fact]
+	public void WonCareerRoundsAdvanceTheCircuitAndTheChampionshipOpensTheNext ()
+	{
+		PlayerKart_Script player = FromMenu (true);
+		string[] titles = { "Title_Qualifier", "Title_Knockout", "Title_ChampionShipRound" };
+		for (int round = 0; round < 3; round++) {
+			Assert.Equal (PlayMode.QualifyRound + round, GS.selectionStatus.playMode);
+			RunTheRace (player);
+			MainMenuUI menu = BackToMenu ();
+			Assert.Equal ((round + 1).ToString (), _PGS.ReadDataFromFile (new FileIO ().GetFileName ()) [0].Split (',') [0]);
+			Assert.True (menu.tCircuits [0].FindChild (titles [Math.Min (round + 1, 2)]).gameObject.active);
+			if (round < 2) {
+				Assert.False (menu.tCircuits [1].FindChild ("Title_Qualifier").gameObject.active);
+				player = StartRace ();
+			}
+		}
+		Assert.Equal ("3,0,-1,-1,-1,-1,-1,-1,-1,-1,-1", _PGS.ReadDataFromFile (new FileIO ().GetFileName ()) [0]);
+		Assert.True (Find ("MainMenuUI").GetComponent<MainMenuUI> ().tCircuits [1].FindChild ("Title_Qualifier").gameObject.active);
 	}
 }

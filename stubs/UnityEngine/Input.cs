@@ -12,7 +12,10 @@ namespace UnityEngine
 
         internal static void BeginFrame() { heldThisFrame = held; }
         internal static void EndFrame() { heldLastFrame = heldThisFrame; }
-        internal static void Reset() { mouse = Vector3.zero; held = heldLastFrame = heldThisFrame = false; location = new LocationService(); }
+        internal static void Reset() { mouse = Vector3.zero; held = heldLastFrame = heldThisFrame = false; acceleration = Vector3.zero; location = new LocationService(); }
+
+        /// The device's tilt in g, as the accelerometer reads it; the host sets it (flat by default).
+        public static Vector3 acceleration { get; set; }
 
         public static Vector3 mousePosition => mouse;
         public static bool GetMouseButton(int button) => button == 0 && heldThisFrame;
