@@ -97,7 +97,8 @@ public static class Scenes
 	/// <summary>
 	/// A race track: twelve waypoint triggers on a ring (every fourth a lap checkpoint, 0 the start
 	/// line), a light trigger, three AI karts and the player's kart on the grid before the line, the
-	/// intro cameras, the chase camera, the HUD and the race sounds.
+	/// intro cameras, the chase camera, the race sounds, the HUD that camGUI shows, the results under
+	/// camGUI with their share button, and the share menu INICShare.
 	/// </summary>
 	static void Race ()
 	{

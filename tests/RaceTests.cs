@@ -510,12 +510,24 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void WonCareerRoundsAdvanceTheCircuitAndTheChampionshipOpensTheNext ()
+	public void CareerRoundsAdvanceOnlyWhenWonAndTheChampionshipOpensTheNextCircuit ()
 	{
 		PlayerKart_Script player = FromMenu (true);
 		string[] titles = { "Title_Qualifier", "Title_Knockout", "Title_ChampionShipRound" };
 		for (int round = 0; round < 3; round++) {
 			Assert.Equal (PlayMode.QualifyRound + round, GS.selectionStatus.playMode);
+			if (round == 1) {
+				// Second in the knockout, behind an AI kart that finished: the round stays.
+				Pass (GS.goKartAI [0].script, 0);
+				for (int i = 0; i < GS.selectionStatus.totalLaps; i++) {
+					Pass (GS.goKartAI [0].script, fullLap);
+				}
+				RunTheRace (player);
+				Assert.Equal ("2", Text ("camGUI/Results/txtPosition").text);
+				BackToMenu ();
+				Assert.Equal ("1", _PGS.ReadDataFromFile (new FileIO ().GetFileName ()) [0].Split (',') [0]);
+				player = StartRace ();
+			}
 			RunTheRace (player);
 			MainMenuUI menu = BackToMenu ();
 			Assert.Equal ((round + 1).ToString (), _PGS.ReadDataFromFile (new FileIO ().GetFileName ()) [0].Split (',') [0]);
