@@ -28,6 +28,7 @@ public static class Game
 		_PGS.CurrentProfile = new Profile ();
 		_PGS.IsLoadGame = _PGS.IsProfileChangeCall = _PGS.IsLoginForScreen = _PGS.IsFBLoaded = false;
 		_PGS.IsUIAccess = true;
+		_PGS.isCareerMode = false;
 		CreateProfile.FirstName = CreateProfile.LastName = CreateProfile.EMailID = CreateProfile.Password = CreateProfile.RetypePassword = string.Empty;
 		ProfileMainMenu.FirstName = ProfileMainMenu.LastName = ProfileMainMenu.OldPassword = ProfileMainMenu.NewPassword = ProfileMainMenu.RetypePassword = string.Empty;
 		List<string> scenes = new List<string> ();

@@ -73,7 +73,6 @@ public class RaceTests
 	static PlayerKart_Script FromMenu (bool career)
 	{
 		Game.Boot (Game.NewDataFolder ());
-		_PGS.isCareerMode = false;
 		Scenes.Tap ("11_RegisterLetter");
 		Assert.True (Host.RunUntil (() => Application.loadedLevelName == "MainMenu", 10f));
 		Host.Run (0.5f);
