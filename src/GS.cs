@@ -85,7 +85,7 @@ public static class GS
 			totalLaps = 2;
 			playMode = PlayMode.QuickRace;
 			controlPad = ControlPad.Tilt1;
-			kph = true;
+			kph = false;
 			blnSounds = blnSoundsBG = true;
 			musicValue = soundValue = 1f;
 		}

@@ -119,8 +119,8 @@ public partial class MainMenuUI : MonoBehaviour
     void CheckLockUnlock()
     {
         // Index j runs from 1 and maps to store slot j - 1, so index 0 of the read data never
-        // drives a button; the bound is unlockData.Length, not the track count.
-        for (int j = 1; j < GS.unlockData.Length; j++)
+        // drives a button; the bound is the track count, one store slot per track after France.
+        for (int j = 1; j < GS.nTracks; j++)
         {
             if (tempReadDataBeginner[j].Equals("-1") || tempReadDataIntermediate[j].Equals("-1") || tempReadDataExpert[j].Equals("-1"))
             {

@@ -1183,9 +1183,10 @@ public partial class MainMenuUI : MonoBehaviour
                 #endregion
 
                 #region For Records Level 2 Changing
-                // Difficulty tabs react only while level_2 is None. They are also skipped while
-                // their label renderer is disabled, which happens on the global page.
-                if (level_2 == Level2.None)
+                // Difficulty tabs react on the local page (level_2 RecordsLocal, as entering
+                // Records and each tab set it). They are skipped while their label renderer is
+                // disabled, which happens on the global page.
+                if (level_2 == Level2.RecordsLocal)
                 {
                     if (rectSection3[0].Contains(posTch) && rndRecordsBeginner.enabled)
                     {

@@ -222,7 +222,8 @@ public partial class MainMenuUI : MonoBehaviour
 
 	/// <summary>
 	/// Puts the settings back to their defaults (sounds on at full volume, first control pad,
-	/// km/h, vibration on), keeping the kart, circuit, laps and mode, and saves them.
+	/// mph as a new profile starts, vibration on), keeping the kart, circuit, laps and mode, and
+	/// saves them.
 	/// </summary>
 	void ResetSettings()
 	{
