@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using IxlaVel.Gaming.Engine;
 using System.Reflection;
 using UnityEngine;
 
@@ -8,14 +6,20 @@ using UnityEngine;
 /// The main menu scene, reduced to what MainMenuUI's Awake, Start and Update reach: every
 /// inspector reference gets an object named after its field, the objects the menu finds by name
 /// or by child path are created, and the controls the player taps are laid out on a 1024x768
-/// screen seen by an orthographic main camera (world x -13.3..13.3, y -10..10). Everything else
-/// sits off screen.
+/// screen seen by an orthographic main camera (placed in screen units: x -13.3..13.3, y -10..10,
+/// each two world units, so that the lap selector's seven slots fit). A page's tabs sit under
+/// it and are shown and hidden with it. Everything else sits off screen.
 /// </summary>
 public static class MainMenuScene
 {
-	static int offScreen;
+	/// <summary>World units of the main camera per screen unit.</summary>
+	const float unit = 2f;
 
-	public static MainMenuUI Build ()
+	static int offScreen;
+	static Camera camMain;
+
+	/// <summary>The menu, whose Settings &gt; Profile tab is the given profile panel.</summary>
+	public static MainMenuUI Build (ProfileMainMenu panel)
 	{
 		offScreen = 0;
 		GameObject menuObject = new GameObject ("MainMenuUI");
@@ -29,10 +33,21 @@ public static class MainMenuScene
 			}
 		}
 
-		Camera camMain = menu.camMain;
+		menu.goProfile = panel.Profile;
+		menu.goSubProfile_EditProfile = panel.GroupEditProfileInfo;
+		menu.profileDialogBox = panel.ProfileDialogBox;
+		menu.goEditProfile = panel.ButtonEditProfile;
+		menu.goChangeProfile = panel.ButtonChangeProfile;
+		menu.goSignUp = panel.ButtonSignUp;
+		menu.goLogin = panel.ButtonLogin;
+
+		camMain = menu.camMain;
 		camMain.gameObject.tag = "MainCamera";
+		camMain.orthographicSize = 10f * unit;
 		Place (menu.goMain.transform, 0, 0, 26.7f, 20f);
+		// The carousels (Selectables) in view of the selection camera, away from the main one.
 		menu.camSelection.rect = new Rect (0f, 0.3f, 1f, 0.4f);
+		menu.camSelection.transform.position = new Vector3 (0f, 500f, 0f);
 		menu.camStore.transform.position = menu.camHelp.transform.position = new Vector3 (0, -300, 0);
 		menu.camStore.orthographicSize = menu.camHelp.orthographicSize = 40f;
 
@@ -40,6 +55,12 @@ public static class MainMenuScene
 		GameObject[] pages = { menu.goQuickRace, menu.goCareerMode, menu.goSettings, menu.goRecords, menu.goHelp, menu.goStore };
 		for (int i = 0; i < pages.Length; i++) {
 			Place (pages[i].transform, -11f + i * 4.4f, -8.5f, 4f, 2f);
+		}
+		foreach (GameObject tab in new[] { menu.goAudio, panel.Profile }) {
+			Under (tab.transform, menu.goSettings.transform);
+		}
+		foreach (GameObject tab in new[] { menu.goAbout, menu.goManual, menu.goCredits }) {
+			Under (tab.transform, menu.goHelp.transform);
 		}
 		Place (Child (New ("Bg").transform, "Title"), 0, 8.5f, 26.7f, 2f);
 		Place (Child (New ("Records").transform, "TitleLower"), 0, 6f, 26.7f, 1.5f);
@@ -55,14 +76,26 @@ public static class MainMenuScene
 		Place (New ("KphMph").transform, -6f, 3f, 3f, 1.5f);
 		Knob (New ("BgTrack").transform, 6f, 0f);
 		Knob (New ("SoundFx").transform, 6f, -3f);
+		// The vibration switch that Settings > Audio raycasts for, its selector inside it.
+		GameObject vibration = New ("VibrationBtn");
+		vibration.AddComponent<BoxCollider> ();
+		Place (vibration.transform, -6f, -5f, 3f, 1.5f);
+		Under (vibration.transform, menu.goAudio.transform);
+		menu.VibrationSelector.parent = vibration.transform;
+		menu.VibrationSelector.localPosition = Vector3.zero;
+		// Quick race: the lap selector's slot for 2 laps; the others follow it to the right.
+		Place (menu.tLapSelector, -11f, -6f, 2f, 1f);
 		Place (menu.tResetSettings, -5f, 3f, 4f, 1.5f);
 		Place (menu.tResetCareer, 5f, 3f, 4f, 1.5f);
 		Child (menu.tResetSettings, "Logo");
 		Child (menu.tResetCareer, "Logo");
 		Child (menu.tResetCareer, "txtDescr").gameObject.AddComponent<TextMesh> ();
+		Place (menu.tDlgResetTitle.transform, 0f, -1.5f, 8f, 1.5f);
+		Place (menu.tDlgResetMsg.transform, 0f, -3f, 12f, 1.5f);
 		Place (menu.tDlgResetOkYes, -3f, -5f, 3f, 1.5f);
 		Place (menu.tDlgResetCancelNo, 3f, -5f, 3f, 1.5f);
 		menu.tDlgResetOkYes.parent = menu.tDlgResetCancelNo.parent = menu.tDlgReset;
+		menu.tDlgResetTitle.transform.parent = menu.tDlgResetMsg.transform.parent = menu.tDlgReset;
 
 		// Objects the menu finds by name.
 		foreach (string name in new[] { "asClickSound", "asMenuBgSound", "asSwapSound" }) {
@@ -72,10 +105,19 @@ public static class MainMenuScene
 		New ("MainMenu");
 		Place (New ("BgStore").transform, 0, 0, 20f, 12f);
 		menu.tLapSelector.parent = New ("LapSelection").transform;
+		// The in-app dialog: the store brings its "Box" in front of the store camera, with the
+		// title, the message and Ok in it.
 		menu.tDlgBox.parent = New ("DialogBoxInApp").transform;
-		Child (menu.tDlgBox, "Box");
-		menu.tDlgBoxOkYes.parent = menu.tDlgBoxTitle.transform.parent = menu.tDlgBoxMsg.transform.parent = menu.tDlgBox;
-		RemoveAdsButton (menu.camMain);
+		Transform box = Child (menu.tDlgBox, "Box");
+		menu.tDlgBoxOkYes.parent = menu.tDlgBoxTitle.transform.parent = menu.tDlgBoxMsg.transform.parent = box;
+		menu.tDlgBoxTitle.transform.localPosition = new Vector3 (0f, 10f, 0f);
+		menu.tDlgBoxMsg.transform.localPosition = new Vector3 (0f, 4f, 0f);
+		menu.tDlgBoxOkYes.localPosition = new Vector3 (0f, -8f, 0f);
+		menu.tDlgBoxOkYes.localScale = new Vector3 (10f, 5f, 1f);
+		Transform store = menu.goStore.transform;
+		Poster ("_RemoveAdsBtnBuy", "PurchaseRemoveAds", store, 10f, 6f, 3f, 1.5f);
+		Place (menu.trRestorePurchase, -11.5f, -6.6f, 2.5f, 1f);
+		Under (menu.trRestorePurchase, store);
 		menu.tmWait.text = string.Empty;
 
 		// Carousels: each item needs its selection frame, and circuits their round titles.
@@ -83,6 +125,20 @@ public static class MainMenuScene
 		Group ("Circuits", menu.tCircuits, "Selection", "Title_Qualifier", "Title_Knockout", "Title_ChampionShipRound", "LockedScreen");
 		Group ("RecordsLocal", menu.tRecordsLocal);
 		Group ("RecordsGlobal", menu.tRecordsGlobal);
+		// A locked circuit's screen (in the carousel band, clear of the km/h switch) posts
+		// "LockedEvent"; the pop-up's close button ends it.
+		foreach (Transform circuit in menu.tCircuits) {
+			Transform locked = circuit.FindChild ("LockedScreen");
+			locked.localScale = new Vector3 (0.4f, 0.4f, 1f);
+			Scenes.EventButton (locked.gameObject, menu.camSelection, "LockedEvent", "Base");
+		}
+		Place (menu.LockedPopUp.transform, 0f, 5.5f, 12f, 2.5f);
+		Poster ("LockedClose", "LockedEventFinish", menu.LockedPopUp.transform, 4.5f, 5.5f, 2.5f, 1.5f);
+		// The note on France, shown with the career's France lock when France is for practice.
+		menu.LockedFrance.SetActive (false);
+		Place (menu.DialogBoxFrance.transform, 0f, 5.5f, 12f, 2.5f);
+		Under (menu.DialogBoxFrance.transform, menu.LockedFrance.transform);
+		Poster ("FranceClose", "CloseDialogFrance", menu.DialogBoxFrance.transform, 4.5f, 5.5f, 2.5f, 1.5f);
 		foreach (Transform[] boards in new[] { menu.tRecordsLocal, menu.tRecordsGlobal }) {
 			foreach (Transform board in boards) {
 				Transform plate = Child (board, "TitlePlate");
@@ -94,19 +150,41 @@ public static class MainMenuScene
 			}
 		}
 		// Store items: child 2 holds the buy button (0) and the unlocked mark (1), in a column
-		// under the store camera.
+		// under the store camera. The unlocked marks start hidden: the store shows those it sets.
 		for (int i = 0; i < menu.tStoreUI.Length; i++) {
 			Transform item = menu.tStoreUI[i];
-			Place (item, 0, -280f - i * 3f, 1f, 1f);
+			item.position = new Vector3 (0, -280f - i * 3f, 10f);
 			Child (item, "Icon");
 			Child (item, "Name");
 			Transform buttons = Child (item, "Buttons");
 			Child (buttons, "Buy");
-			Child (buttons, "Unlocked");
+			Child (buttons, "Unlocked").gameObject.SetActive (false);
+		}
+		// Help: the back button, the manual's four topics (the pages of each in view of the help
+		// camera) and the About page's link and buttons.
+		Place (menu.goHelpBack.transform, -11f, 6f, 3f, 1.5f);
+		Transform[] topics = { menu.tManualRacingFormat, menu.tManualControlSettings, menu.tManualSocial, menu.tManualSupport };
+		for (int i = 0; i < topics.Length; i++) {
+			Place (topics[i], i % 2 == 0 ? -5f : 5f, i < 2 ? 3f : -1f, 8f, 2f);
+			Under (topics[i], menu.goManual.transform);
 		}
 		foreach (Transform t in new[] { menu.tManualRacingFormat, menu.tManualControlSettings, menu.tManualSocial }) {
 			Child (t, "Logo");
 		}
+		foreach (Transform[] manual in new[] { menu.tHelpManualRaceFormat, menu.tHelpManualControlSettings, menu.tHelpManualSocial }) {
+			Transform topic = New ("Pages").transform;
+			for (int i = 0; i < manual.Length; i++) {
+				manual[i].parent = topic;
+				manual[i].position = new Vector3 (0f, -300f - 30f * i, 10f);
+				manual[i].localScale = new Vector3 (60f, 30f, 1f);
+			}
+		}
+		Transform about = menu.goAbout.transform;
+		Place (menu.trGarviZoLink, 0f, -1f, 8f, 1.5f);
+		Under (menu.trGarviZoLink, about);
+		Poster ("ReviewPage", "OpenReviewPage", about, -7f, 3f, 5f, 1.5f);
+		Poster ("PublisherPage", "OpenGarviZo", about, 0f, 3f, 5f, 1.5f);
+		Poster ("Share", "OpenSharePop", about, 7f, 3f, 5f, 1.5f);
 		Child (menu.tHelpCredits[0], "txtCreditsHeadings").gameObject.AddComponent<TextMesh> ();
 		Child (menu.tHelpCredits[1], "txtCreditsNames").gameObject.AddComponent<TextMesh> ();
 
@@ -201,47 +279,55 @@ public static class MainMenuScene
 		return t;
 	}
 
+	/// <summary>
+	/// Places an object (its parents unscaled, if any) in screen units, in front of the main camera.
+	/// </summary>
 	static void Place (Transform t, float x, float y, float width, float height)
 	{
-		t.position = new Vector3 (x, y, 10f);
-		t.localScale = new Vector3 (width, height, 1f);
+		t.position = new Vector3 (x * unit, y * unit, 10f);
+		t.localScale = new Vector3 (width * unit, height * unit, 1f);
 	}
 
-	/// <summary>The store's remove-ads button: its click posts "PurchaseRemoveAds".</summary>
-	static void RemoveAdsButton (Camera camMain)
+	/// <summary>Puts a root object under the parent where it is, keeping its size.</summary>
+	static void Under (Transform t, Transform parent)
 	{
-		GameObject go = New ("_RemoveAdsBtnBuy");
-		Place (go.transform, 10f, 6f, 3f, 1.5f);
-		go.SetActive (false);
-		Button button = go.AddComponent<Button> ();
-		button.camMain = camMain;
-		button.ChildObjects = new GameObject[0];
-		button.DownEvent = new List<ButtonEvents> ();
-		button.PressEvent = new List<ButtonEvents> ();
-		button.UpEvent = new List<ButtonEvents> ();
-		button.ClickCancel = new List<ButtonEvents> ();
-		button.DisableClick = new List<ButtonEvents> ();
-		button.DoubleClick = new List<ButtonEvents> ();
-		button.GotFocus = new List<ButtonEvents> ();
-		button.LostFocus = new List<ButtonEvents> ();
-		button.Click = new List<ButtonEvents> { new ButtonEvents { Function = "PurchaseRemoveAds", EventData = new ButtonEventArgs (), IsSound = true, SFXClipNo = 0 } };
-		go.SetActive (true);
+		Vector3 scale = t.localScale;
+		t.parent = parent;
+		for (Transform p = parent; p != null; p = p.parent) {
+			scale = new Vector3 (scale.x / p.localScale.x, scale.y / p.localScale.y, scale.z / p.localScale.z);
+		}
+		t.localScale = scale;
 	}
 
+	/// <summary>A button of the main camera, placed under the parent; its click posts the function.</summary>
+	static void Poster (string name, string function, Transform parent, float x, float y, float width, float height)
+	{
+		GameObject go = New (name);
+		Place (go.transform, x, y, width, height);
+		Under (go.transform, parent);
+		Scenes.EventButton (go, camMain, function, "Base");
+	}
+
+	/// <summary>A knob with its ring, twice its size, and its pointer.</summary>
 	static void Knob (Transform knob, float x, float y)
 	{
 		Place (knob, x, y, 1f, 1f);
-		Place (Child (knob, "Ring"), x, y, 2f, 2f);
+		Child (knob, "Ring").localScale = new Vector3 (2f, 2f, 1f);
 		Child (knob, "Pointer");
 	}
 
-	/// <summary>The carousel "Selectables/name" holding the items, each with a SelZoom and the given children.</summary>
+	/// <summary>
+	/// The carousel "Selectables/name" (in view of the selection camera) holding the items, each
+	/// with a SelZoom and the given children.
+	/// </summary>
 	static void Group (string name, Transform[] items, params string[] children)
 	{
 		Transform selectables = GameObject.Find ("Selectables") ? GameObject.Find ("Selectables").transform : New ("Selectables").transform;
+		selectables.position = new Vector3 (0f, 500f, 10f);
 		Transform group = Child (selectables, name);
 		foreach (Transform item in items) {
 			item.parent = group;
+			item.localPosition = Vector3.zero;
 			item.gameObject.AddComponent<SelZoom> ();
 			foreach (string child in children) {
 				Child (item, child);

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using IxlaVel.Gaming.Engine;
 using UnityEngine;
 
 /// <summary>
@@ -54,7 +56,7 @@ public static class Scenes
 			PGS pgs = pgsObject.AddComponent<PGS> ();
 			pgs.Cam = camera;
 			pgs.m = new Material (Shader.Find ("Diffuse"));
-			pgs.ReviewPopUp = Host.Asset (new GameObject ("ReviewPopUp"));
+			pgs.ReviewPopUp = ReviewPopUp ();
 			pgs.IsShowPromo = true;
 			pgs.NextScene = "MainMenu";
 			pgs.ClickSoundClipNo = 0;
@@ -78,8 +80,8 @@ public static class Scenes
 			break;
 		case "MainMenu":
 			SoundEffects ();
-			MainMenuScene.Build ();
-			ProfilePanel ();
+			MainMenuScene.Build (ProfilePanel ());
+			ShareMenu ("SYNONORShare");
 			break;
 		}
 	}
@@ -92,6 +94,82 @@ public static class Scenes
 		go.AddComponent<AudioListener> ();
 		go.AddComponent<GUILayer> ();
 		return camera;
+	}
+
+	/// <summary>
+	/// The review prompt (a prefab): its own camera and the three answers, buttons of the "Review"
+	/// input layer named after the notification each posts.
+	/// </summary>
+	static GameObject ReviewPopUp ()
+	{
+		GameObject popUp = Host.Asset (new GameObject ("ReviewPopUp"));
+		popUp.transform.position = new Vector3 (0f, 2000f, 0f);
+		Camera cam = UICamera ("ReviewCam", 0f);
+		cam.transform.parent = popUp.transform;
+		cam.transform.localPosition = Vector3.zero;
+		string[] answers = { "ClickReviewButton", "ClickRemindMeLater", "ClickNoThanks" };
+		for (int i = 0; i < answers.Length; i++) {
+			GameObject answer = Child (answers [i], popUp.transform, 0f, 2f - 2f * i);
+			answer.transform.localScale = new Vector3 (4f, 1.5f, 1f);
+			EventButton (answer, cam, answers [i], "Review");
+		}
+		return popUp;
+	}
+
+	/// <summary>
+	/// Makes the object a button seen by the camera on that input layer: its click posts the
+	/// notification and plays the click sound (clip 0).
+	/// </summary>
+	public static void EventButton (GameObject go, Camera cam, string function, string layer)
+	{
+		bool active = go.activeSelf;
+		go.SetActive (false);
+		if (!go.renderer) {
+			go.AddComponent<MeshRenderer> ().sharedMaterial = new Material (Shader.Find ("Diffuse"));
+		}
+		Button button = go.AddComponent<Button> ();
+		button.camMain = cam;
+		button.Layer = new List<string> { layer };
+		button.ChildObjects = new GameObject[0];
+		button.DownEvent = new List<ButtonEvents> ();
+		button.PressEvent = new List<ButtonEvents> ();
+		button.UpEvent = new List<ButtonEvents> ();
+		button.ClickCancel = new List<ButtonEvents> ();
+		button.DisableClick = new List<ButtonEvents> ();
+		button.DoubleClick = new List<ButtonEvents> ();
+		button.GotFocus = new List<ButtonEvents> ();
+		button.LostFocus = new List<ButtonEvents> ();
+		button.Click = new List<ButtonEvents> { new ButtonEvents { Function = function, EventData = new ButtonEventArgs (), IsSound = true, SFXClipNo = 0 } };
+		go.SetActive (active);
+	}
+
+	/// <summary>
+	/// A share menu (SocialShare) of that name: a camera tagged Sharecam and, below the screen, the
+	/// menu with one collider per button tagged by its action.
+	/// </summary>
+	public static SocialShare ShareMenu (string name)
+	{
+		GameObject camera = new GameObject ("ShareCamera");
+		camera.tag = "Sharecam";
+		camera.transform.position = new Vector3 (0f, 0f, -10f);
+		camera.AddComponent<Camera> ().orthographic = true;
+		GameObject menu = new GameObject ("ShareMenu");
+		menu.transform.position = new Vector3 (0f, -150f, 0f);
+		string[] tags = { "Facebook", "Twitter", "Mail", "Back" };
+		for (int i = 0; i < tags.Length; i++) {
+			GameObject button = new GameObject ("btn" + tags [i]);
+			button.tag = tags [i];
+			button.AddComponent<BoxCollider> ();
+			button.transform.parent = menu.transform;
+			button.transform.localPosition = new Vector3 (2f * i - 3f, 0f, 0f);
+		}
+		SocialShare share = new GameObject (name).AddComponent<SocialShare> ();
+		share.ShareObject = menu;
+		share.FBTint = new GameObject ("FBTint");
+		share.TweetTint = new GameObject ("TweetTint");
+		share.FBBut = new GameObject ("FBBut").AddComponent<BoxCollider> ();
+		share.TweetBut = new GameObject ("TweetBut").AddComponent<BoxCollider> ();
+		return share;
 	}
 
 	/// <summary>
@@ -290,6 +368,8 @@ public static class Scenes
 	public static ProfileMainMenu ProfilePanel ()
 	{
 		Camera cam = UICamera ("ProfileCam", 0.9f);
+		// The panel's close buttons show below the menu's title bar.
+		cam.orthographicSize = 6f;
 		GameObject profile = new GameObject ("Profile");
 		profile.transform.position = new Vector3 (0f, 0.9f, 0f);
 		GameObject panelObject = new GameObject ("ProfileMainMenu");

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using IxlaVel.Gaming.Engine;
 using UnityEngine;
 using Xunit;
@@ -30,6 +31,15 @@ public static class Game
 		_PGS.IsUIAccess = true;
 		CreateProfile.FirstName = CreateProfile.LastName = CreateProfile.EMailID = CreateProfile.Password = CreateProfile.RetypePassword = string.Empty;
 		ProfileMainMenu.FirstName = ProfileMainMenu.LastName = ProfileMainMenu.OldPassword = ProfileMainMenu.NewPassword = ProfileMainMenu.RetypePassword = string.Empty;
+		GS.diffLevel = GS.DiffLevel.Beginner;
+		GS.selectionStatus.SetDefaults ();
+		MainMenuUI.file = null;
+		_PGS.isCareerMode = false;
+		// The menu's page levels are static (kept across menu loads): a new run starts from 0.
+		foreach (string level in new[] { "level_0", "level_1", "level_2" }) {
+			FieldInfo f = typeof(MainMenuUI).GetField (level, BindingFlags.NonPublic | BindingFlags.Static);
+			f.SetValue (null, Enum.ToObject (f.FieldType, 0));
+		}
 		List<string> scenes = new List<string> ();
 		Scenes.Start (dataPath, scenes.Add);
 		Assert.True (Host.RunUntil (() => Application.loadedLevelName == "LoginUI", 60f));

@@ -11,10 +11,11 @@ public class ProfilePanelTests
 	AccountService service;
 	AccountService.Account account;
 	ProfileMainMenu panel;
+	MainMenuUI menu;
 
 	/// <summary>
-	/// Enters the main menu as a saved player of that kind (or a guest, from the login scene) and
-	/// opens the profile panel as Settings &gt; Profile does.
+	/// Enters the main menu as a saved player of that kind (or a guest, from the login scene),
+	/// goes on from the first launch's difficulty page and opens Settings, on its Profile tab.
 	/// </summary>
 	void Open (string regType, bool online = true)
 	{
@@ -33,9 +34,10 @@ public class ProfilePanelTests
 		}
 		Assert.Equal ("MainMenu", Application.loadedLevelName);
 		panel = (ProfileMainMenu)UnityEngine.Object.FindObjectsOfType (typeof (ProfileMainMenu)) [0];
+		menu = GameObject.Find ("MainMenuUI").GetComponent<MainMenuUI> ();
 		Host.Frame ();
-		panel.Profile.SetActive (true);
-		panel.OnProfile ();
+		MainMenuTests.Tap (menu.tContinue, menu.camMain);
+		MainMenuTests.Tap (menu.goSettings.transform, menu.camMain);
 		service.Requests.Clear ();
 		EtceteraAndroid.AlertsShown.Clear ();
 		if (!online) {
@@ -62,8 +64,9 @@ public class ProfilePanelTests
 		Assert.Equal (change, Shown ("05_ChangeProfile"));
 		Assert.Equal (signUpAndLogIn, Shown ("06_Sign Up"));
 		Assert.Equal (signUpAndLogIn, Shown ("07_Log In"));
-		Assert.Equal (regType == "Facebook" ? 0f : -3f, panel.ButtonChangeProfile.transform.localPosition.x);
-		Assert.True (_PGS.IsProfileOn);
+		// The panel is the Settings page's: another page hides it.
+		MainMenuTests.Tap (menu.goQuickRace.transform, menu.camMain);
+		Assert.False (Shown ("ProfileName"));
 	}
 
 	[Fact]

@@ -16,33 +16,11 @@ public class SocialTests
 	static ButtonsWatcher watcher;
 	static Camera shareCam;
 
-	/// <summary>
-	/// The share menu as a scene holds it: a camera tagged Sharecam and, below the screen, the
-	/// menu with one collider per button tagged by its action.
-	/// </summary>
+	/// <summary>The share menu as a scene holds it, and a watcher of its button notifications.</summary>
 	static SocialShare ShareMenu (string name)
 	{
-		GameObject camera = new GameObject ("ShareCamera");
-		camera.tag = "Sharecam";
-		camera.transform.position = new Vector3 (0f, 0f, -10f);
-		shareCam = camera.AddComponent<Camera> ();
-		shareCam.orthographic = true;
-		GameObject menu = new GameObject ("ShareMenu");
-		menu.transform.position = new Vector3 (0f, -150f, 0f);
-		string[] tags = { "Facebook", "Twitter", "Mail", "Back" };
-		for (int i = 0; i < tags.Length; i++) {
-			GameObject button = new GameObject ("btn" + tags [i]);
-			button.tag = tags [i];
-			button.AddComponent<BoxCollider> ();
-			button.transform.parent = menu.transform;
-			button.transform.localPosition = new Vector3 (2f * i - 3f, 0f, 0f);
-		}
-		SocialShare share = new GameObject (name).AddComponent<SocialShare> ();
-		share.ShareObject = menu;
-		share.FBTint = new GameObject ("FBTint");
-		share.TweetTint = new GameObject ("TweetTint");
-		share.FBBut = new GameObject ("FBBut").AddComponent<BoxCollider> ();
-		share.TweetBut = new GameObject ("TweetBut").AddComponent<BoxCollider> ();
+		SocialShare share = Scenes.ShareMenu (name);
+		shareCam = GameObject.FindWithTag ("Sharecam").camera;
 		watcher = new GameObject ("Buttons").AddComponent<ButtonsWatcher> ();
 		NotificationCentre.AddObserver (watcher, "DisableButtons");
 		NotificationCentre.AddObserver (watcher, "EnableButtons");
@@ -138,13 +116,14 @@ public class SocialTests
 	[Fact]
 	public void PromotionSharesTheStorePageThroughSYNONORShare ()
 	{
-		// Booted offline: online, the boot asks outside hosts for this machine's address.
-		Game.Boot (Game.NewDataFolder ());
-		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		ShareMenu ("SYNONORShare");
-		NotificationCentre.PostNotification (new Notification (null, "OpenSharePop"));
+		// Help > About: the share button opens the menu scene's SYNONORShare.
+		MainMenuUI menu = MainMenuTests.OpenMenu (true, true);
+		MainMenuTests.Tap (menu.goHelp.transform, menu.camMain);
+		MainMenuTests.TapSection (2, 3);
+		MainMenuTests.Tap (GameObject.Find ("Share").transform, menu.camMain);
 		Host.Run (1.1f);
 		Assert.Equal ("Social", GameEngine.CurrentLayer);
+		shareCam = GameObject.FindWithTag ("Sharecam").camera;
 		Tap ("Facebook");
 		Assert.StartsWith ("Joy of driving a go kart", (string)FacebookAndroid.LastShareDialog ["caption"]);
 		Assert.Equal (GS.Game_Url, FacebookAndroid.LastShareDialog ["link"]);
