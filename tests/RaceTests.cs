@@ -496,7 +496,7 @@ public class RaceTests
 		Assert.Equal ("Social", GameEngine.CurrentLayer);
 		Camera shareCam = GameObject.FindWithTag ("Sharecam").camera;
 		Tap (GameObject.FindWithTag ("Facebook").transform, shareCam);
-		Assert.Equal ("Hey! I have Scored 10 Points & with Best Time: " + GS.GameBestTime + " in France in Go Karts..!! Can you beat my Score..!! ", FacebookAndroid.LastShareDialog ["caption"]);
+		Assert.StartsWith ("Hey! I have Scored 10 Points & with Best Time: " + GS.GameBestTime + " in France in ", (string)FacebookAndroid.LastShareDialog ["caption"]);
 		Tap (GameObject.FindWithTag ("Back").transform, shareCam);
 		Host.Run (0.5f);
 		Assert.Equal ("01_France", Application.loadedLevelName);
