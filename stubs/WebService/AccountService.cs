@@ -35,8 +35,6 @@ public sealed class AccountService : IDisposable
 	public string Url { get; private set; }
 	/// <summary>Actions received (and picture paths), oldest first.</summary>
 	public List<string> Requests { get; } = new List<string> ();
-	/// <summary>Mails the service would send: "verification to ADDRESS" or "password PASSWORD to ADDRESS".</summary>
-	public List<string> Mails { get; } = new List<string> ();
 
 	/// <summary>Listens on 127.0.0.1 at that port (0: a free one).</summary>
 	public static AccountService Start (int port = 0)
@@ -55,13 +53,12 @@ public sealed class AccountService : IDisposable
 		return service;
 	}
 
-	/// <summary>Forgets every account, request and mail.</summary>
+	/// <summary>Forgets every account and request.</summary>
 	public void Reset ()
 	{
 		lock (accounts) {
 			accounts.Clear ();
 			Requests.Clear ();
-			Mails.Clear ();
 		}
 	}
 
@@ -150,7 +147,7 @@ public sealed class AccountService : IDisposable
 			a = Add (Get (query, "EmailID"), string.Empty, Get (query, "Firstname"), Get (query, "Lastname"), Get (query, "ProfileType"));
 			a.Passcode = Get (query, "Passcode");
 			if (!a.Verified) {
-				Mails.Add ("verification to " + a.EmailID);
+				Console.WriteLine ("[AccountService] mail: verification to " + a.EmailID);
 			}
 			return Code (101);
 		case "authentication":
@@ -174,7 +171,7 @@ public sealed class AccountService : IDisposable
 			if (a == null || a.Verified) {
 				return Code (309);
 			}
-			Mails.Add ("verification to " + a.EmailID);
+			Console.WriteLine ("[AccountService] mail: verification to " + a.EmailID);
 			return Code (109);
 		case "forgot_password":
 			if (a == null) {
@@ -182,7 +179,7 @@ public sealed class AccountService : IDisposable
 			}
 			string password = Guid.NewGuid ().ToString ("N").Substring (0, 8);
 			a.Passcode = Md5 (password);
-			Mails.Add ("password " + password + " to " + a.EmailID);
+			Console.WriteLine ("[AccountService] mail: password " + password + " to " + a.EmailID);
 			return Code (104);
 		case "profile_update":
 			if (a == null || a.UserID != Get (query, "UserID") || Get (query, "Firstname").Trim ().Length == 0 || Get (query, "Lastname").Trim ().Length == 0) {
