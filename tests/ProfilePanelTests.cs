@@ -196,10 +196,7 @@ public class ProfilePanelTests
 	public void FacebookPhotoIsDownloadedOnceAndThenReadFromDisk ()
 	{
 		Open ("Facebook");
-		Assert.True (Host.RunUntil (() => {
-			Thread.Sleep (5);
-			return panel.ProfilePictureMat.mainTexture != null;
-		}, 10f));
+		Assert.True (Host.RunUntil (PhotoShown, 10f));
 		string photo = Path.Combine (Application.persistentDataPath, "ProfilePhoto.jpg");
 		Assert.Equal (AccountService.Picture, File.ReadAllBytes (photo));
 		Assert.Equal (2, panel.ProfilePictureMat.mainTexture.width);
@@ -208,9 +205,15 @@ public class ProfilePanelTests
 		service.Requests.Clear ();
 		Login.Open (data);
 		panel = (ProfileMainMenu)UnityEngine.Object.FindObjectsOfType (typeof (ProfileMainMenu)) [0];
-		Host.Frame ();
+		Assert.True (Host.RunUntil (PhotoShown, 10f));
 		Assert.Equal (2, panel.ProfilePictureMat.mainTexture.width);
 		Assert.DoesNotContain ("/photo.png", service.Requests);
+	}
+
+	bool PhotoShown ()
+	{
+		Thread.Sleep (5);
+		return panel.ProfilePictureMat.mainTexture != null;
 	}
 
 	[Fact]
