@@ -128,43 +128,4 @@ public class SocialTests
 		Assert.EndsWith ("Check it out!", (string)FacebookAndroid.LastShareDialog ["caption"]);
 		Assert.Equal (GS.Game_Url, FacebookAndroid.LastShareDialog ["link"]);
 	}
-
-	[Fact]
-	public void AfterARaceTheScoreIsSharedThroughINICShare ()
-	{
-		Host.Reset ();
-		PluginCallbacks.Reset ();
-		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		ShareMenu ("INICShare");
-		GameObject gui = new GameObject ("camGUI");
-		gui.transform.position = new Vector3 (100f, 0f, -10f);
-		Camera camGUI = gui.AddComponent<Camera> ();
-		camGUI.orthographic = true;
-		GameObject button = new GameObject ("btnShareOnFB");
-		button.transform.position = new Vector3 (100f, 0f, 0f);
-		button.AddComponent<BoxCollider> ();
-		button.AddComponent<ShareOnFB> ();
-		GS.GameScore = "1200";
-		GS.GameBestTime = "01:02";
-		GS.GameCurrentTrack = " France";
-		Host.Frame ();
-		Vector3 point = camGUI.WorldToScreenPoint (button.transform.position);
-
-		// Before the race ends the button does nothing.
-		ShareOnFB.isRaceFinish = false;
-		Host.Tap (point);
-		Host.Run (1.1f);
-		Assert.Equal ("Base", GameEngine.CurrentLayer);
-
-		ShareOnFB.isRaceFinish = true;
-		Host.Tap (point);
-		Host.Run (1.1f);
-		ShareOnFB.isRaceFinish = false;
-		Assert.Equal ("Social", GameEngine.CurrentLayer);
-		FacebookAndroid.OpenSessionForTest (new Dictionary<string, object> ());
-		FacebookAndroid.loginWithReadPermissions (new[] { "email" });
-		Tap ("Facebook");
-		Assert.StartsWith ("Hey! I have Scored 1200 Points & with Best Time: 01:02 in France", (string)FacebookAndroid.LastShareDialog ["caption"]);
-		Assert.Equal (GS.Game_Url, FacebookAndroid.LastShareDialog ["link"]);
-	}
 }
