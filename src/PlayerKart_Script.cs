@@ -135,7 +135,7 @@ public class PlayerKart_Script : MonoBehaviour {
 
 	/// <summary>
 	/// The points for a position: 10 for the first, 2 fewer for each place behind, none below 0.
-	/// The first commit gives no points rule: this is the game's only one.
+	/// It gives the HUD score and the score that the results share.
 	/// </summary>
 	static int Points (int position)
 	{
