@@ -286,7 +286,7 @@ public class CreateProfile : UnityEngine.MonoBehaviour
         {
             if (transform.localPosition.y != 0)
             {
-                transform.position = new UnityEngine.Vector3(transform.localPosition.x,
+                transform.localPosition = new UnityEngine.Vector3(transform.localPosition.x,
                                                       UnityEngine.Mathf.Lerp(transform.localPosition.y, 0.0f, 0.2f),
                                                        transform.localPosition.z);
             }

@@ -306,7 +306,7 @@ public class ProfileMainMenu : MonoBehaviour
 
 						if (!string.IsNullOrEmpty(TMLastName.text))
 						{
-							keyboard.text = FirstName = TMLastName.text;
+							keyboard.text = LastName = TMLastName.text;
 						}
 
 						isMoveScreen = true;
@@ -535,19 +535,19 @@ public class ProfileMainMenu : MonoBehaviour
 							_PGS.CurrentProfile.FirstName = TMFirstName.text;
 							_PGS.CurrentProfile.LastName = TMLastName.text;
 
-							for (int i = 0; i < FirstName.Length; i++)
+							for (int i = 0; i < _PGS.CurrentProfile.FirstName.Length; i++)
 							{
-								if (Convert.ToInt32(FirstName.ToCharArray()[i]) > 255)
+								if (Convert.ToInt32(_PGS.CurrentProfile.FirstName.ToCharArray()[i]) > 255)
 								{
-									FirstName = FirstName.Remove(i--, 1);
+									_PGS.CurrentProfile.FirstName = _PGS.CurrentProfile.FirstName.Remove(i--, 1);
 								}
 							}
 
-							for (int i = 0; i < LastName.Length; i++)
+							for (int i = 0; i < _PGS.CurrentProfile.LastName.Length; i++)
 							{
-								if (Convert.ToInt32(LastName.ToCharArray()[i]) > 255)
+								if (Convert.ToInt32(_PGS.CurrentProfile.LastName.ToCharArray()[i]) > 255)
 								{
-									LastName = LastName.Remove(i--, 1);
+									_PGS.CurrentProfile.LastName = _PGS.CurrentProfile.LastName.Remove(i--, 1);
 								}
 							}
 
@@ -614,7 +614,7 @@ public class ProfileMainMenu : MonoBehaviour
 								}
 								else
 								{
-									EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, "Internet Connection Not Available", "OK!");
+									message = "Internet Connection Not Available";
 									ss = false;
 								}
 							}
@@ -815,7 +815,7 @@ public class ProfileMainMenu : MonoBehaviour
 		{
 			string ss = keyboard.text;
 			TMLastName.text = ss;
-			FirstName = ss;
+			LastName = ss;
 			isLastName = false;
 
 			isMoveScreen = false;

@@ -26,7 +26,7 @@ namespace UnityEngine
         public static LocationService location { get; private set; } = new LocationService();
     }
 
-    public enum LocationServiceStatus { Stopped, Initializing, Failed }
+    public enum LocationServiceStatus { Stopped, Initializing, Running, Failed }
     public struct LocationInfo
     {
         public float latitude { get; set; }

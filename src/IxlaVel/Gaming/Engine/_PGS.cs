@@ -217,9 +217,10 @@ namespace IxlaVel.Gaming.Engine
 			}
 
 
-			// Thresholds on the rounded aspect. 16:9 (1.778) takes the first branch, the only one
-			// setting the iPhone5 offset to 7. 3:2 (1.5) takes the second, and 4:3 (1.333) or
-			// anything at or below 1.4 the last.
+			// Thresholds on the rounded landscape aspect. 16:9 (1.778) takes the first branch, the
+			// only one setting the iPhone5 offset to 7. 3:2 (1.5) takes the second, and 4:3 (1.333)
+			// or anything above 1 and at or below 1.4 the last. A portrait aspect keeps the switch's
+			// values.
 			if (aspect >= 1.6f) {
 				IsLandscape = true;
 				CamYKeyboard 		= -13.5f;
@@ -229,7 +230,7 @@ namespace IxlaVel.Gaming.Engine
 				IsLandscape = true;
 				CamYKeyboard 		= -13.5f;
 				CamYOffsetKeyboard 	= 8.5f;
-			}  else {
+			}  else if (aspect > 1f) {
 				IsLandscape = true;
 				CamYKeyboard 		= -12f;
 				CamYOffsetKeyboard 	= 2f;
@@ -559,6 +560,7 @@ namespace IxlaVel.Gaming.Engine
 				}
 			}
 
+			ipwc.Dispose ();
 			Debug.Log ("check : GetIpAddress");
 			return ip;
 		}

@@ -62,8 +62,8 @@ namespace IxlaVel.Gaming.Engine
 		bool isForgotPasswordClicked = false;
 
 		/// <summary>
-		/// Facebook events are subscribed here and never removed in this class, so each new
-		/// instance adds another handler.
+		/// Facebook events are subscribed here and removed in OnDestroy, so a destroyed instance
+		/// keeps no handler.
 		/// </summary>
 		void Awake()
 		{
@@ -318,7 +318,7 @@ namespace IxlaVel.Gaming.Engine
 							{
 								if (Convert.ToInt32(CreateProfile.EMailID.ToCharArray()[i]).CompareTo(255) > 0)
 								{
-									CreateProfile.EMailID.Remove(i, 1);
+									CreateProfile.EMailID = CreateProfile.EMailID.Remove(i--, 1);
 								}
 							}
 
@@ -326,7 +326,7 @@ namespace IxlaVel.Gaming.Engine
 							{
 								if (Convert.ToInt32(CreateProfile.Password.ToCharArray()[i]).CompareTo(255) > 0)
 								{
-									CreateProfile.Password.Remove(i, 1);
+									CreateProfile.Password = CreateProfile.Password.Remove(i--, 1);
 								}
 							}
 
@@ -334,7 +334,7 @@ namespace IxlaVel.Gaming.Engine
 							{
 								if (Convert.ToInt32(CreateProfile.RetypePassword.ToCharArray()[i]).CompareTo(255) > 0)
 								{
-									CreateProfile.RetypePassword.Remove(i, 1);
+									CreateProfile.RetypePassword = CreateProfile.RetypePassword.Remove(i--, 1);
 								}
 							}
 
@@ -380,11 +380,11 @@ namespace IxlaVel.Gaming.Engine
 								return;
 							}
 
-							// The first alert shows the typed address with the system language
-							// before the localized invalid-address message.
+							// The typed address and the system language go to the log, and the
+							// player sees the localized invalid-address message.
 							if (!RGXEMail.IsMatch(CreateProfile.EMailID))
 							{
-								EtceteraAndroid.showAlert(string.Empty, CreateProfile.EMailID + "   " + _PGS.SysLanguage, "OK");
+								Debug.Log(CreateProfile.EMailID + "   " + _PGS.SysLanguage);
 								message = MultilingualManager.GetRegionalText("215", _PGS.Language).Message;
 								EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, message, "OK!");
 								return;
@@ -454,7 +454,7 @@ namespace IxlaVel.Gaming.Engine
 							{
 								if (Convert.ToInt32(CreateProfile.EMailID.ToCharArray()[i]).CompareTo(255) > 0)
 								{
-									CreateProfile.EMailID.Remove(i, 1);
+									CreateProfile.EMailID = CreateProfile.EMailID.Remove(i--, 1);
 								}
 							}
 
@@ -462,7 +462,7 @@ namespace IxlaVel.Gaming.Engine
 							{
 								if (Convert.ToInt32(CreateProfile.Password.ToCharArray()[i]).CompareTo(255) > 0)
 								{
-									CreateProfile.Password.Remove(i, 1);
+									CreateProfile.Password = CreateProfile.Password.Remove(i--, 1);
 								}
 							}
 
@@ -470,7 +470,7 @@ namespace IxlaVel.Gaming.Engine
 							{
 								if (Convert.ToInt32(CreateProfile.RetypePassword.ToCharArray()[i]).CompareTo(255) > 0)
 								{
-									CreateProfile.RetypePassword.Remove(i, 1);
+									CreateProfile.RetypePassword = CreateProfile.RetypePassword.Remove(i--, 1);
 								}
 							}
 
@@ -478,7 +478,7 @@ namespace IxlaVel.Gaming.Engine
 							{
 								if (Convert.ToInt32(CreateProfile.FirstName.ToCharArray()[i]).CompareTo(255) > 0)
 								{
-									CreateProfile.FirstName.Remove(i, 1);
+									CreateProfile.FirstName = CreateProfile.FirstName.Remove(i--, 1);
 								}
 							}
 
@@ -486,7 +486,7 @@ namespace IxlaVel.Gaming.Engine
 							{
 								if (Convert.ToInt32(CreateProfile.LastName.ToCharArray()[i]).CompareTo(255) > 0)
 								{
-									CreateProfile.LastName.Remove(i, 1);
+									CreateProfile.LastName = CreateProfile.LastName.Remove(i--, 1);
 								}
 							}
 
@@ -692,7 +692,7 @@ namespace IxlaVel.Gaming.Engine
 					_PGS.CurrentProfile.FirstName = firstName;
 					_PGS.CurrentProfile.LastName = lastName;
 					_PGS.CurrentProfile.IsVerified = "Yes";
-					_PGS.CurrentProfile.OS = "iOS";
+					_PGS.CurrentProfile.OS = "Android";
 					_PGS.CurrentProfile.RegType = "Facebook";
 					_PGS.CurrentProfile.UniqueIDs = new List<string>();
 					_PGS.CurrentProfile.Status = "Login";
@@ -794,7 +794,7 @@ namespace IxlaVel.Gaming.Engine
 						_PGS.CurrentProfile.LastName = data["Lastname"];
 						_PGS.CurrentProfile.CreateTime = data["datetime"];
 						_PGS.CurrentProfile.IsVerified = data["Verified"];
-						_PGS.CurrentProfile.OS = "iOS";
+						_PGS.CurrentProfile.OS = "Android";
 						_PGS.CurrentProfile.RegType = "EMail";
 						_PGS.CurrentProfile.Status = "Login";
 						_PGS.CurrentProfile.UniqueIDs = new List<string>();
@@ -819,9 +819,9 @@ namespace IxlaVel.Gaming.Engine
 					_PGS.ProgressIndicator(false);
 					EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, message, "OK!");
 					break;
-				// Any status other than 207 or 204 logs the user out and sets the
-				// resend-verification flag, so the next "OK" on an alert asks the server to resend
-				// the mail.
+				// Any status other than 207 or 204 logs the user out, shows its message and sets the
+				// resend-verification flag, so "OK" on that alert asks the server to resend the
+				// mail.
 				default:
 					_PGS.CurrentProfile.Status = "LOGOUT";
 					SignUpParent.SetActiveRecursively(false);
@@ -836,6 +836,7 @@ namespace IxlaVel.Gaming.Engine
 					isResendVerification = true;
 					_PGS.ProgressIndicator(false);
 					_PGS.SavePlayerPrefabs();
+					EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, message, "OK!");
 					break;
 			}
 			// Hides the dialog shown by the Log In button; it runs on every path, even after
@@ -1011,6 +1012,12 @@ namespace IxlaVel.Gaming.Engine
 		private void OnDisable()
 		{
 			EtceteraAndroidManager.alertButtonClickedEvent -= AlertButtonClickd;
+		}
+
+		void OnDestroy()
+		{
+			FacebookManager.sessionOpenedEvent -= FacebookLogInSuccessfull;
+			FacebookManager.loginFailedEvent -= FacebookLogInFail;
 		}
 
 		/// <summary>

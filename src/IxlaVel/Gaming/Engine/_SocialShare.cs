@@ -282,7 +282,7 @@ namespace IxlaVel.Gaming.Engine
 					if(GameEngine.IsInternetConnection())
 					{
 						if(TwitterAndroid.isLoggedIn())
-							TwitterAndroid.postStatusUpdate( messageText );
+							TwitterAndroid.postStatusUpdate( string.IsNullOrEmpty(messageLink) ? messageText : messageText + ", " + messageLink );
 						else
 						{
 							TwitterAndroid.showLoginDialog();

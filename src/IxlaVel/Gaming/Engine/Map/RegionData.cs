@@ -40,8 +40,8 @@ namespace IxlaVel.Gaming.Engine.Map
                 maximumWait--;
             }
 
-            // Service didn't initialize in 20 seconds
-            if (maximumWait < 1 || Input.location.status == LocationServiceStatus.Failed)
+            // Service didn't initialize in 20 seconds, failed, or was never started (location disabled)
+            if (maximumWait < 1 || Input.location.status != LocationServiceStatus.Running)
             {
                 Input.location.Stop();
                 yield break;
