@@ -324,8 +324,8 @@ public class AIKart_Script : MonoBehaviour
 							transform.rotation = Quaternion.LookRotation(GS.wp[pickWP].direction);
 						}
 						// The kart is dropped 3 units below the waypoint height, then pushed along
-						// world forward, not the kart's facing.
-						transform.rigidbody.AddForce(Vector3.forward * 10000);
+						// its facing.
+						transform.rigidbody.AddForce(transform.forward * 10000);
 						sw3.Stop();
 						sw3.Reset();
 						posDone = true;
@@ -407,7 +407,7 @@ public class AIKart_Script : MonoBehaviour
 				
 				if(distanceRight >= distanceLeft)
 				{
-					angleRight += 5;
+					angleRight = Mathf.Min(angleRight + 5, 110);
 					if(angleRight >= 110)
 					{
 						v3Right.y = angleRight;
@@ -425,7 +425,7 @@ public class AIKart_Script : MonoBehaviour
 				// if distance of left blocking route is greater then rotate right
 				else if(distanceLeft > distanceRight)
 				{
-					angleLeft -= 5;
+					angleLeft = Mathf.Max(angleLeft - 5, 85);
 					if(angleLeft >= 85)
 					{
 						v3Left.y = angleLeft;

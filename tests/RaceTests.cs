@@ -251,6 +251,19 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void AIKartWithTheWayBlockedAheadAndRoomOnItsLeftKeepsShifting ()
+	{
+		AIKart_Script ai = Released ();
+		Player ().transform.position = ai.transform.position + new Vector3 (0, 0, 10);
+		GS.goKartAI [1].script.transform.position = ai.transform.position + new Vector3 (-10, 0, 2);
+		Host.Frame ();
+		Host.Frame ();
+		ai.BackLeftWheel.rpm = ai.BackRightWheel.rpm = 1500f;
+		Host.Frame ();
+		Assert.Equal (2, ai.CurrentGear);
+	}
+
+	[Fact]
 	public void AIKartThatPassesNoWaypointForFiveSecondsIsPutBackOnItsWaypoint ()
 	{
 		AIKart_Script ai = Released ();
