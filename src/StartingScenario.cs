@@ -116,7 +116,7 @@ public class StartingScenario : MonoBehaviour {
 				}
 				break;
 			case GS.SelectionStatus.PlayMode.ChampionShipRound:
-				if(Input.GetMouseButtonDown(0))//skip
+				if(raceStartingCamera && Input.GetMouseButtonDown(0))//skip
 				{
 					CancelInvoke("CamChange");
 					StartingCam1.active = StartingCam4.active = StartingCam3.active = StartingCam2.active = false;

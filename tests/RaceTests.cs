@@ -177,6 +177,19 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void ATapDuringTheCountdownDoesNotStartItAgain ()
+	{
+		Race (PlayMode.ChampionShipRound);
+		Host.Run (3f);
+		Host.Tap (new Vector2 (500, 400));
+		Host.Run (2.2f);
+		// The third beep is over and the second light has beeped.
+		SoundController.audioSourceSignalLight1.Stop ();
+		Host.Tap (new Vector2 (500, 400));
+		Assert.False (SoundController.audioSourceSignalLight1.isPlaying);
+	}
+
+	[Fact]
 	public void AIKartSteersFourWaypointsAheadAndTurnsItsLightInLightTriggers ()
 	{
 		AIKart_Script ai = Released ();
