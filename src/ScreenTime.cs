@@ -8,7 +8,7 @@ public class ScreenTime : MonoBehaviour {
 		// Use this for initialization
 		void Start () {
 
-			Screen.sleepTimeout = 0;
+			Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		}
 	
 		// Update is called once per frame

@@ -166,23 +166,17 @@ public class SoundController : MonoBehaviour {
 
         audioSourceClick.Play();
         
-        audioSourceSkid.Play();
+        audioSourceSkid.UnPause();
 
-        if (audioSourceCollideWithAll.isPlaying)
-        {
-            audioSourceCollideWithAll.Play();
-        }
+        audioSourceCollideWithAll.UnPause();
 
-        if (audioSourceCollideWithAIKart.isPlaying)
-        {
-            audioSourceCollideWithAIKart.Play();
-        }
+        audioSourceCollideWithAIKart.UnPause();
 
         for (n = 0; n < goStaticSound.transform.childCount; n++)
         {
-            audioSourceStaticSounds[n].Play();
-            // Countdown beeps are started with the other static sounds and then stopped, so they
-            // don't replay on resume.
+            audioSourceStaticSounds[n].UnPause();
+            // A countdown beep paused with the other static sounds is stopped again, so it
+            // doesn't replay on resume.
             if (audioSourceStaticSounds[n].gameObject.name == "signalLight1" || audioSourceStaticSounds[n].gameObject.name == "signalLight2")
             {
                 audioSourceStaticSounds[n].Stop();

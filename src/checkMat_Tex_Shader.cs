@@ -41,14 +41,15 @@ public class checkMat_Tex_Shader: MonoBehaviour
 				{
 					strMatLn = strMatOut;
 					// Each material after the first starts a new line that repeats the object
-					// name. Two materials give two rows.
+					// name. Two materials give two rows; an empty slot gives none.
 					for (int i = 0; i < myMat.sharedMaterials.Length; i++)
 	
-						strMatOut += (i != 0 ? strMatLn : string.Empty) + 
-						",<Material>," + myMat.sharedMaterials[i].name + 
-						",<Shader>," + myMat.sharedMaterials[i].shader.name + 
-						",<TextureMain>," + 
-						(myMat.sharedMaterials[i].mainTexture ? myMat.sharedMaterials[i].mainTexture.name : "-");
+						if (myMat.sharedMaterials[i])
+							strMatOut += (i != 0 ? strMatLn : string.Empty) + 
+							",<Material>," + myMat.sharedMaterials[i].name + 
+							",<Shader>," + myMat.sharedMaterials[i].shader.name + 
+							",<TextureMain>," + 
+							(myMat.sharedMaterials[i].mainTexture ? myMat.sharedMaterials[i].mainTexture.name : "-");
 
 				}
 
