@@ -177,6 +177,19 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void ATapDuringTheCountdownDoesNotStartItAgain ()
+	{
+		Race (PlayMode.ChampionShipRound);
+		Host.Run (3f);
+		Host.Tap (new Vector2 (500, 400));
+		Host.Run (2.2f);
+		// The third beep is over and the second light has beeped.
+		SoundController.audioSourceSignalLight1.Stop ();
+		Host.Tap (new Vector2 (500, 400));
+		Assert.False (SoundController.audioSourceSignalLight1.isPlaying);
+	}
+
+	[Fact]
 	public void AIKartSteersFourWaypointsAheadAndTurnsItsLightInLightTriggers ()
 	{
 		AIKart_Script ai = Released ();
@@ -248,6 +261,19 @@ public class RaceTests
 		Host.Frame ();
 		Assert.Equal (1, ai.CurrentGear);
 		Assert.Equal (60f / AIKart_Script.GearRatio [1], ai.BackLeftWheel.motorTorque, 3);
+	}
+
+	[Fact]
+	public void AIKartWithTheWayBlockedAheadAndRoomOnItsLeftKeepsShifting ()
+	{
+		AIKart_Script ai = Released ();
+		Player ().transform.position = ai.transform.position + new Vector3 (0, 0, 10);
+		GS.goKartAI [1].script.transform.position = ai.transform.position + new Vector3 (-10, 0, 2);
+		Host.Frame ();
+		Host.Frame ();
+		ai.BackLeftWheel.rpm = ai.BackRightWheel.rpm = 1500f;
+		Host.Frame ();
+		Assert.Equal (2, ai.CurrentGear);
 	}
 
 	[Fact]
