@@ -35,6 +35,8 @@ public class SoundController : MonoBehaviour {
     private static GameObject goStaticSound;
     private static GameObject[] goStaticChildSound;
     public static AudioSource[] audioSourceStaticSounds;
+    // Which of these the last pause paused: a paused source reports not playing.
+    private static bool blnSkidPaused, blnCollideWithAllPaused, blnCollideWithAIKartPaused;
     private int i = 0;
     private int a = 0;
     private static int n = 0;
@@ -166,17 +168,26 @@ public class SoundController : MonoBehaviour {
 
         audioSourceClick.Play();
         
-        audioSourceSkid.UnPause();
+        if (blnSkidPaused)
+        {
+            audioSourceSkid.Play();
+        }
 
-        audioSourceCollideWithAll.UnPause();
+        if (blnCollideWithAllPaused)
+        {
+            audioSourceCollideWithAll.Play();
+        }
 
-        audioSourceCollideWithAIKart.UnPause();
+        if (blnCollideWithAIKartPaused)
+        {
+            audioSourceCollideWithAIKart.Play();
+        }
 
         for (n = 0; n < goStaticSound.transform.childCount; n++)
         {
-            audioSourceStaticSounds[n].UnPause();
-            // A countdown beep paused with the other static sounds is stopped again, so it
-            // doesn't replay on resume.
+            audioSourceStaticSounds[n].Play();
+            // Countdown beeps are started with the other static sounds and then stopped, so they
+            // don't replay on resume.
             if (audioSourceStaticSounds[n].gameObject.name == "signalLight1" || audioSourceStaticSounds[n].gameObject.name == "signalLight2")
             {
                 audioSourceStaticSounds[n].Stop();
@@ -196,6 +207,9 @@ public class SoundController : MonoBehaviour {
             return;
         }
         audioSourceBg.Pause();
+        blnSkidPaused = audioSourceSkid.isPlaying;
+        blnCollideWithAllPaused = audioSourceCollideWithAll.isPlaying;
+        blnCollideWithAIKartPaused = audioSourceCollideWithAIKart.isPlaying;
         audioSourceSkid.Pause();
 
         if (audioSourceCollideWithAll.isPlaying)
@@ -229,6 +243,7 @@ public class SoundController : MonoBehaviour {
             case GS.SelectionStatus.PlayMode.ChampionShipRound:
             case GS.SelectionStatus.PlayMode.QuickRace:
                 audioSourceCollideWithAIKart.Stop();
+                blnCollideWithAIKartPaused = false;
                 break;
         }
     }

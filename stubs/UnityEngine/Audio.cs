@@ -11,14 +11,11 @@ namespace UnityEngine
         public bool mute { get; set; }
         public bool loop { get; set; }
         public bool playOnAwake { get; set; } = true;
-        /// Stand-in: true from Play (or UnPause after Pause) until Stop/Pause (clips never end by themselves).
+        /// Stand-in: true from Play until Stop/Pause (clips never end by themselves).
         public bool isPlaying { get; private set; }
-        bool paused;
-        public void Play() { isPlaying = clip != null; paused = false; }
-        public void Stop() { isPlaying = paused = false; }
-        public void Pause() { paused |= isPlaying; isPlaying = false; }
-        /// Resumes a paused source only.
-        public void UnPause() { if (paused) Play(); }
+        public void Play() { isPlaying = clip != null; }
+        public void Stop() { isPlaying = false; }
+        public void Pause() { isPlaying = false; }
     }
 
     public sealed class AudioListener : Behaviour { }
