@@ -2,7 +2,8 @@ using UnityEngine;
 
 
 /// <summary>
-/// Draws a splash texture in OnGUI, raises its alpha, waits, then loads levelToLoad.
+/// Draws a splash texture in OnGUI, raises its alpha, waits, then lowers it again and loads
+/// levelToLoad (before the fade-out or after it, by splashType).
 /// </summary>
 public class FadeSplash : MonoBehaviour {
 	
@@ -123,7 +124,7 @@ public class FadeSplash : MonoBehaviour {
 			break;
 			
 		case FadeStatus.FadeOut:
-			Application.LoadLevel(levelToLoad);
+			alpha-=fadeSpeed*Time.deltaTime;
 			break;
 		}
 	}

@@ -30,6 +30,16 @@ public class BootTests
 	}
 
 	[Fact]
+	public void SplashFadesOutBeforeTheNextSceneLoads ()
+	{
+		Scenes.Start (Game.NewDataFolder ());
+		// At 0.3 alpha a second: over 3 s to fade in, 0.5 s shown, over 3 s to fade out.
+		Host.Run (6f);
+		Assert.Equal ("Splash", Application.loadedLevelName);
+		Assert.True (Host.RunUntil (() => Application.loadedLevelName == "Init", 2f));
+	}
+
+	[Fact]
 	public void ProfileIsSavedEncryptedAndLoadsBack ()
 	{
 		string data = Game.NewDataFolder ();
