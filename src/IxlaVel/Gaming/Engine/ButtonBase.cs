@@ -266,7 +266,7 @@ namespace IxlaVel.Gaming.Engine
         /// </summary>
         private void Awake()
         {
-            if (camMain == null)
+            if (camMain == null && GameObject.Find("CamSelection") != null)
             {
                 camMain = GameObject.Find("CamSelection").camera;
             }
@@ -618,15 +618,15 @@ namespace IxlaVel.Gaming.Engine
             }
             foreach (GameObject gObj in ChildObjects)
             {
-                if (DisableTextureChild)
+                if (isDisabled ? DisableTextureChild : TextureChild)
                 {
                     chkTextMesh = gObj.GetComponent<TextMesh>();
                     if (chkTextMesh == null)
                     {
-                        gObj.renderer.material.SetTexture("_MainTex", DisableTextureChild);
+                        gObj.renderer.material.SetTexture("_MainTex", isDisabled ? DisableTextureChild : TextureChild);
                     }
                 }
-                gObj.renderer.material.SetColor("_Color", DisableColorChild);
+                gObj.renderer.material.SetColor("_Color", isDisabled ? DisableColorChild : ColorChild);
             }
         }
 
@@ -643,6 +643,10 @@ namespace IxlaVel.Gaming.Engine
             else if (isSelected == true)
             {
                 gameObject.renderer.material.SetColor("_Color", SelectedColor);
+            }
+            else
+            {
+                SetDisable();
             }
 
             foreach (GameObject gObj in ChildObjects)
