@@ -140,7 +140,7 @@ public partial class MainMenuUI : MonoBehaviour {
 
             camRecordsScrollLocal.transform.position = new Vector3(camRecordsScrollLocal.transform.position.x, Mathf.Lerp(camRecordsScrollLocal.transform.position.y, tempFloat, Time.deltaTime * smooth), camRecordsScrollLocal.transform.position.z);
 
-            ScrollBarRecordsLocal.position = new Vector3(tempScrollX, Mathf.Lerp(ScrollBarRecordsLocal.position.y, tempScrollY, Time.deltaTime * smooth));
+            ScrollBarRecordsLocal.position = new Vector3(tempScrollX, Mathf.Lerp(ScrollBarRecordsLocal.position.y, tempScrollY, Time.deltaTime * smooth), ScrollBarRecordsLocal.position.z);
             if (camRecordsScrollLocal.transform.position.y > tempFloat - 0.2f) {
                 if (camRecordsScrollLocal.transform.position.y < tempFloat + 0.2f) {
                     camRecordsScrollLocal.transform.position = new Vector3(camRecordsScrollLocal.transform.position.x, tempFloat, camRecordsScrollLocal.transform.position.z);
@@ -190,7 +190,7 @@ public partial class MainMenuUI : MonoBehaviour {
 
             camRecordsScrollGlobal.transform.position = new Vector3(camRecordsScrollGlobal.transform.position.x, Mathf.Lerp(camRecordsScrollGlobal.transform.position.y, tempFloat, Time.deltaTime * smooth), camRecordsScrollGlobal.transform.position.z);
 
-            ScrollBarRecordsGlobal.position = new Vector3(tempScrollX, Mathf.Lerp(ScrollBarRecordsGlobal.position.y, tempScrollY, Time.deltaTime * smooth));
+            ScrollBarRecordsGlobal.position = new Vector3(tempScrollX, Mathf.Lerp(ScrollBarRecordsGlobal.position.y, tempScrollY, Time.deltaTime * smooth), ScrollBarRecordsGlobal.position.z);
             if (camRecordsScrollGlobal.transform.position.y > tempFloat - 0.2f) {
                 if (camRecordsScrollGlobal.transform.position.y < tempFloat + 0.2f) {
                     camRecordsScrollGlobal.transform.position = new Vector3(camRecordsScrollGlobal.transform.position.x, tempFloat, camRecordsScrollGlobal.transform.position.z);

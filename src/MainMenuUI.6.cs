@@ -405,8 +405,8 @@ public partial class MainMenuUI : MonoBehaviour
     void reportScoreFailed( string error )
     {
 
-        tDlgMsgGameCenter.text = "Game Center - Error";
-        tDlgTitleGameCenter.text = "Sorry! Data has not been posted \non Game Center";
+        tDlgTitleGameCenter.text = "Game Center - Error";
+        tDlgMsgGameCenter.text = "Sorry! Data has not been posted \non Game Center";
 
 
       

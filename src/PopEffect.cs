@@ -14,11 +14,13 @@ public class PopEffect : MonoBehaviour {
 
 		oriScale = this.transform.localScale;
 
+		StopAllCoroutines();
 		StartCoroutine(PopEffects());
 
 	}
 
 	void OnEnable() {
+		StopAllCoroutines();
 		StartCoroutine(PopEffects());
 	}
 

@@ -271,7 +271,7 @@ public class LoginTests
 		}
 		TextMesh title = GameObject.Find ("LoginTitle").GetComponent<TextMesh> ();
 		Assert.Equal (Login.Text ("DORVATOR_LOGIN_TITLE"), title.text);
-		Assert.Equal (204f / 256f, title.renderer.material.color.g, 4);
+		Assert.Equal (204f / 255f, title.renderer.material.color.g, 4);
 	}
 
 	[Fact]

@@ -88,11 +88,11 @@ namespace IxlaVel.Gaming.Engine
 					inNode = node.SelectSingleNode ("Forecolor/r");
 					if (inNode != null) {
 						Single.TryParse (inNode.InnerText, out r);
-						// Values above 2 are read as 0-255 and divided by 256, so 128 gives 0.5
-						// and 255 gives about 0.996. Values in (1, 2] clamp to 1. Abs then flips a
+						// Values above 2 are read as 0-255 and divided by 255, so 51 gives 0.2
+						// and 255 gives 1. Values in (1, 2] clamp to 1. Abs then flips a
 						// negative result, e.g. -0.3 becomes 0.3.
 						if (r > 2f) {
-							r /= 256.0f;
+							r /= 255.0f;
 						} else if (r > 1f) {
 							r = Mathf.Clamp01 (r);
 						}
@@ -103,7 +103,7 @@ namespace IxlaVel.Gaming.Engine
 					if (inNode != null) {
 						Single.TryParse (inNode.InnerText, out g);
 						if (g > 2f) {
-							g /= 256.0f;
+							g /= 255.0f;
 						} else if (g > 1f) {
 							g = Mathf.Clamp01 (g);
 						}
@@ -114,7 +114,7 @@ namespace IxlaVel.Gaming.Engine
 					if (inNode != null) {
 						Single.TryParse (inNode.InnerText, out b);
 						if (b > 2f) {
-							b /= 256.0f;
+							b /= 255.0f;
 						} else if (b > 1f) {
 							b = Mathf.Clamp01 (b);
 						}
@@ -125,7 +125,7 @@ namespace IxlaVel.Gaming.Engine
 					if (inNode != null) {
 						Single.TryParse (inNode.InnerText, out a);
 						if (a > 2f) {
-							a /= 256.0f;
+							a /= 255.0f;
 						} else if (a > 1f) {
 							a = Mathf.Clamp01 (a);
 						}
