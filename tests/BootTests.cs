@@ -45,15 +45,16 @@ public class BootTests
 		string data = Game.NewDataFolder ();
 		Application.persistentDataPath = data;
 		_PGS.CurrentProfile = new Profile ();
-		_PGS.CurrentProfile.FirstName = "Ada";
+		// With a space, which the stored base64 text never holds, by chance or otherwise.
+		_PGS.CurrentProfile.FirstName = "Ada Lovelace";
 		_PGS.CurrentProfile.UsedAudio.Add (3);
 		Assert.True (_PGS.SavePlayerPrefabs ());
 		string stored = File.ReadAllText (Path.Combine (data, "GarviZoDetail"));
-		Assert.DoesNotContain ("Ada", stored);
+		Assert.DoesNotContain ("Ada Lovelace", stored);
 
 		_PGS.CurrentProfile = new Profile ();
 		Assert.True (_PGS.LoadPlayerPrefabs ());
-		Assert.Equal ("Ada", _PGS.CurrentProfile.FirstName);
+		Assert.Equal ("Ada Lovelace", _PGS.CurrentProfile.FirstName);
 		Assert.Equal (new[] { 3 }, _PGS.CurrentProfile.UsedAudio);
 	}
 
