@@ -227,17 +227,17 @@ public partial class MainMenuUI : MonoBehaviour
 		tPaginationActive.position = camMain.ScreenToWorldPoint(new Vector3(r.x + (r.width / 2), Screen.height - (r.y + (r.height / 2)), camMain.WorldToScreenPoint(tPaginationActive.position).z));
 
 		//range-0~tCircuitsPagination.Length
-		float tnt = 2.2f;
+		float step = 2.2f;
 		Vector3 v, vLeft, vRight;
 
 		v = tCircuitsPagination[0].position;
 		// Centres the row of dots on the active marker. Integer division halves the count: with 5
 		// dots and a 2.2 gap, 5 / 2 = 2, so the first dot is 4.4 left and the dots land at -4.4,
 		// -2.2, 0, 2.2 and 4.4.
-		v.x = tPaginationActive.position.x - ((tCircuitsPagination.Length / 2) * tnt);//x axis
+		v.x = tPaginationActive.position.x - ((tCircuitsPagination.Length / 2) * step);//x axis
 		// The active marker moves onto the dot at the current circuit index, so circuitNumber must
 		// be below tCircuitsPagination.Length.
-		tPaginationActive.position = new Vector3(v.x + (((int)GS.selectionStatus.circuitNumber) * tnt), tPaginationActive.position.y, tPaginationActive.position.z);//select initial position
+		tPaginationActive.position = new Vector3(v.x + (((int)GS.selectionStatus.circuitNumber) * step), tPaginationActive.position.y, tPaginationActive.position.z);//select initial position
 
 		// vPaginationActive is overwritten by each selector below, so only the last one (global
 		// records) keeps its value.
@@ -245,7 +245,7 @@ public partial class MainMenuUI : MonoBehaviour
 		for (i = 0; i < tCircuitsPagination.Length; ++i)
 		{
 			tCircuitsPagination[i].position = v;
-			v.x += tnt;
+			v.x += step;
 		}
 
 		//Karts Selector
@@ -255,14 +255,14 @@ public partial class MainMenuUI : MonoBehaviour
 		tPaginationActive.position = camMain.ScreenToWorldPoint(new Vector3(r.x + (r.width / 2), Screen.height - (r.y + (r.height / 2)), camMain.WorldToScreenPoint(tPaginationActive.position).z));
 
 		v = tKartsPagination[0].position;
-		v.x = tPaginationActive.position.x - ((tKartsPagination.Length / 2) * tnt);//x axis
-		tPaginationActive.position = new Vector3(v.x + (GS.selectionStatus.kartNumber * tnt), tPaginationActive.position.y, tPaginationActive.position.z);//select initial position
+		v.x = tPaginationActive.position.x - ((tKartsPagination.Length / 2) * step);//x axis
+		tPaginationActive.position = new Vector3(v.x + (GS.selectionStatus.kartNumber * step), tPaginationActive.position.y, tPaginationActive.position.z);//select initial position
 
 		vPaginationActive = tPaginationActive.position;
 		for (i = 0; i < tKartsPagination.Length; ++i)
 		{
 			tKartsPagination[i].position = v;
-			v.x += tnt;
+			v.x += step;
 		}
 
 		{
@@ -281,16 +281,16 @@ public partial class MainMenuUI : MonoBehaviour
 		tPaginationActive.position = camMain.ScreenToWorldPoint(new Vector3(r.x + (r.width / 2), Screen.height - (r.y + (r.height / 2)), camMain.WorldToScreenPoint(tPaginationActive.position).z));
 
 		v = tRecordsLocalPagination[0].position;
-		v.x = tPaginationActive.position.x - ((tRecordsLocalPagination.Length / 2) * tnt);//x axis
+		v.x = tPaginationActive.position.x - ((tRecordsLocalPagination.Length / 2) * step);//x axis
 		// The records rows place the marker by kartNumber, so kartNumber must also be below the
 		// length of both records pagination arrays.
-		tPaginationActive.position = new Vector3(v.x + (GS.selectionStatus.kartNumber * tnt), tPaginationActive.position.y, tPaginationActive.position.z);//select initial position
+		tPaginationActive.position = new Vector3(v.x + (GS.selectionStatus.kartNumber * step), tPaginationActive.position.y, tPaginationActive.position.z);//select initial position
 
 		vPaginationActive = tPaginationActive.position;//temporary
 		for (i = 0; i < tRecordsLocalPagination.Length; ++i)
 		{
 			tRecordsLocalPagination[i].position = v;
-			v.x += tnt;
+			v.x += step;
 		}
 
 		//Global Records Selector
@@ -298,14 +298,14 @@ public partial class MainMenuUI : MonoBehaviour
 		tPaginationActive.position = camMain.ScreenToWorldPoint(new Vector3(r.x + (r.width / 2), Screen.height - (r.y + (r.height / 2)), camMain.WorldToScreenPoint(tPaginationActive.position).z));
 
 		v = tRecordsGlobalPagination[0].position;
-		v.x = tPaginationActive.position.x - ((tRecordsGlobalPagination.Length / 2) * tnt);//x axis
-		tPaginationActive.position = new Vector3(v.x + (GS.selectionStatus.kartNumber * tnt), tPaginationActive.position.y, tPaginationActive.position.z);//select initial position
+		v.x = tPaginationActive.position.x - ((tRecordsGlobalPagination.Length / 2) * step);//x axis
+		tPaginationActive.position = new Vector3(v.x + (GS.selectionStatus.kartNumber * step), tPaginationActive.position.y, tPaginationActive.position.z);//select initial position
 
 		vPaginationActive = tPaginationActive.position;//temporary
 		for (i = 0; i < tRecordsGlobalPagination.Length; ++i)
 		{
 			tRecordsGlobalPagination[i].position = v;
-			v.x += tnt;
+			v.x += step;
 		}
 		#endregion compute objects
 
@@ -502,14 +502,14 @@ public partial class MainMenuUI : MonoBehaviour
 		// Half of one section's width. The first centre is half a section in from the left edge,
 		// and later centres are one full section apart. With a width of 10 and 5 sections, the
 		// centres fall at 1, 3, 5, 7 and 9.
-		tnt = (vRight.x - vLeft.x) / (vSectionPointer4.Length * 2);
+		step = (vRight.x - vLeft.x) / (vSectionPointer4.Length * 2);
 		vSectionPointer4[0] = tSectionPointer.position;
-		vSectionPointer4[0].x = vLeft.x + tnt;
-		tnt *= 2f;
+		vSectionPointer4[0].x = vLeft.x + step;
+		step *= 2f;
 		for (i = 1; i < vSectionPointer4.Length; ++i)
 		{
 			vSectionPointer4[i] = tSectionPointer.position;
-			vSectionPointer4[i].x = vSectionPointer4[i - 1].x + tnt;
+			vSectionPointer4[i].x = vSectionPointer4[i - 1].x + step;
 		}
 
 		v = vSectionPointer4[0];
@@ -535,14 +535,14 @@ public partial class MainMenuUI : MonoBehaviour
 		//3 sections
 		vSectionPointer3 = new Vector3[3];
 		// The same split for 3 sections. With a width of 9 the centres fall at 1.5, 4.5 and 7.5.
-		tnt = (vRight.x - vLeft.x) / (vSectionPointer3.Length * 2);
+		step = (vRight.x - vLeft.x) / (vSectionPointer3.Length * 2);
 		vSectionPointer3[0] = tSectionPointer.position;
-		vSectionPointer3[0].x = vLeft.x + tnt;
-		tnt *= 2f;
+		vSectionPointer3[0].x = vLeft.x + step;
+		step *= 2f;
 		for (i = 1; i < vSectionPointer3.Length; ++i)
 		{
 			vSectionPointer3[i] = tSectionPointer.position;
-			vSectionPointer3[i].x = vSectionPointer3[i - 1].x + tnt;
+			vSectionPointer3[i].x = vSectionPointer3[i - 1].x + step;
 		}
 
 		//Expert
