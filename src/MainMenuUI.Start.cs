@@ -764,7 +764,7 @@ public partial class MainMenuUI : MonoBehaviour
 		dlgBoxSocialNetwork = new GS.DialogBox(camMain, tDlgSocialNetwork, tDlgTitleSocialNetwork.GetComponent<TextMesh>(), tDlgMsgSocialNetwork.GetComponent<TextMesh>(), tDlgOkYesSocialNetwork, rndDisabledBg, string.Empty, string.Empty);
 
 
-		goControls.transform.position = tempPoss;
+		goControls.transform.position = posControls;
 
 
 		// Signed-in players get their circuit unlocks, difficulty and career stickers. The guest

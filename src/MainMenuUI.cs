@@ -330,7 +330,7 @@ public partial class MainMenuUI : MonoBehaviour
 
 	GS.DialogBox dlgBoxInApp;
 	
-	Vector3 tempPoss;
+	Vector3 posControls;
 	string pathToImage;
 	public static string[] productIdentifiers;
 
@@ -426,7 +426,7 @@ public static FileIO file;
 		ApplifierImpactMobile.setVideoStartedDelegate(ApplifierImpactVideoStarted);
 		LockedPopUp.SetActive (false);
 		// Records the starting position of the controls panel before any layout changes.
-		tempPoss = goControls.transform.position;
+		posControls = goControls.transform.position;
 		
 		// Aspect ratios from 1.5 up to but not including 1.6 share the widescreen texture but get
 		// their own selection and controls viewports. For example, 1.5 keeps the 0.72-wide
