@@ -515,11 +515,10 @@ public static FileIO file;
 		}
 
 		Resources.UnloadUnusedAssets ();
-		TextMesh tempName = tmInputScreenProfileName;
 		tmGlobalRecordsProfileName.text = GS.UserInfo.displayName.ToUpper ();
 		string namedis = GS.UserInfo.displayName.ToUpper ();
 		tmRecordsProfileName.text = namedis;
-		tempName.text = namedis;
+		tmInputScreenProfileName.text = namedis;
 		
 		// A missing scores file marks a first-time player. Local records are fetched at the
 		// current difficulty before the profile is read. FetchLocalRecords is called with false as
