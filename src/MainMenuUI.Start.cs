@@ -311,7 +311,7 @@ public partial class MainMenuUI : MonoBehaviour
 
 		#region Fetch RecordsLocal(READ-ONLY)
 		//Get Text
-		tmRecordsLocal = new TextMesh[tRecordsLocal.Length, topRowsOfRecords, 2];
+		tmRecordsLocal = new TextMesh[tRecordsLocal.Length, topRowsOfRecords, nLocalScoreTypes];
 		tmRecordsGlobal = new TextMesh[tRecordsGlobal.Length, topRowsOfRecords, 2];
 
 		for (i = 0; i < tRecordsLocal.Length; ++i)
