@@ -278,10 +278,10 @@ public partial class MainMenuUI : MonoBehaviour
             }
             asClickSound.Play();
             Set_Diff_GameRound();
-            // The first topRowsOfRecords entries of LockedText are shown in Quick Race and hidden
+            // The first 10 entries of LockedText are shown in Quick Race and hidden
             // in Career. Only those entries are touched; any beyond that count are left as they
             // are.
-            for(int i = 0; i < topRowsOfRecords; i++)
+            for(int i = 0; i < 10; i++)
             {
                 LockedText[i].enabled = true;
             }
@@ -313,7 +313,7 @@ public partial class MainMenuUI : MonoBehaviour
             asClickSound.Play();
             Set_Diff_GameRound();  
          
-            for (int i = 0; i < topRowsOfRecords; i++)
+            for (int i = 0; i < 10; i++)
             {
                 LockedText[i].enabled = false;
             }
@@ -2262,7 +2262,7 @@ public partial class MainMenuUI : MonoBehaviour
                 {
                     purchaseTrack(10);
                 }
-                else if (tStoreBuy[topRowsOfRecords].renderer.isVisible && rectBuyBundle1.Contains(posTchBegan) && rectBuyBundle1.Contains(posTchUp))
+                else if (tStoreBuy[10].renderer.isVisible && rectBuyBundle1.Contains(posTchBegan) && rectBuyBundle1.Contains(posTchUp))
                 {
                     purchaseTrack(11);
                 }
