@@ -1202,7 +1202,7 @@ public partial class MainMenuUI : MonoBehaviour
                             tSectionPointer.position = vSectionPointer3[0];
 
                             level_2 = Level2.RecordsLocal;
-                            FetchLocalRecords(global::GS.DiffLevel.Beginner);
+                            FetchLocalRecords(GS.DiffLevel.Beginner);
                         }
                         #endregion                            
                     }
@@ -1220,7 +1220,7 @@ public partial class MainMenuUI : MonoBehaviour
                             tSectionPointer.position = vSectionPointer3[1];
 
                             level_2 = Level2.RecordsLocal;
-                            FetchLocalRecords(global::GS.DiffLevel.Intermediate);
+                            FetchLocalRecords(GS.DiffLevel.Intermediate);
                         }
                         #endregion
                     }
@@ -1238,7 +1238,7 @@ public partial class MainMenuUI : MonoBehaviour
                             tSectionPointer.position = vSectionPointer3[2];
 
                             level_2 = Level2.RecordsLocal;
-                            FetchLocalRecords(global::GS.DiffLevel.Expert);
+                            FetchLocalRecords(GS.DiffLevel.Expert);
                         }
                         #endregion
                     }
