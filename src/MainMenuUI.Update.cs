@@ -998,14 +998,14 @@ public partial class MainMenuUI : MonoBehaviour
                                 }
                             }
 
-                            Vector3 vDisp = Controls.localPosition;
-                            vDisp.x = Mathf.Lerp(vDisp.x, lerpPosControls[curIndexControls].x, Time.deltaTime * smooth);
-                            Controls.localPosition = vDisp;
+                            Vector3 vControls = Controls.localPosition;
+                            vControls.x = Mathf.Lerp(vControls.x, lerpPosControls[curIndexControls].x, Time.deltaTime * smooth);
+                            Controls.localPosition = vControls;
 
-                            Vector3 vOnlypos = tControlPads[curIndexControls].position;
-                            vOnlypos.z = tControlPadSelection.position.z;
+                            Vector3 vPadPos = tControlPads[curIndexControls].position;
+                            vPadPos.z = tControlPadSelection.position.z;
 
-                            tControlPadSelection.position = vOnlypos;
+                            tControlPadSelection.position = vPadPos;
                             // The chosen pad is given a fixed scale of 31.76 by 39.16 before the
                             // selection frame is made its child.
                             tControlPads[curIndexControls].localScale = new Vector3(31.76f, 39.16f, 1f);
@@ -1419,11 +1419,11 @@ public partial class MainMenuUI : MonoBehaviour
                         {
 	                        // The credits headings and names are converted to upper case each time
 	                        // Credits opens. Running it again has no further effect.
-	                        TextMesh tm = tHelpCredits[0].FindChild("txtCreditsHeadings").GetComponent<TextMesh>();
-	                        tm.text = tm.text.ToUpper();
+	                        TextMesh tmHeadings = tHelpCredits[0].FindChild("txtCreditsHeadings").GetComponent<TextMesh>();
+	                        tmHeadings.text = tmHeadings.text.ToUpper();
 	                        
-	                        TextMesh tm2 = tHelpCredits[1].FindChild("txtCreditsNames").GetComponent<TextMesh>();
-	                        tm2.text = tm2.text.ToUpper();
+	                        TextMesh tmNames = tHelpCredits[1].FindChild("txtCreditsNames").GetComponent<TextMesh>();
+	                        tmNames.text = tmNames.text.ToUpper();
                         }
 
                         // Assets that are no longer referenced are unloaded before the help camera
