@@ -422,12 +422,9 @@ public partial class MainMenuUI : MonoBehaviour
                     Destroy(tContinue.parent.gameObject);
                 }
 
-                {
-                    // The profile names on both records pages are refreshed every frame from
-                    // displayName, in upper case.
-                    string name = GS.UserInfo.displayName.ToUpper();
-                    tmRecordsProfileName.text = tmGlobalRecordsProfileName.text = name;
-                }
+                // The profile names on both records pages are refreshed every frame from
+                // displayName, in upper case.
+                tmRecordsProfileName.text = tmGlobalRecordsProfileName.text = GS.UserInfo.displayName.ToUpper();
 
                 // The input-screen name field is optional, so it is checked before being written
                 // to.
