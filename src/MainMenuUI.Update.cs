@@ -278,10 +278,10 @@ public partial class MainMenuUI : MonoBehaviour
             }
             asClickSound.Play();
             Set_Diff_GameRound();
-            // The first topRowsOfRecords entries of LockedText are shown in Quick Race and hidden
+            // The first 10 entries of LockedText are shown in Quick Race and hidden
             // in Career. Only those entries are touched; any beyond that count are left as they
             // are.
-            for(int i = 0; i < topRowsOfRecords; i++)
+            for(int i = 0; i < 10; i++)
             {
                 LockedText[i].enabled = true;
             }
@@ -313,7 +313,7 @@ public partial class MainMenuUI : MonoBehaviour
             asClickSound.Play();
             Set_Diff_GameRound();  
          
-            for (int i = 0; i < topRowsOfRecords; i++)
+            for (int i = 0; i < 10; i++)
             {
                 LockedText[i].enabled = false;
             }
@@ -422,12 +422,9 @@ public partial class MainMenuUI : MonoBehaviour
                     Destroy(tContinue.parent.gameObject);
                 }
 
-                {
-                    // The profile names on both records pages are refreshed every frame from
-                    // displayName, in upper case.
-                    string name = GS.UserInfo.displayName.ToUpper();
-                    tmRecordsProfileName.text = tmGlobalRecordsProfileName.text = name;
-                }
+                // The profile names on both records pages are refreshed every frame from
+                // displayName, in upper case.
+                tmRecordsProfileName.text = tmGlobalRecordsProfileName.text = GS.UserInfo.displayName.ToUpper();
 
                 // The input-screen name field is optional, so it is checked before being written
                 // to.
@@ -998,14 +995,14 @@ public partial class MainMenuUI : MonoBehaviour
                                 }
                             }
 
-                            Vector3 vDisp = Controls.localPosition;
-                            vDisp.x = Mathf.Lerp(vDisp.x, lerpPosControls[curIndexControls].x, Time.deltaTime * smooth);
-                            Controls.localPosition = vDisp;
+                            Vector3 vControls = Controls.localPosition;
+                            vControls.x = Mathf.Lerp(vControls.x, lerpPosControls[curIndexControls].x, Time.deltaTime * smooth);
+                            Controls.localPosition = vControls;
 
-                            Vector3 vOnlypos = tControlPads[curIndexControls].position;
-                            vOnlypos.z = tControlPadSelection.position.z;
+                            Vector3 vPadPos = tControlPads[curIndexControls].position;
+                            vPadPos.z = tControlPadSelection.position.z;
 
-                            tControlPadSelection.position = vOnlypos;
+                            tControlPadSelection.position = vPadPos;
                             // The chosen pad is given a fixed scale of 31.76 by 39.16 before the
                             // selection frame is made its child.
                             tControlPads[curIndexControls].localScale = new Vector3(31.76f, 39.16f, 1f);
@@ -1202,7 +1199,7 @@ public partial class MainMenuUI : MonoBehaviour
                             tSectionPointer.position = vSectionPointer3[0];
 
                             level_2 = Level2.RecordsLocal;
-                            FetchLocalRecords(global::GS.DiffLevel.Beginner);
+                            FetchLocalRecords(GS.DiffLevel.Beginner);
                         }
                         #endregion                            
                     }
@@ -1220,7 +1217,7 @@ public partial class MainMenuUI : MonoBehaviour
                             tSectionPointer.position = vSectionPointer3[1];
 
                             level_2 = Level2.RecordsLocal;
-                            FetchLocalRecords(global::GS.DiffLevel.Intermediate);
+                            FetchLocalRecords(GS.DiffLevel.Intermediate);
                         }
                         #endregion
                     }
@@ -1238,7 +1235,7 @@ public partial class MainMenuUI : MonoBehaviour
                             tSectionPointer.position = vSectionPointer3[2];
 
                             level_2 = Level2.RecordsLocal;
-                            FetchLocalRecords(global::GS.DiffLevel.Expert);
+                            FetchLocalRecords(GS.DiffLevel.Expert);
                         }
                         #endregion
                     }
@@ -1419,11 +1416,11 @@ public partial class MainMenuUI : MonoBehaviour
                         {
 	                        // The credits headings and names are converted to upper case each time
 	                        // Credits opens. Running it again has no further effect.
-	                        TextMesh tm = tHelpCredits[0].FindChild("txtCreditsHeadings").GetComponent<TextMesh>();
-	                        tm.text = tm.text.ToUpper();
+	                        TextMesh tmHeadings = tHelpCredits[0].FindChild("txtCreditsHeadings").GetComponent<TextMesh>();
+	                        tmHeadings.text = tmHeadings.text.ToUpper();
 	                        
-	                        TextMesh tm2 = tHelpCredits[1].FindChild("txtCreditsNames").GetComponent<TextMesh>();
-	                        tm2.text = tm2.text.ToUpper();
+	                        TextMesh tmNames = tHelpCredits[1].FindChild("txtCreditsNames").GetComponent<TextMesh>();
+	                        tmNames.text = tmNames.text.ToUpper();
                         }
 
                         // Assets that are no longer referenced are unloaded before the help camera
@@ -2262,7 +2259,7 @@ public partial class MainMenuUI : MonoBehaviour
                 {
                     purchaseTrack(10);
                 }
-                else if (tStoreBuy[topRowsOfRecords].renderer.isVisible && rectBuyBundle1.Contains(posTchBegan) && rectBuyBundle1.Contains(posTchUp))
+                else if (tStoreBuy[10].renderer.isVisible && rectBuyBundle1.Contains(posTchBegan) && rectBuyBundle1.Contains(posTchUp))
                 {
                     purchaseTrack(11);
                 }
