@@ -89,7 +89,7 @@ public partial class MainMenuUI : MonoBehaviour {
                 vCurrent.x = Mathf.Lerp(vCurrent.x, sg.lerpPos[sg.curIndex].x, Time.deltaTime * smooth);
                 sg.tGroup.position = vCurrent;
                 if (isTempCurInd) {
-                    StartCoroutine(tempYScrollLocal());
+                    StartCoroutine(ResetLocalRecordsScroll());
                 }
 
             }
@@ -97,7 +97,7 @@ public partial class MainMenuUI : MonoBehaviour {
                 vCurrent.x = Mathf.Lerp(vCurrent.x, sg.lerpPos[sg.curIndex].x, Time.deltaTime * smooth);
                 sg.tGroup.position = vCurrent;
                 if (isTempCurIndGlobal) {
-                    StartCoroutine(tempYScrollGlobal());
+                    StartCoroutine(ResetGlobalRecordsScroll());
                 }
             }
             else {
@@ -113,7 +113,7 @@ public partial class MainMenuUI : MonoBehaviour {
         }
     }
 
-    IEnumerator tempYScrollLocal() {
+    IEnumerator ResetLocalRecordsScroll() {
         if (camMain.camera.aspect >= 1.5f) {
             tempFloat = 421.99f;
             tempScrollX = 35f;
@@ -163,7 +163,7 @@ public partial class MainMenuUI : MonoBehaviour {
         }
     }
 
-    IEnumerator tempYScrollGlobal() {
+    IEnumerator ResetGlobalRecordsScroll() {
         if (camMain.camera.aspect >= 1.5f) {
             tempFloat = 471.99f;
             tempScrollX = 35f;
@@ -236,8 +236,7 @@ public partial class MainMenuUI : MonoBehaviour {
                 }
                 sb.Append('\n');
             }
-            string temp = sb.ToString();
-            _PGS.SaveDataToFile(GS.fileScores, temp);
+            _PGS.SaveDataToFile(GS.fileScores, sb.ToString());
         }
 
         if (forDisplay) {
@@ -411,11 +410,11 @@ public partial class MainMenuUI : MonoBehaviour {
     }
 
     void ScrollCamCredits(Camera camHelp, ref Rect rectCamHelp, ref Vector3 vTop, ref Vector3 vBtm) {
-        float yTemp, topTemp;
+        float autoScrollStep, creditsEndY;
         Vector3 vTemp;
 
-        yTemp = -5.0f;
-        topTemp = -219.0f;
+        autoScrollStep = -5.0f;
+        creditsEndY = -219.0f;
 
         vTemp = camHelp.transform.position;
 
@@ -427,8 +426,8 @@ public partial class MainMenuUI : MonoBehaviour {
             if (rectCamHelp.Contains(posTchDown))
                 return;
 
-            if (vTemp.y > topTemp) {
-                tchYDelta = yTemp;
+            if (vTemp.y > creditsEndY) {
+                tchYDelta = autoScrollStep;
                 tchMoveSpeed = tchYDelta / Screen.height * 50;
                 vTemp.y += tchMoveSpeed;
 
