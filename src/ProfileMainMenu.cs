@@ -460,7 +460,7 @@ public class ProfileMainMenu : MonoBehaviour
 
 						#region Edit Part
 
-						bool ss = true;
+						bool isSuccess = true;
 						statusCode = -1;
 
 						// Blank or whitespace-only names are rejected before any network call, and
@@ -514,23 +514,23 @@ public class ProfileMainMenu : MonoBehaviour
 								// message.
 								if(statusCode==302)
 								{
-									ss = false;
+									isSuccess = false;
 								}
 								EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, message, "OK!");
 							}
 							else
 							{
 								EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, "Internet Connection Not Available", "OK!");
-								ss = false;
+								isSuccess = false;
 							}
 
 							FirstName = string.Empty;
 							LastName = string.Empty;
 						}
 
-						// ss stays true when no name was sent or the update did not return 302.
+						// isSuccess stays true when no name was sent or the update did not return 302.
 						// Only then is the local profile overwritten and saved.
-						if (ss)
+						if (isSuccess)
 						{
 							_PGS.CurrentProfile.FirstName = TMFirstName.text;
 							_PGS.CurrentProfile.LastName = TMLastName.text;
@@ -591,7 +591,7 @@ public class ProfileMainMenu : MonoBehaviour
 							{
 								if (!_ProfileSettings.RGXPassword.IsMatch(NewPassword))
 								{
-									ss = false;
+									isSuccess = false;
 									message = MultilingualManager.GetRegionalText("216", _PGS.Language).Message;
 								}
 								else if (GameEngine.IsInternetConnection())
@@ -603,7 +603,7 @@ public class ProfileMainMenu : MonoBehaviour
 									// on any other code, so the player can retry.
 									if (statusCode != 103)
 									{
-										ss = false;
+										isSuccess = false;
 									}
 									else
 									{
@@ -615,12 +615,12 @@ public class ProfileMainMenu : MonoBehaviour
 								else
 								{
 									message = "Internet Connection Not Available";
-									ss = false;
+									isSuccess = false;
 								}
 							}
 							else
 							{
-								ss = false;
+								isSuccess = false;
 								message = MultilingualManager.GetRegionalText("217", _PGS.Language).Message;
 							}
 
@@ -629,7 +629,7 @@ public class ProfileMainMenu : MonoBehaviour
 						#endregion
 						// The editor closes and returns to the info view only when every attempted
 						// step succeeded.
-						if (ss)
+						if (isSuccess)
 						{
 							FirstName = string.Empty;
 							LastName = string.Empty;
@@ -783,9 +783,9 @@ public class ProfileMainMenu : MonoBehaviour
 
 		if (isFirstName && keyboard.done)
 		{
-			string ss = keyboard.text;
-			TMFirstName.text = ss;
-			FirstName = ss;
+			string typed = keyboard.text;
+			TMFirstName.text = typed;
+			FirstName = typed;
 			isFirstName = false;
 
 			isMoveScreen = false;
@@ -813,9 +813,9 @@ public class ProfileMainMenu : MonoBehaviour
 
 		if (isLastName && keyboard.done)
 		{
-			string ss = keyboard.text;
-			TMLastName.text = ss;
-			LastName = ss;
+			string typed = keyboard.text;
+			TMLastName.text = typed;
+			LastName = typed;
 			isLastName = false;
 
 			isMoveScreen = false;
