@@ -35,7 +35,7 @@ public class ProfileMainMenu : MonoBehaviour
 	/// Holds the asterisk mask of the password field being typed in. The next tap writes it back to
 	/// that field's TextMesh, so the mask stays visible after focus moves away.
 	/// </summary>
-	private string tempText = string.Empty;
+	private string passwordMask = string.Empty;
 
 	/// <summary>
 	/// These statics carry the typed values between frames. An empty FirstName and LastName on
@@ -87,7 +87,7 @@ public class ProfileMainMenu : MonoBehaviour
 	private Ray ray;
 	private RaycastHit hit;
 	private TouchScreenKeyboard keyboard;
-	private DateTime dt;
+	private DateTime cursorBlinkTime;
 
 	/// <summary>
 	/// Flips every 0.8 seconds to make the cursor glyph blink in the active field.
@@ -248,18 +248,18 @@ public class ProfileMainMenu : MonoBehaviour
 				// active-field branches in the cursor section overwrite the text each frame.
 				if (isOldPassword)
 				{
-					TMOldPassword.text = tempText;
-					tempText = string.Empty;
+					TMOldPassword.text = passwordMask;
+					passwordMask = string.Empty;
 				}
 				if (isNewPassword)
 				{
-					TMNewPassword.text = tempText;
-					tempText = string.Empty;
+					TMNewPassword.text = passwordMask;
+					passwordMask = string.Empty;
 				}
 				if (isRetypeNewPassword)
 				{
-					TMRetypePassword.text = tempText;
-					tempText = string.Empty;
+					TMRetypePassword.text = passwordMask;
+					passwordMask = string.Empty;
 				}
 
 				// Removes the blinking cursor glyph that may have been appended to a name field.
@@ -278,8 +278,8 @@ public class ProfileMainMenu : MonoBehaviour
 				{
 					case "BGFName":
                         _SFXController.AudioPlaySFX(_PGS.TouchClipNo);
-						// Resetting dt restarts the cursor blink at each new focus.
-						dt = DateTime.UtcNow;
+						// Resetting cursorBlinkTime restarts the cursor blink at each new focus.
+						cursorBlinkTime = DateTime.UtcNow;
 
 						isFirstName = true;
 
@@ -298,7 +298,7 @@ public class ProfileMainMenu : MonoBehaviour
 						break;
 					case "BGLName":
                         _SFXController.AudioPlaySFX(_PGS.TouchClipNo);
-						dt = DateTime.UtcNow;
+						cursorBlinkTime = DateTime.UtcNow;
 
 						isLastName = true;
 
@@ -315,7 +315,7 @@ public class ProfileMainMenu : MonoBehaviour
 						break;
 					case "BGOPassword":
                         _SFXController.AudioPlaySFX(_PGS.TouchClipNo);
-						dt = DateTime.UtcNow;
+						cursorBlinkTime = DateTime.UtcNow;
 
 						isOldPassword = true;
 
@@ -334,7 +334,7 @@ public class ProfileMainMenu : MonoBehaviour
 						break;
 					case "BGNPassword":
                         _SFXController.AudioPlaySFX(_PGS.TouchClipNo);
-						dt = DateTime.UtcNow;
+						cursorBlinkTime = DateTime.UtcNow;
 
 						isNewPassword = true;
 
@@ -349,7 +349,7 @@ public class ProfileMainMenu : MonoBehaviour
 						break;
 					case "BGRTNPassword":
                         _SFXController.AudioPlaySFX(_PGS.TouchClipNo);
-						dt = DateTime.UtcNow;
+						cursorBlinkTime = DateTime.UtcNow;
 
 						isRetypeNewPassword = true;
 
@@ -751,11 +751,11 @@ public class ProfileMainMenu : MonoBehaviour
 		}
 		#endregion
 		#region Set Cursor
-		// dt is also set when a field is tapped, so the first blink comes 0.8 seconds after focus.
-		if (dt.AddSeconds(0.8f) < DateTime.UtcNow)
+		// cursorBlinkTime is also set when a field is tapped, so the first blink comes 0.8 seconds after focus.
+		if (cursorBlinkTime.AddSeconds(0.8f) < DateTime.UtcNow)
 		{
 			isCursor = !isCursor;
-			dt = DateTime.UtcNow;
+			cursorBlinkTime = DateTime.UtcNow;
 		}
 
 		// keyboard is read here without a null check. Each focus flag is set only in the same
@@ -825,7 +825,7 @@ public class ProfileMainMenu : MonoBehaviour
 		if (isOldPassword && keyboard.active)
 		{
 			TMOldPassword.text = string.Empty;
-			tempText = string.Empty;
+			passwordMask = string.Empty;
 
 			if (keyboard.text.Length > 15)
 			{
@@ -837,16 +837,16 @@ public class ProfileMainMenu : MonoBehaviour
 			// The mask has one asterisk per character. For example, "abc" shows as "***".
 			for (int i = 0; i < OldPassword.Length; i++)
 			{
-				tempText += "*";
+				passwordMask += "*";
 			}
 
 			if (isCursor)
 			{
-				TMOldPassword.text = tempText + _PGS.Cursor;
+				TMOldPassword.text = passwordMask + _PGS.Cursor;
 			}
 			else
 			{
-				TMOldPassword.text = tempText;
+				TMOldPassword.text = passwordMask;
 			}
 		}
 
@@ -874,7 +874,7 @@ public class ProfileMainMenu : MonoBehaviour
 		if (isNewPassword && keyboard.active)
 		{
 			TMNewPassword.text = string.Empty;
-			tempText = string.Empty;
+			passwordMask = string.Empty;
 
 			if (keyboard.text.Length > 15)
 			{
@@ -885,16 +885,16 @@ public class ProfileMainMenu : MonoBehaviour
 
 			for (int i = 0; i < NewPassword.Length; i++)
 			{
-				tempText += "*";
+				passwordMask += "*";
 			}
 
 			if (isCursor)
 			{
-				TMNewPassword.text = tempText + _PGS.Cursor;
+				TMNewPassword.text = passwordMask + _PGS.Cursor;
 			}
 			else
 			{
-				TMNewPassword.text = tempText;
+				TMNewPassword.text = passwordMask;
 			}
 		}
 
@@ -920,7 +920,7 @@ public class ProfileMainMenu : MonoBehaviour
 		if (isRetypeNewPassword && keyboard.active)
 		{
 			TMRetypePassword.text = string.Empty;
-			tempText = string.Empty;
+			passwordMask = string.Empty;
 
 			if (keyboard.text.Length > 15)
 			{
@@ -931,16 +931,16 @@ public class ProfileMainMenu : MonoBehaviour
 
 			for (int i = 0; i < RetypePassword.Length; i++)
 			{
-				tempText += "*";
+				passwordMask += "*";
 			}
 
 			if (isCursor)
 			{
-				TMRetypePassword.text = tempText + _PGS.Cursor;
+				TMRetypePassword.text = passwordMask + _PGS.Cursor;
 			}
 			else
 			{
-				TMRetypePassword.text = tempText;
+				TMRetypePassword.text = passwordMask;
 			}
 		}
 
