@@ -873,7 +873,7 @@ namespace IxlaVel.Gaming.Engine
 				_PGS.SavePlayerPrefabs();
 				if (GameEngine.IsInternetConnection())
 				{
-					statusCode = _WebServiceManagerBase.RegisterDevice(_PGS.CurrentProfile.EMailID, "com.garvizo.gokarts", _PGS.DeviceToken, _PGS.MACAddress, _PGS.IPAddress, _PGS.Country, _PGS.Language);
+					statusCode = _WebServiceManagerBase.RegisterDevice(_PGS.CurrentProfile.EMailID, _PGS.BUNDLE_IDENTIFIER, _PGS.DeviceToken, _PGS.MACAddress, _PGS.IPAddress, _PGS.Country, _PGS.Language);
 				}
 				if (_PGS.CurrentProfile.RegType == "EMail")
 				{
