@@ -851,8 +851,8 @@ namespace IxlaVel.Gaming.Engine
 			GS.UserInfo.id = id;
 			GS.dirScores = Application.persistentDataPath;
 			GS.fileScores = GS.dirScores + "/Scores_" + id + ".txt";
-			DirectoryInfo newDir = new DirectoryInfo(Application.persistentDataPath);
-			FileInfo[] files = newDir.GetFiles();
+			DirectoryInfo dataDir = new DirectoryInfo(Application.persistentDataPath);
+			FileInfo[] files = dataDir.GetFiles();
 			// "Guest" is compared after the "@" swap; it has no "@", so both guest buttons reach
 			// the guest branch.
 			if (id != "Guest")
@@ -878,10 +878,10 @@ namespace IxlaVel.Gaming.Engine
 				if (_PGS.CurrentProfile.RegType == "EMail")
 				{
 					int verifiedStatus;
-					IDictionary<string, string> insertResult = new Dictionary<string, string>();
+					IDictionary<string, string> verifyReply = new Dictionary<string, string>();
 					if (GameEngine.IsInternetConnection())
 					{
-						verifiedStatus = _WebServiceManagerBase.IsUserVerified(_PGS.CurrentProfile.EMailID, ref insertResult);
+						verifiedStatus = _WebServiceManagerBase.IsUserVerified(_PGS.CurrentProfile.EMailID, ref verifyReply);
 					}
 					else
 					{
@@ -895,7 +895,7 @@ namespace IxlaVel.Gaming.Engine
 						case 220:
 							// The 220 branch reads "TimeExceed" from the reply; only a value other
 							// than "No" logs the user out and returns before the scene loads.
-							if (insertResult["TimeExceed"] != "No")
+							if (verifyReply["TimeExceed"] != "No")
 							{
 								message = MultilingualManager.GetRegionalText("220", _PGS.Language).Message;
 								EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, message, "Cancel", "OK");
