@@ -951,8 +951,7 @@ namespace IxlaVel.Gaming.Engine
 				{
 					if (isFreshLogin && !isSignup)
 					{
-						string msg = MultilingualManager.GetRegionalText("100", _PGS.Language).Message;
-						EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, msg, "OK!");
+						EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, MultilingualManager.GetRegionalText("100", _PGS.Language).Message, "OK!");
 					}
 				}
 			}
