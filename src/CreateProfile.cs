@@ -292,7 +292,7 @@ public class CreateProfile : UnityEngine.MonoBehaviour
             }
         }
         // Toggles the cursor every 0.8 s, giving 0.8 s shown and 0.8 s hidden.
-        if (dt.AddSeconds(0.80f) < System.DateTime.UtcNow)
+        if (dt.AddSeconds(IxlaVel.Gaming.Engine._PGS.CURSOR_SPEED) < System.DateTime.UtcNow)
         {
             isCursor = !isCursor;
             dt = System.DateTime.UtcNow;
