@@ -48,7 +48,7 @@ public class CreateProfile : UnityEngine.MonoBehaviour
     /// Time of the last cursor toggle. A tap on a field resets it so the blink starts a fresh
     /// phase.
     /// </summary>
-    System.DateTime dt;
+    System.DateTime lastCursorToggle;
     bool isCursor = false;
     float camYOffset;
 
@@ -162,7 +162,7 @@ public class CreateProfile : UnityEngine.MonoBehaviour
                 {
                     case "BGFName":
                         IxlaVel.Gaming.Engine._SFXController.AudioPlaySFX(IxlaVel.Gaming.Engine._PGS.TouchClipNo);
-                        dt = System.DateTime.UtcNow;
+                        lastCursorToggle = System.DateTime.UtcNow;
                         isFirstNameSU = true;
                         // The arguments are: empty start text, no autocorrection, single line, not
                         // secure, not alert. keyboard.text is then seeded with the current value.
@@ -185,7 +185,7 @@ public class CreateProfile : UnityEngine.MonoBehaviour
                         break;
                     case "BGLName":
                         IxlaVel.Gaming.Engine._SFXController.AudioPlaySFX(IxlaVel.Gaming.Engine._PGS.TouchClipNo);
-                        dt = System.DateTime.UtcNow;
+                        lastCursorToggle = System.DateTime.UtcNow;
                         isLastNameSU = true;
                         keyboard = UnityEngine.TouchScreenKeyboard.Open(string.Empty, UnityEngine.TouchScreenKeyboardType.ASCIICapable, false, false, false, false);
                         if (LastNameSU.text == "LAST NAME")
@@ -202,7 +202,7 @@ public class CreateProfile : UnityEngine.MonoBehaviour
                         break;
                     case "BGEMail":
                         IxlaVel.Gaming.Engine._SFXController.AudioPlaySFX(IxlaVel.Gaming.Engine._PGS.TouchClipNo);
-                        dt = System.DateTime.UtcNow;
+                        lastCursorToggle = System.DateTime.UtcNow;
                         isEMailIDSU = true;
                         keyboard = UnityEngine.TouchScreenKeyboard.Open(string.Empty, UnityEngine.TouchScreenKeyboardType.EmailAddress, false, false, false, false);
                         if (EMailIDSU.text == "VALID EMAIL ID")
@@ -222,7 +222,7 @@ public class CreateProfile : UnityEngine.MonoBehaviour
                         break;
                     case "BGPassword":
                         IxlaVel.Gaming.Engine._SFXController.AudioPlaySFX(IxlaVel.Gaming.Engine._PGS.TouchClipNo);
-                        dt = System.DateTime.UtcNow;
+                        lastCursorToggle = System.DateTime.UtcNow;
                         isPasswordSU = true;
                         // Opens secure. The field and the keyboard both start empty, so an earlier
                         // password is replaced as soon as typing begins.
@@ -235,7 +235,7 @@ public class CreateProfile : UnityEngine.MonoBehaviour
                         break;
                     case "BGRetypePassword":
                         IxlaVel.Gaming.Engine._SFXController.AudioPlaySFX(IxlaVel.Gaming.Engine._PGS.TouchClipNo);
-                        dt = System.DateTime.UtcNow;
+                        lastCursorToggle = System.DateTime.UtcNow;
                         isRetypePasswordSU = true;
                         keyboard = UnityEngine.TouchScreenKeyboard.Open(string.Empty, UnityEngine.TouchScreenKeyboardType.EmailAddress,
                                                                                 false, false, true, false);
@@ -245,7 +245,7 @@ public class CreateProfile : UnityEngine.MonoBehaviour
                         break;
                     case "BGEMailLI":
                         IxlaVel.Gaming.Engine._SFXController.AudioPlaySFX(IxlaVel.Gaming.Engine._PGS.TouchClipNo);
-                        dt = System.DateTime.UtcNow;
+                        lastCursorToggle = System.DateTime.UtcNow;
                         isEMailIDLI = true;
                         keyboard = UnityEngine.TouchScreenKeyboard.Open(string.Empty, UnityEngine.TouchScreenKeyboardType.EmailAddress, false, false, false, false);
                         if (EMailIDLI.text == "VALID EMAIL ID")
@@ -262,7 +262,7 @@ public class CreateProfile : UnityEngine.MonoBehaviour
                         break;
                     case "BGPasswordLI":
                         IxlaVel.Gaming.Engine._SFXController.AudioPlaySFX(IxlaVel.Gaming.Engine._PGS.TouchClipNo);
-                        dt = System.DateTime.UtcNow;
+                        lastCursorToggle = System.DateTime.UtcNow;
                         isPasswordLI = true;
                         keyboard = UnityEngine.TouchScreenKeyboard.Open(string.Empty, UnityEngine.TouchScreenKeyboardType.EmailAddress,
                                                                                 false, false, true, false);
@@ -292,10 +292,10 @@ public class CreateProfile : UnityEngine.MonoBehaviour
             }
         }
         // Toggles the cursor every 0.8 s, giving 0.8 s shown and 0.8 s hidden.
-        if (dt.AddSeconds(IxlaVel.Gaming.Engine._PGS.CURSOR_SPEED) < System.DateTime.UtcNow)
+        if (lastCursorToggle.AddSeconds(IxlaVel.Gaming.Engine._PGS.CURSOR_SPEED) < System.DateTime.UtcNow)
         {
             isCursor = !isCursor;
-            dt = System.DateTime.UtcNow;
+            lastCursorToggle = System.DateTime.UtcNow;
         }
         #region Signup Textbox of First Name
         // The flag is only set right after Open, so keyboard is not null here. The text is capped
