@@ -326,9 +326,9 @@ public class CreateProfile : UnityEngine.MonoBehaviour
         // its material.
         if (isFirstNameSU && keyboard.done)
         {
-			string indexText = keyboard.text;
-            FirstNameSU.text = indexText;
-			FirstName = indexText;
+			string typedText = keyboard.text;
+            FirstNameSU.text = typedText;
+			FirstName = typedText;
             isFirstNameSU = false;
             IsMoveScreen = false;
             if (string.IsNullOrEmpty(keyboard.text))
@@ -365,9 +365,9 @@ public class CreateProfile : UnityEngine.MonoBehaviour
         }
         if (isLastNameSU && keyboard.done)
         {
-			string indexText = keyboard.text;
-            LastNameSU.text = indexText;
-			LastName = indexText;
+			string typedText = keyboard.text;
+            LastNameSU.text = typedText;
+			LastName = typedText;
             isLastNameSU = false;
             IsMoveScreen = false;
             if (string.IsNullOrEmpty(keyboard.text))
@@ -405,9 +405,9 @@ public class CreateProfile : UnityEngine.MonoBehaviour
         }
         if (isEMailIDSU && keyboard.done)
         {
-			string indexText = keyboard.text;
-            EMailIDSU.text = indexText;
-			EMailID = indexText;
+			string typedText = keyboard.text;
+            EMailIDSU.text = typedText;
+			EMailID = typedText;
             isEMailIDSU = false;
             IsMoveScreen = false;
             if (string.IsNullOrEmpty(keyboard.text))
@@ -534,9 +534,9 @@ public class CreateProfile : UnityEngine.MonoBehaviour
         }
         if (isEMailIDLI && keyboard.done)
         {
-			string indexText = keyboard.text;
-            EMailIDLI.text = indexText;
-			EMailID = indexText;
+			string typedText = keyboard.text;
+            EMailIDLI.text = typedText;
+			EMailID = typedText;
             isEMailIDLI = false;
             IsMoveScreen = false;
             if (string.IsNullOrEmpty(keyboard.text))
