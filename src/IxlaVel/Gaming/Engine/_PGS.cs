@@ -534,18 +534,18 @@ namespace IxlaVel.Gaming.Engine
 		private string GetIpAddress ()
 		{
 			string ip = string.Empty;
-			System.Net.WebClient ipwc = new System.Net.WebClient ();
+			System.Net.WebClient webClient = new System.Net.WebClient ();
 
 			if (GameEngine.IsInternetConnection ()) {
 				try {
-					ip = ipwc.DownloadString ("http://icanhazip.com/");
+					ip = webClient.DownloadString ("http://icanhazip.com/");
 				} catch (System.Net.WebException) {
 					ip = string.Empty;
 				}
 			
 				if (string.IsNullOrEmpty (ip)) {
 					try {
-						ip = ipwc.DownloadString ("http://ifconfig.me/ip");
+						ip = webClient.DownloadString ("http://ifconfig.me/ip");
 					} catch (System.Net.WebException) {
 						ip = string.Empty;
 					}
@@ -560,7 +560,7 @@ namespace IxlaVel.Gaming.Engine
 				}
 			}
 
-			ipwc.Dispose ();
+			webClient.Dispose ();
 			Debug.Log ("check : GetIpAddress");
 			return ip;
 		}
