@@ -455,7 +455,7 @@ namespace IxlaVel.Gaming.Engine
 		#endregion
 
 
-		private void OnApplicationPause (bool boolean){
+		private void OnApplicationPause (bool pauseStatus){
 		}
 
 		/// <summary>
