@@ -64,7 +64,7 @@ public class AIKart_Script : MonoBehaviour
 	/// Counts how long the kart has been in the collision state; it is started, stopped and reset
 	/// in Update.
 	/// </summary>
-	Stopwatch sw3 = new Stopwatch();
+	Stopwatch swCollide = new Stopwatch();
 	/// <summary>Lap details</summary>
 	public GS.Lap lap;
 	/// <summary>zero</summary>
@@ -294,10 +294,10 @@ public class AIKart_Script : MonoBehaviour
 			#region ~~~ AI Kart to be in control in collision ~~~
 			if(isAIKartCollide)
 			{
-				sw3.Start();
+				swCollide.Start();
 				bool isPickFound = false;
 				
-				TimeSpan t = sw3.Elapsed;
+				TimeSpan t = swCollide.Elapsed;
 				// TimeSpan.Seconds is the seconds part, so this holds only during the ninth second
 				// of each minute the stopwatch runs.
 				if(t.Seconds == 8)
@@ -326,27 +326,27 @@ public class AIKart_Script : MonoBehaviour
 						// The kart is dropped 3 units below the waypoint height, then pushed along
 						// its facing.
 						transform.rigidbody.AddForce(transform.forward * 10000);
-						sw3.Stop();
-						sw3.Reset();
+						swCollide.Stop();
+						swCollide.Reset();
 						posDone = true;
 					}
 					else // if kart does not stuck
 					{
-						sw3.Stop();
-						sw3.Reset();
+						swCollide.Stop();
+						swCollide.Reset();
 					}
 				}
 				if(posDone)
 				{
-					sw3.Start();
+					swCollide.Start();
 					
-					TimeSpan t2 = sw3.Elapsed;
+					TimeSpan t2 = swCollide.Elapsed;
 					// Seconds part again: true only while the elapsed time shows 2 seconds, so the
 					// collision state ends shortly after the reposition.
 					if(t2.Seconds == 2) // after 2 seconds also Kart Not in control at higher speed than 5 then reset Kart
 					{
-						sw3.Stop();
-						sw3.Reset();
+						swCollide.Stop();
+						swCollide.Reset();
 						timerStart = false;
 						posDone = false;
 						isAIKartCollide = false;
