@@ -297,10 +297,9 @@ public class AIKart_Script : MonoBehaviour
 				swCollide.Start();
 				bool isPickFound = false;
 				
-				TimeSpan t = swCollide.Elapsed;
 				// TimeSpan.Seconds is the seconds part, so this holds only during the ninth second
 				// of each minute the stopwatch runs.
-				if(t.Seconds == 8)
+				if(swCollide.Elapsed.Seconds == 8)
 				{
 					if(vel < 5) //Fix AI stuck somewhere together Kart stuck on side barrier or corners
 					{
@@ -340,10 +339,9 @@ public class AIKart_Script : MonoBehaviour
 				{
 					swCollide.Start();
 					
-					TimeSpan t2 = swCollide.Elapsed;
 					// Seconds part again: true only while the elapsed time shows 2 seconds, so the
 					// collision state ends shortly after the reposition.
-					if(t2.Seconds == 2) // after 2 seconds also Kart Not in control at higher speed than 5 then reset Kart
+					if(swCollide.Elapsed.Seconds == 2) // after 2 seconds also Kart Not in control at higher speed than 5 then reset Kart
 					{
 						swCollide.Stop();
 						swCollide.Reset();
@@ -627,15 +625,13 @@ public class AIKart_Script : MonoBehaviour
 					// last waypoint in the scene.
 					if(currentWaypoint == GS.startWayPoint)
 					{
-						TimeSpan t1 = GS.stopWatch.Elapsed;
 						// Time since the last lap ended; the first crossing is the start line and
 						// only starts the count.
-						double thisTime = t1.TotalMilliseconds - totalTime;
+						double thisTime = GS.stopWatch.Elapsed.TotalMilliseconds - totalTime;
 
 						if(lap.currentLap != 0)
 						{
-							TimeSpan t2 = GS.stopWatch.Elapsed;
-							totalTime = t2.TotalMilliseconds;
+							totalTime = GS.stopWatch.Elapsed.TotalMilliseconds;
 							
 							// check best time from all previous laps complete.
 							if(bestTime > thisTime || Mathf.CeilToInt((float)bestTime) == 0)
