@@ -365,10 +365,10 @@ public class AIKart_Script : MonoBehaviour
 				Physics.Raycast(rayStart2, transform.forward, out hitAI,  fHitDistance, maskAILayer|maskPlayerLayer))
 			{
 				//Extract the only digit from the tag
-				char cTest = hitAI.collider.gameObject.tag[0];
+				char tagDigit = hitAI.collider.gameObject.tag[0];
 				// The first tag character marks the object type: '4' is an AI kart and '1' is the
 				// player.
-				switch(cTest)
+				switch(tagDigit)
 				{
 					case '4':
 						detectedAI = true;
@@ -439,10 +439,10 @@ public class AIKart_Script : MonoBehaviour
 			#endregion ~~~~~~~~~~~~~~~~~~~~
 			
 			#region ~~~ User shortest route to check point by apeending the Vector3 ~~~
-			Vector3  v3 = transform.InverseTransformPoint(new Vector3(currentWaypointWithOffset_x, transform.position.y, GS.wp[currentWaypointWithOffset].waypoint.z));
+			Vector3  localTarget = transform.InverseTransformPoint(new Vector3(currentWaypointWithOffset_x, transform.position.y, GS.wp[currentWaypointWithOffset].waypoint.z));
 			// Sideways part of the direction to the target, doubled, so it ranges -2 to 2; e.g. a
 			// target 45° to the right gives about 1.41.
-			inputSteer =  v3.x / v3.magnitude * 2f;
+			inputSteer =  localTarget.x / localTarget.magnitude * 2f;
 			#endregion ~~~~~~~~~~~~~~~~~~~~~~~
 			
 			#region ~~~~~~ set EngineRPM if greater then max limit reached then change accordingly ~~~~~~~
@@ -548,8 +548,8 @@ public class AIKart_Script : MonoBehaviour
 	void OnCollisionEnter( Collision collision )
 	{
 		//Extract the only digit from the tag
-		char cTest = collision.gameObject.tag[0];
-		switch(cTest)
+		char tagDigit = collision.gameObject.tag[0];
+		switch(tagDigit)
 		{
 			case '0':
 			case '1':
@@ -569,8 +569,8 @@ public class AIKart_Script : MonoBehaviour
 	void OnTriggerStay(Collider other)
 	{
 		//Extract the only digit from the tag
-		char cTest = other.tag[0];
-		switch(cTest)
+		char tagDigit = other.tag[0];
+		switch(tagDigit)
 		{
 			case '7'://seek for light trigger, by touch light would be off.
 			/* Light Trigger */
@@ -593,8 +593,8 @@ public class AIKart_Script : MonoBehaviour
 	{
 		#region -------------------- to evaluate the results after game end, by finishing laps ------------------------
 		//Extract the only digit from the tag
-		char cTest = other.tag[0];
-		switch(cTest)
+		char tagDigit = other.tag[0];
+		switch(tagDigit)
 		{
 			// seek for light trigger, by touch light would be on.
 			case '7':
@@ -610,8 +610,8 @@ public class AIKart_Script : MonoBehaviour
 		#endregion ~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~
 		
 		//Extract the only digit from the tag
-		cTest = other.tag[0];
-		switch(cTest)
+		tagDigit = other.tag[0];
+		switch(tagDigit)
 		{
 		/* Waypointers */
 			case '2':
