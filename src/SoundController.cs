@@ -38,7 +38,7 @@ public class SoundController : MonoBehaviour {
     // Which of these the last pause paused: a paused source reports not playing.
     private static bool blnSkidPaused, blnCollideWithAllPaused, blnCollideWithAIKartPaused;
     private int i = 0;
-    private int a = 0;
+    private int bgTrack = 0;
     private static int n = 0;
     // Use this for initialization
     void Start()
@@ -68,14 +68,14 @@ public class SoundController : MonoBehaviour {
         {
             if (_PGS.CurrentProfile.UsedAudio.Count == 0)
             {
-                a = (int)Random.Range(0f, 4f);
+                bgTrack = (int)Random.Range(0f, 4f);
                 break;
             }
             else if (_PGS.CurrentProfile.UsedAudio.Count > 0 && _PGS.CurrentProfile.UsedAudio.Count < 4)
             {
-                a = (int)Random.Range(0f, 4f);
+                bgTrack = (int)Random.Range(0f, 4f);
 
-                if (_PGS.CurrentProfile.UsedAudio.Contains(a))
+                if (_PGS.CurrentProfile.UsedAudio.Contains(bgTrack))
                 {
                     continue;
                 }
@@ -90,14 +90,14 @@ public class SoundController : MonoBehaviour {
             }
         }
         // Saved immediately, so the next race avoids this track even if this one is abandoned.
-        _PGS.CurrentProfile.UsedAudio.Add(a);
+        _PGS.CurrentProfile.UsedAudio.Add(bgTrack);
         _PGS.SavePlayerPrefabs();
 
-        Debug.Log(a);
+        Debug.Log(bgTrack);
 
         // goBgSound must have a clip at every index the pick can return. Setting loop after Play
         // still applies to the playback in progress.
-        audio.clip = goBgSound[a];
+        audio.clip = goBgSound[bgTrack];
         audioSourceBg = audio;
         audioSourceBg.Play();
         audioSourceBg.loop = true;
