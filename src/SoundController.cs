@@ -233,8 +233,7 @@ public class SoundController : MonoBehaviour {
         }
 
         // The player's own AudioSource is looked up by name and stopped, not paused.
-        AudioSource audioSorceTemp = GameObject.Find("Kart_Player").GetComponent<AudioSource>();
-        audioSorceTemp.audio.Stop();
+        GameObject.Find("Kart_Player").GetComponent<AudioSource>().audio.Stop();
 
         // In race modes the AI collision sound is stopped outright.
         switch (GS.selectionStatus.playMode)
