@@ -21,7 +21,7 @@ public class StartingScenario : MonoBehaviour {
 	public GameObject signalLight1;
 	public GameObject signalLight2;
 	int cktNos = 5;
-	int plus = 0;
+	int camStep = 0;
 	bool blnChange = false;
 	
 	private GameObject camGUI_Start;
@@ -45,15 +45,15 @@ public class StartingScenario : MonoBehaviour {
 		
 		if(GS.selectionStatus.playMode == GS.SelectionStatus.PlayMode.ChampionShipRound)
 		{
-			plus = 0;
+			camStep = 0;
 		}else{
 			// Starting at 3 makes CamChange hit case 4 at 2 seconds and case 5 at 4 seconds.
-			plus = 3;
+			camStep = 3;
 			
 			StartingCam1.active = StartingCam4.active = StartingCam3.active = StartingCam2.active = false;
 		}
 		
-		// The first call is at 2 seconds and then every 2 seconds. In a championship round, plus
+		// The first call is at 2 seconds and then every 2 seconds. In a championship round, camStep
 		// runs 1..5, so CamViewDone comes at 10 seconds.
 		InvokeRepeating("CamChange", 2f, 2f);
 		
@@ -145,7 +145,7 @@ public class StartingScenario : MonoBehaviour {
 	
 	void CamChange()
 	{
-		switch(++plus)
+		switch(++camStep)
 		{
 			case 1:
 				StartingCam1.active = false;
@@ -187,7 +187,7 @@ public class StartingScenario : MonoBehaviour {
 		
 		if(GS.selectionStatus.playMode == GS.SelectionStatus.PlayMode.ChampionShipRound)
 		{
-			plus = 0;
+			camStep = 0;
 		}
 		
 		// This is a sharedMaterial, so the colour change reaches every renderer using that
