@@ -20,7 +20,7 @@ public class checkMat_Tex_Shader: MonoBehaviour
 	
 	public void FindDetails()
 	{
-		Renderer myMat;
+		Renderer rnd;
 		string strMatOut = string.Empty;
 		string strMatLn = string.Empty;
 		string TempStr = string.Empty;
@@ -35,21 +35,21 @@ public class checkMat_Tex_Shader: MonoBehaviour
 			
 			// This assignment doubles as the test; objects without a Renderer get the dash-filled
 			// row.
-			if (myMat = g.GetComponent<Renderer>())
+			if (rnd = g.GetComponent<Renderer>())
 			{
-				if (myMat.sharedMaterial)
+				if (rnd.sharedMaterial)
 				{
 					strMatLn = strMatOut;
 					// Each material after the first starts a new line that repeats the object
 					// name. Two materials give two rows; an empty slot gives none.
-					for (int i = 0; i < myMat.sharedMaterials.Length; i++)
+					for (int i = 0; i < rnd.sharedMaterials.Length; i++)
 	
-						if (myMat.sharedMaterials[i])
+						if (rnd.sharedMaterials[i])
 							strMatOut += (i != 0 ? strMatLn : string.Empty) + 
-							",<Material>," + myMat.sharedMaterials[i].name + 
-							",<Shader>," + myMat.sharedMaterials[i].shader.name + 
+							",<Material>," + rnd.sharedMaterials[i].name + 
+							",<Shader>," + rnd.sharedMaterials[i].shader.name + 
 							",<TextureMain>," + 
-							(myMat.sharedMaterials[i].mainTexture ? myMat.sharedMaterials[i].mainTexture.name : "-");
+							(rnd.sharedMaterials[i].mainTexture ? rnd.sharedMaterials[i].mainTexture.name : "-");
 
 				}
 
