@@ -52,9 +52,9 @@ namespace IxlaVel.Gaming.Engine
 			return isPlaying;		
 		}
 		
-		public static void SetMusicVolume (float volume01)
+		public static void SetMusicVolume (float volumePercent)
 		{
-			volume = volume01 / 100;
+			volume = volumePercent / 100;
 			isVolumeChange = true;
 		}
 		

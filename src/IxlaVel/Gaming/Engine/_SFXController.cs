@@ -34,9 +34,9 @@ namespace IxlaVel.Gaming.Engine
 			}
 		}
 		
-		public static void SetSFXVolume (float volume01)
+		public static void SetSFXVolume (float volumePercent)
 		{
-			volume = volume01 / 100;
+			volume = volumePercent / 100;
 			isVolumeChange = true;
 		}
 		
