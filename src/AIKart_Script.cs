@@ -64,7 +64,7 @@ public class AIKart_Script : MonoBehaviour
 	/// Counts how long the kart has been in the collision state; it is started, stopped and reset
 	/// in Update.
 	/// </summary>
-	Stopwatch sw3 = new Stopwatch();
+	Stopwatch swCollide = new Stopwatch();
 	/// <summary>Lap details</summary>
 	public GS.Lap lap;
 	/// <summary>zero</summary>
@@ -294,13 +294,12 @@ public class AIKart_Script : MonoBehaviour
 			#region ~~~ AI Kart to be in control in collision ~~~
 			if(isAIKartCollide)
 			{
-				sw3.Start();
+				swCollide.Start();
 				bool isPickFound = false;
 				
-				TimeSpan t = sw3.Elapsed;
 				// TimeSpan.Seconds is the seconds part, so this holds only during the ninth second
 				// of each minute the stopwatch runs.
-				if(t.Seconds == 8)
+				if(swCollide.Elapsed.Seconds == 8)
 				{
 					if(vel < 5) //Fix AI stuck somewhere together Kart stuck on side barrier or corners
 					{
@@ -326,27 +325,26 @@ public class AIKart_Script : MonoBehaviour
 						// The kart is dropped 3 units below the waypoint height, then pushed along
 						// its facing.
 						transform.rigidbody.AddForce(transform.forward * 10000);
-						sw3.Stop();
-						sw3.Reset();
+						swCollide.Stop();
+						swCollide.Reset();
 						posDone = true;
 					}
 					else // if kart does not stuck
 					{
-						sw3.Stop();
-						sw3.Reset();
+						swCollide.Stop();
+						swCollide.Reset();
 					}
 				}
 				if(posDone)
 				{
-					sw3.Start();
+					swCollide.Start();
 					
-					TimeSpan t2 = sw3.Elapsed;
 					// Seconds part again: true only while the elapsed time shows 2 seconds, so the
 					// collision state ends shortly after the reposition.
-					if(t2.Seconds == 2) // after 2 seconds also Kart Not in control at higher speed than 5 then reset Kart
+					if(swCollide.Elapsed.Seconds == 2) // after 2 seconds also Kart Not in control at higher speed than 5 then reset Kart
 					{
-						sw3.Stop();
-						sw3.Reset();
+						swCollide.Stop();
+						swCollide.Reset();
 						timerStart = false;
 						posDone = false;
 						isAIKartCollide = false;
@@ -367,10 +365,10 @@ public class AIKart_Script : MonoBehaviour
 				Physics.Raycast(rayStart2, transform.forward, out hitAI,  fHitDistance, maskAILayer|maskPlayerLayer))
 			{
 				//Extract the only digit from the tag
-				char cTest = hitAI.collider.gameObject.tag[0];
+				char tagDigit = hitAI.collider.gameObject.tag[0];
 				// The first tag character marks the object type: '4' is an AI kart and '1' is the
 				// player.
-				switch(cTest)
+				switch(tagDigit)
 				{
 					case '4':
 						detectedAI = true;
@@ -441,10 +439,10 @@ public class AIKart_Script : MonoBehaviour
 			#endregion ~~~~~~~~~~~~~~~~~~~~
 			
 			#region ~~~ User shortest route to check point by apeending the Vector3 ~~~
-			Vector3  v3 = transform.InverseTransformPoint(new Vector3(currentWaypointWithOffset_x, transform.position.y, GS.wp[currentWaypointWithOffset].waypoint.z));
+			Vector3  localTarget = transform.InverseTransformPoint(new Vector3(currentWaypointWithOffset_x, transform.position.y, GS.wp[currentWaypointWithOffset].waypoint.z));
 			// Sideways part of the direction to the target, doubled, so it ranges -2 to 2; e.g. a
 			// target 45° to the right gives about 1.41.
-			inputSteer =  v3.x / v3.magnitude * 2f;
+			inputSteer =  localTarget.x / localTarget.magnitude * 2f;
 			#endregion ~~~~~~~~~~~~~~~~~~~~~~~
 			
 			#region ~~~~~~ set EngineRPM if greater then max limit reached then change accordingly ~~~~~~~
@@ -550,8 +548,8 @@ public class AIKart_Script : MonoBehaviour
 	void OnCollisionEnter( Collision collision )
 	{
 		//Extract the only digit from the tag
-		char cTest = collision.gameObject.tag[0];
-		switch(cTest)
+		char tagDigit = collision.gameObject.tag[0];
+		switch(tagDigit)
 		{
 			case '0':
 			case '1':
@@ -571,8 +569,8 @@ public class AIKart_Script : MonoBehaviour
 	void OnTriggerStay(Collider other)
 	{
 		//Extract the only digit from the tag
-		char cTest = other.tag[0];
-		switch(cTest)
+		char tagDigit = other.tag[0];
+		switch(tagDigit)
 		{
 			case '7'://seek for light trigger, by touch light would be off.
 			/* Light Trigger */
@@ -595,8 +593,8 @@ public class AIKart_Script : MonoBehaviour
 	{
 		#region -------------------- to evaluate the results after game end, by finishing laps ------------------------
 		//Extract the only digit from the tag
-		char cTest = other.tag[0];
-		switch(cTest)
+		char tagDigit = other.tag[0];
+		switch(tagDigit)
 		{
 			// seek for light trigger, by touch light would be on.
 			case '7':
@@ -612,8 +610,8 @@ public class AIKart_Script : MonoBehaviour
 		#endregion ~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~
 		
 		//Extract the only digit from the tag
-		cTest = other.tag[0];
-		switch(cTest)
+		tagDigit = other.tag[0];
+		switch(tagDigit)
 		{
 		/* Waypointers */
 			case '2':
@@ -627,15 +625,13 @@ public class AIKart_Script : MonoBehaviour
 					// last waypoint in the scene.
 					if(currentWaypoint == GS.startWayPoint)
 					{
-						TimeSpan t1 = GS.stopWatch.Elapsed;
 						// Time since the last lap ended; the first crossing is the start line and
 						// only starts the count.
-						double thisTime = t1.TotalMilliseconds - totalTime;
+						double thisTime = GS.stopWatch.Elapsed.TotalMilliseconds - totalTime;
 
 						if(lap.currentLap != 0)
 						{
-							TimeSpan t2 = GS.stopWatch.Elapsed;
-							totalTime = t2.TotalMilliseconds;
+							totalTime = GS.stopWatch.Elapsed.TotalMilliseconds;
 							
 							// check best time from all previous laps complete.
 							if(bestTime > thisTime || Mathf.CeilToInt((float)bestTime) == 0)
