@@ -326,17 +326,17 @@ namespace IxlaVel.Gaming.Engine
                     isMouseIn = true;
                     if (isDisabled == false)
                     {
-                        foreach (ButtonEvents gotFocu in GotFocus)
+                        foreach (ButtonEvents gotFocus in GotFocus)
                         {
-                            if (string.IsNullOrEmpty(gotFocu.EventData.Data) && gotFocu.EventData.ExtraGameObject == null)
+                            if (string.IsNullOrEmpty(gotFocus.EventData.Data) && gotFocus.EventData.ExtraGameObject == null)
                             {
-                                NotificationCentre.PostNotification(new Notification(this, gotFocu.Function));
+                                NotificationCentre.PostNotification(new Notification(this, gotFocus.Function));
                             }
                             else
                             {
-                                gotFocu.EventData.Container = gameObject;
-                                gotFocu.EventData.Sender = this;
-                                NotificationCentre.PostNotification(new Notification(this, gotFocu.Function, gotFocu.EventData));
+                                gotFocus.EventData.Container = gameObject;
+                                gotFocus.EventData.Sender = this;
+                                NotificationCentre.PostNotification(new Notification(this, gotFocus.Function, gotFocus.EventData));
                             }
                         }
                     }
@@ -479,21 +479,21 @@ namespace IxlaVel.Gaming.Engine
                     }
                     else
                     {
-                        foreach (ButtonEvents diClick in DisableClick)
+                        foreach (ButtonEvents disabledClick in DisableClick)
                         {
-                            if (string.IsNullOrEmpty(diClick.EventData.Data) && diClick.EventData.ExtraGameObject == null)
+                            if (string.IsNullOrEmpty(disabledClick.EventData.Data) && disabledClick.EventData.ExtraGameObject == null)
                             {
-                                NotificationCentre.PostNotification(new Notification(this, diClick.Function));
+                                NotificationCentre.PostNotification(new Notification(this, disabledClick.Function));
                             }
                             else
                             {
-                                diClick.EventData.Container = gameObject;
-                                diClick.EventData.Sender = this;
-                                NotificationCentre.PostNotification(new Notification(this, diClick.Function, diClick.EventData));
+                                disabledClick.EventData.Container = gameObject;
+                                disabledClick.EventData.Sender = this;
+                                NotificationCentre.PostNotification(new Notification(this, disabledClick.Function, disabledClick.EventData));
                             }
-                            if (diClick.IsSound)
+                            if (disabledClick.IsSound)
                             {
-                                NotificationCentre.PostNotification(new Notification(this, "AudioPlaySFX", diClick.SFXClipNo));
+                                NotificationCentre.PostNotification(new Notification(this, "AudioPlaySFX", disabledClick.SFXClipNo));
                             }
                         }
                     }
@@ -501,17 +501,17 @@ namespace IxlaVel.Gaming.Engine
                     {
                         if (clickTime - lastClickTime <= 0.5f)
                         {
-                            foreach (ButtonEvents doClick in DoubleClick)
+                            foreach (ButtonEvents doubleClick in DoubleClick)
                             {
-                                if (string.IsNullOrEmpty(doClick.EventData.Data) && doClick.EventData.ExtraGameObject == null)
+                                if (string.IsNullOrEmpty(doubleClick.EventData.Data) && doubleClick.EventData.ExtraGameObject == null)
                                 {
-                                    NotificationCentre.PostNotification(new Notification(this, doClick.Function));
+                                    NotificationCentre.PostNotification(new Notification(this, doubleClick.Function));
                                 }
                                 else
                                 {
-                                    doClick.EventData.Container = gameObject;
-                                    doClick.EventData.Sender = this;
-                                    NotificationCentre.PostNotification(new Notification(this, doClick.Function, doClick.EventData));
+                                    doubleClick.EventData.Container = gameObject;
+                                    doubleClick.EventData.Sender = this;
+                                    NotificationCentre.PostNotification(new Notification(this, doubleClick.Function, doubleClick.EventData));
 
                                 }
                             }
@@ -545,17 +545,17 @@ namespace IxlaVel.Gaming.Engine
                             gObj.renderer.material.SetColor("_Color", ColorChild);
                         }
                         isMouseIn = false;
-                        foreach (ButtonEvents lostFocu in LostFocus)
+                        foreach (ButtonEvents lostFocus in LostFocus)
                         {
-                            if (string.IsNullOrEmpty(lostFocu.EventData.Data) && lostFocu.EventData.ExtraGameObject == null)
+                            if (string.IsNullOrEmpty(lostFocus.EventData.Data) && lostFocus.EventData.ExtraGameObject == null)
                             {
-                                NotificationCentre.PostNotification(new Notification(this, lostFocu.Function));
+                                NotificationCentre.PostNotification(new Notification(this, lostFocus.Function));
                             }
                             else
                             {
-                                lostFocu.EventData.Container = gameObject;
-                                lostFocu.EventData.Sender = this;
-                                NotificationCentre.PostNotification(new Notification(this, lostFocu.Function, lostFocu.EventData));
+                                lostFocus.EventData.Container = gameObject;
+                                lostFocus.EventData.Sender = this;
+                                NotificationCentre.PostNotification(new Notification(this, lostFocus.Function, lostFocus.EventData));
 
                             }
 
