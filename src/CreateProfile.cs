@@ -8,7 +8,7 @@ public class CreateProfile : UnityEngine.MonoBehaviour
     /// Holds the star mask of the password field being edited. The next tap restores that field
     /// from it and then clears it.
     /// </summary>
-    string tempText = string.Empty;
+    string passwordMask = string.Empty;
     public static string FirstName = string.Empty;
     public static string LastName = string.Empty;
     public static string EMailID = string.Empty;
@@ -80,42 +80,42 @@ public class CreateProfile : UnityEngine.MonoBehaviour
                 // come back.
                 if (isPasswordSU)
                 {
-                    if (string.IsNullOrEmpty(tempText))
+                    if (string.IsNullOrEmpty(passwordMask))
                     {
                         PasswordSU.gameObject.renderer.material = FontMat[0];
                         PasswordSU.text = "********";
                     }
                     else
                     {
-                        PasswordSU.text = tempText;
+                        PasswordSU.text = passwordMask;
                     }
-                    tempText = string.Empty;
+                    passwordMask = string.Empty;
                 }
                 if (isRetypePasswordSU)
                 {
-                    if (string.IsNullOrEmpty(tempText))
+                    if (string.IsNullOrEmpty(passwordMask))
                     {
                         RetypePasswordSU.gameObject.renderer.material = FontMat[0];
                         RetypePasswordSU.text = "********";
                     }
                     else
                     {
-                        RetypePasswordSU.text = tempText;
+                        RetypePasswordSU.text = passwordMask;
                     }
-                    tempText = string.Empty;
+                    passwordMask = string.Empty;
                 }
                 if (isPasswordLI)
                 {
-                    if (string.IsNullOrEmpty(tempText))
+                    if (string.IsNullOrEmpty(passwordMask))
                     {
                         PasswordLI.gameObject.renderer.material = FontMat[0];
                         PasswordLI.text = "********";
                     }
                     else
                     {
-                        PasswordLI.text = tempText;
+                        PasswordLI.text = passwordMask;
                     }
-                    tempText = string.Empty;
+                    passwordMask = string.Empty;
                 }
 
 				// Strips a cursor character left at either end of the name and email texts, then
@@ -435,21 +435,21 @@ public class CreateProfile : UnityEngine.MonoBehaviour
             }
             Password = keyboard.text;
             PasswordSU.text = string.Empty;
-            tempText = string.Empty;
+            passwordMask = string.Empty;
             for (int i = 0; i < keyboard.text.Length; i++)
             {
-                tempText += "*";
+                passwordMask += "*";
             }
             if (!isCursor)
             {
-                PasswordSU.text = tempText;
+                PasswordSU.text = passwordMask;
             }
             else
             {
-                PasswordSU.text = tempText + IxlaVel.Gaming.Engine._PGS.Cursor;
+                PasswordSU.text = passwordMask + IxlaVel.Gaming.Engine._PGS.Cursor;
             }
         }
-        // The mask stays as it was last drawn, and the next tap rewrites the field from tempText.
+        // The mask stays as it was last drawn, and the next tap rewrites the field from passwordMask.
         if (isPasswordSU && keyboard.done)
         {
             Password = keyboard.text;
@@ -479,18 +479,18 @@ public class CreateProfile : UnityEngine.MonoBehaviour
             }
             RetypePassword = keyboard.text;
             RetypePasswordSU.text = string.Empty;
-            tempText = string.Empty;
+            passwordMask = string.Empty;
             for (int i = 0; i < keyboard.text.Length; i++)
             {
-                tempText += "*";
+                passwordMask += "*";
             }
             if (!isCursor)
             {
-                RetypePasswordSU.text = tempText;
+                RetypePasswordSU.text = passwordMask;
             }
             else
             {
-                RetypePasswordSU.text = tempText + IxlaVel.Gaming.Engine._PGS.Cursor;
+                RetypePasswordSU.text = passwordMask + IxlaVel.Gaming.Engine._PGS.Cursor;
             }
         }
         if (isRetypePasswordSU && keyboard.done)
@@ -563,18 +563,18 @@ public class CreateProfile : UnityEngine.MonoBehaviour
             // Shares the static Password with the sign-up password field.
             Password = keyboard.text;
             PasswordLI.text = string.Empty;
-            tempText = string.Empty;
+            passwordMask = string.Empty;
             for (int i = 0; i < keyboard.text.Length; i++)
             {
-                tempText += "*";
+                passwordMask += "*";
             }
             if (!isCursor)
             {
-                PasswordLI.text = tempText;
+                PasswordLI.text = passwordMask;
             }
             else
             {
-                PasswordLI.text = tempText + IxlaVel.Gaming.Engine._PGS.Cursor;
+                PasswordLI.text = passwordMask + IxlaVel.Gaming.Engine._PGS.Cursor;
             }
         }
         if (isPasswordLI && keyboard.done)

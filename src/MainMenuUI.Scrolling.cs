@@ -13,20 +13,20 @@ public partial class MainMenuUI : MonoBehaviour {
             Vector3 vHelper = sg.tGroup.position;
             tchXDelta = posTchDown.x - (mPrev == mPosInvalid ? posTchDown.x : mPrev);
 
-            temptchXDelta = posTchDown.x - (posTchBegan.x == mPosInvalid ? posTchDown.x : posTchBegan.x);
-            temptchYDelta = posTchDown.y - (posTchBegan.x == mPosInvalid ? posTchDown.y : posTchBegan.y);
+            tchXDeltaFromStart = posTchDown.x - (posTchBegan.x == mPosInvalid ? posTchDown.x : posTchBegan.x);
+            tchYDeltaFromStart = posTchDown.y - (posTchBegan.x == mPosInvalid ? posTchDown.y : posTchBegan.y);
 
             tchMoveSpeed = (tchXDelta / Screen.width) * 75f;
 
             if (level_2 == Level2.ControlSettings) {
-                if (Mathf.Abs(temptchXDelta) > Screen.width / topRowsOfRecords && Mathf.Abs(temptchYDelta) < Mathf.Abs(temptchXDelta)) {
+                if (Mathf.Abs(tchXDeltaFromStart) > Screen.width / topRowsOfRecords && Mathf.Abs(tchYDeltaFromStart) < Mathf.Abs(tchXDeltaFromStart)) {
                     vHelper.x += tchMoveSpeed;
                     sg.tGroup.position = vHelper;
                 }
                 mPrev = posTchDown.x;
             }
             else if (level_2 == Level2.RecordsGlobal) {
-                if (Mathf.Abs(temptchXDelta) > Screen.width / topRowsOfRecords && Mathf.Abs(temptchYDelta) < Mathf.Abs(temptchXDelta)) {
+                if (Mathf.Abs(tchXDeltaFromStart) > Screen.width / topRowsOfRecords && Mathf.Abs(tchYDeltaFromStart) < Mathf.Abs(tchXDeltaFromStart)) {
                     vHelper.x += tchMoveSpeed;
                     sg.tGroup.position = vHelper;
                 }
@@ -58,9 +58,9 @@ public partial class MainMenuUI : MonoBehaviour {
                 showSelection(true);
                 isRecordChange = true;
                 if (level_2 == Level2.ControlSettings)
-                    isTempCurInd = true;
+                    isLocalRecordsPageChanged = true;
                 else if (level_2 == Level2.RecordsGlobal)
-                    isTempCurIndGlobal = true;
+                    isGlobalRecordsPageChanged = true;
             }
         }
         if (rectCamSelection.Contains(posTchUp)) {
@@ -71,9 +71,9 @@ public partial class MainMenuUI : MonoBehaviour {
                 showSelection(false);
                 isRecordChange = true;
                 if (level_2 == Level2.ControlSettings)
-                    isTempCurInd = true;
+                    isLocalRecordsPageChanged = true;
                 else if (level_2 == Level2.RecordsGlobal)
-                    isTempCurIndGlobal = true;
+                    isGlobalRecordsPageChanged = true;
             }
         }
 
@@ -88,7 +88,7 @@ public partial class MainMenuUI : MonoBehaviour {
             if (level_2 == Level2.ControlSettings) {
                 vCurrent.x = Mathf.Lerp(vCurrent.x, sg.lerpPos[sg.curIndex].x, Time.deltaTime * smooth);
                 sg.tGroup.position = vCurrent;
-                if (isTempCurInd) {
+                if (isLocalRecordsPageChanged) {
                     StartCoroutine(ResetLocalRecordsScroll());
                 }
 
@@ -96,7 +96,7 @@ public partial class MainMenuUI : MonoBehaviour {
             else if (level_2 == Level2.RecordsGlobal) {
                 vCurrent.x = Mathf.Lerp(vCurrent.x, sg.lerpPos[sg.curIndex].x, Time.deltaTime * smooth);
                 sg.tGroup.position = vCurrent;
-                if (isTempCurIndGlobal) {
+                if (isGlobalRecordsPageChanged) {
                     StartCoroutine(ResetGlobalRecordsScroll());
                 }
             }
@@ -115,15 +115,15 @@ public partial class MainMenuUI : MonoBehaviour {
 
     IEnumerator ResetLocalRecordsScroll() {
         if (camMain.camera.aspect >= 1.5f) {
-            tempFloat = 421.99f;
-            tempScrollX = 35f;
-            tempScrollY = 5.959999f;
+            recordsCamTargetY = 421.99f;
+            recordsScrollBarX = 35f;
+            recordsScrollBarY = 5.959999f;
 
         }
         else {
-            tempFloat = 419.3f;
-            tempScrollX = 34.9f;
-            tempScrollY = 11.099998f;
+            recordsCamTargetY = 419.3f;
+            recordsScrollBarX = 34.9f;
+            recordsScrollBarY = 11.099998f;
         }
 
         yield return new WaitForSeconds(1.25f);
@@ -131,27 +131,27 @@ public partial class MainMenuUI : MonoBehaviour {
 
             if (isRecordChange) {
                 isRecordChange = false;
-                isTempCurInd = false;
+                isLocalRecordsPageChanged = false;
 
 
                 yield break;
             }
 
 
-            camRecordsScrollLocal.transform.position = new Vector3(camRecordsScrollLocal.transform.position.x, Mathf.Lerp(camRecordsScrollLocal.transform.position.y, tempFloat, Time.deltaTime * smooth), camRecordsScrollLocal.transform.position.z);
+            camRecordsScrollLocal.transform.position = new Vector3(camRecordsScrollLocal.transform.position.x, Mathf.Lerp(camRecordsScrollLocal.transform.position.y, recordsCamTargetY, Time.deltaTime * smooth), camRecordsScrollLocal.transform.position.z);
 
-            ScrollBarRecordsLocal.position = new Vector3(tempScrollX, Mathf.Lerp(ScrollBarRecordsLocal.position.y, tempScrollY, Time.deltaTime * smooth), ScrollBarRecordsLocal.position.z);
-            if (camRecordsScrollLocal.transform.position.y > tempFloat - 0.2f) {
-                if (camRecordsScrollLocal.transform.position.y < tempFloat + 0.2f) {
-                    camRecordsScrollLocal.transform.position = new Vector3(camRecordsScrollLocal.transform.position.x, tempFloat, camRecordsScrollLocal.transform.position.z);
+            ScrollBarRecordsLocal.position = new Vector3(recordsScrollBarX, Mathf.Lerp(ScrollBarRecordsLocal.position.y, recordsScrollBarY, Time.deltaTime * smooth), ScrollBarRecordsLocal.position.z);
+            if (camRecordsScrollLocal.transform.position.y > recordsCamTargetY - 0.2f) {
+                if (camRecordsScrollLocal.transform.position.y < recordsCamTargetY + 0.2f) {
+                    camRecordsScrollLocal.transform.position = new Vector3(camRecordsScrollLocal.transform.position.x, recordsCamTargetY, camRecordsScrollLocal.transform.position.z);
 
-                    ScrollBarRecordsLocal.position = new Vector3(tempScrollX, tempScrollY, ScrollBarRecordsLocal.position.z);
-                    temptchYDelta = 0;
-                    temptchXDelta = 0;
+                    ScrollBarRecordsLocal.position = new Vector3(recordsScrollBarX, recordsScrollBarY, ScrollBarRecordsLocal.position.z);
+                    tchYDeltaFromStart = 0;
+                    tchXDeltaFromStart = 0;
                     yield break;
                 }
             }
-            if (camRecordsScrollLocal.transform.position.y == tempFloat) {
+            if (camRecordsScrollLocal.transform.position.y == recordsCamTargetY) {
 
                 yield break;
             }
@@ -165,15 +165,15 @@ public partial class MainMenuUI : MonoBehaviour {
 
     IEnumerator ResetGlobalRecordsScroll() {
         if (camMain.camera.aspect >= 1.5f) {
-            tempFloat = 471.99f;
-            tempScrollX = 35f;
-            tempScrollY = 5.959999f;
+            recordsCamTargetY = 471.99f;
+            recordsScrollBarX = 35f;
+            recordsScrollBarY = 5.959999f;
 
         }
         else {
-            tempFloat = 469.3f;
-            tempScrollX = 34.9f;
-            tempScrollY = 11.099998f;
+            recordsCamTargetY = 469.3f;
+            recordsScrollBarX = 34.9f;
+            recordsScrollBarY = 11.099998f;
         }
 
 
@@ -182,26 +182,26 @@ public partial class MainMenuUI : MonoBehaviour {
         while (true) {
 
             if (isRecordChange) {
-                isTempCurIndGlobal = false;
+                isGlobalRecordsPageChanged = false;
                 isRecordChange = false;
 
                 yield break;
             }
 
-            camRecordsScrollGlobal.transform.position = new Vector3(camRecordsScrollGlobal.transform.position.x, Mathf.Lerp(camRecordsScrollGlobal.transform.position.y, tempFloat, Time.deltaTime * smooth), camRecordsScrollGlobal.transform.position.z);
+            camRecordsScrollGlobal.transform.position = new Vector3(camRecordsScrollGlobal.transform.position.x, Mathf.Lerp(camRecordsScrollGlobal.transform.position.y, recordsCamTargetY, Time.deltaTime * smooth), camRecordsScrollGlobal.transform.position.z);
 
-            ScrollBarRecordsGlobal.position = new Vector3(tempScrollX, Mathf.Lerp(ScrollBarRecordsGlobal.position.y, tempScrollY, Time.deltaTime * smooth), ScrollBarRecordsGlobal.position.z);
-            if (camRecordsScrollGlobal.transform.position.y > tempFloat - 0.2f) {
-                if (camRecordsScrollGlobal.transform.position.y < tempFloat + 0.2f) {
-                    camRecordsScrollGlobal.transform.position = new Vector3(camRecordsScrollGlobal.transform.position.x, tempFloat, camRecordsScrollGlobal.transform.position.z);
+            ScrollBarRecordsGlobal.position = new Vector3(recordsScrollBarX, Mathf.Lerp(ScrollBarRecordsGlobal.position.y, recordsScrollBarY, Time.deltaTime * smooth), ScrollBarRecordsGlobal.position.z);
+            if (camRecordsScrollGlobal.transform.position.y > recordsCamTargetY - 0.2f) {
+                if (camRecordsScrollGlobal.transform.position.y < recordsCamTargetY + 0.2f) {
+                    camRecordsScrollGlobal.transform.position = new Vector3(camRecordsScrollGlobal.transform.position.x, recordsCamTargetY, camRecordsScrollGlobal.transform.position.z);
 
-                    ScrollBarRecordsGlobal.position = new Vector3(tempScrollX, tempScrollY, ScrollBarRecordsGlobal.position.z);
-                    temptchXDelta = 0;
-                    temptchYDelta = 0;
+                    ScrollBarRecordsGlobal.position = new Vector3(recordsScrollBarX, recordsScrollBarY, ScrollBarRecordsGlobal.position.z);
+                    tchXDeltaFromStart = 0;
+                    tchYDeltaFromStart = 0;
                     yield break;
                 }
             }
-            if (camRecordsScrollGlobal.transform.position.y == tempFloat) {
+            if (camRecordsScrollGlobal.transform.position.y == recordsCamTargetY) {
                 yield break;
             }
             else {

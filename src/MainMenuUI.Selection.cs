@@ -120,7 +120,7 @@ public partial class MainMenuUI : MonoBehaviour
 	/// Pages the control pads by one: back (true) or forward (false). The pad paged to is selected
 	/// once a touch ends without a drag.
 	/// </summary>
-	void disp(bool back)
+	void PageControlPads(bool back)
 	{
 		curIndexControls += back ? -1 : 1;
 		isTouchActivate = true;

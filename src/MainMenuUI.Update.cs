@@ -1889,7 +1889,7 @@ public partial class MainMenuUI : MonoBehaviour
                     if ((tchXDelta > swipeThreshold && curIndexControls > 0) || (dragLength >= Screen.width / 5 && curIndexControls > 0))
                     {
                         asSwapSound.Play();
-                        disp(true);
+                        PageControlPads(true);
                     }
                 }
 
@@ -1898,7 +1898,7 @@ public partial class MainMenuUI : MonoBehaviour
                     if ((tchXDelta < -swipeThreshold && curIndexControls < lerpPosControls.Length - 1) || (dragLength <= -Screen.width / 5 && curIndexControls < lerpPosControls.Length - 1))
                     {
                         asSwapSound.Play();
-                        disp(false);
+                        PageControlPads(false);
                     }
                 }
 
@@ -2433,15 +2433,15 @@ public partial class MainMenuUI : MonoBehaviour
          	// 100-pixel drag on a 1000-pixel screen gives 7.5, and the bar moves 3.75.
          	if(Input.GetMouseButtonDown(0))
          	{
-        		tempMPrevY = posTch.y;
+        		mPrevRecordsY = posTch.y;
         	}
               
             if (Input.GetMouseButton(0))
             {
-                tchYDelta = posTchDown.y - ((tempMPrevY == mPosInvalid) ? posTchDown.y : tempMPrevY);
-                // This also needs temptchYDelta to exceed temptchXDelta, so the scroll depends on
+                tchYDelta = posTchDown.y - ((mPrevRecordsY == mPosInvalid) ? posTchDown.y : mPrevRecordsY);
+                // This also needs tchYDeltaFromStart to exceed tchXDeltaFromStart, so the scroll depends on
                 // those two fields being mostly vertical; both are set elsewhere.
-                if (Mathf.Abs(tchYDelta) > 5 && Mathf.Abs(tchYDelta) < 1000 && (Mathf.Abs(temptchYDelta) > Mathf.Abs(temptchXDelta)))
+                if (Mathf.Abs(tchYDelta) > 5 && Mathf.Abs(tchYDelta) < 1000 && (Mathf.Abs(tchYDeltaFromStart) > Mathf.Abs(tchXDeltaFromStart)))
                 {
 
                     tchMoveSpeed = (tchYDelta / Screen.height) * 75f;
@@ -2450,7 +2450,7 @@ public partial class MainMenuUI : MonoBehaviour
                     camRecordsScrollLocal.transform.position = vPos;
                     ScrollBarRecordsLocal.transform.position = vPosScrollBar;
                 }
-                tempMPrevY = posTchDown.y;
+                mPrevRecordsY = posTchDown.y;
 
             }
 
@@ -2564,13 +2564,13 @@ public partial class MainMenuUI : MonoBehaviour
 
          	if(Input.GetMouseButtonDown(0))
          	{
-        		tempMPrevY = posTch.y;
+        		mPrevRecordsY = posTch.y;
         	}
 
             if (Input.GetMouseButton(0))
             {
-                tchYDelta = posTchDown.y - ((tempMPrevY == mPosInvalid) ? posTchDown.y : tempMPrevY);
-                if (Mathf.Abs(tchYDelta) > 5 && Mathf.Abs(tchYDelta) < 1000 && (Mathf.Abs(temptchYDelta) > Mathf.Abs(temptchXDelta)))
+                tchYDelta = posTchDown.y - ((mPrevRecordsY == mPosInvalid) ? posTchDown.y : mPrevRecordsY);
+                if (Mathf.Abs(tchYDelta) > 5 && Mathf.Abs(tchYDelta) < 1000 && (Mathf.Abs(tchYDeltaFromStart) > Mathf.Abs(tchXDeltaFromStart)))
                 {
 
                     tchMoveSpeed = (tchYDelta / Screen.height) * 75f;
@@ -2579,7 +2579,7 @@ public partial class MainMenuUI : MonoBehaviour
                     camRecordsScrollGlobal.transform.position = vPos;
                     ScrollBarRecordsGlobal.transform.position = vPosScrollBar;
                 }
-                tempMPrevY = posTchDown.y;
+                mPrevRecordsY = posTchDown.y;
 
             }
 

@@ -61,7 +61,7 @@ public partial class MainMenuUI : MonoBehaviour
 	bool isTouchUp = true;
 	float mPrev = mPosInvalid;					// to Store the x-position of the mouse in the previous frame
 	float mPrevY = mPosInvalid;
-	float tempMPrevY = mPosInvalid;
+	float mPrevRecordsY = mPosInvalid;
 	Rect rectNext, rectPrev;
 
 	static Level0 level_0;
@@ -647,18 +647,18 @@ public static FileIO file;
 	float dragLength;
 	private bool isMoving = false;
 	
-	float temptchXDelta, temptchYDelta;
+	float tchXDeltaFromStart, tchYDeltaFromStart;
 	float tchYDelta, tchXDelta;
 	float tchMoveSpeed;
 	
-	bool isTempCurInd = false;
-	bool isTempCurIndGlobal = false;
-	float tempFloat = 0;
+	bool isLocalRecordsPageChanged = false;
+	bool isGlobalRecordsPageChanged = false;
+	float recordsCamTargetY = 0;
 	public Transform ScrollBarRecordsLocal;
 	public Transform ScrollBarRecordsGlobal;
 	float swipeTimer;
-	float tempScrollX;
-	float tempScrollY;
+	float recordsScrollBarX;
+	float recordsScrollBarY;
 	private bool isRecordChange = false;
 	private bool isPurchaseSuccessful = false;
 	private bool isRestoreClick = false;

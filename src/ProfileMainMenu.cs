@@ -87,7 +87,7 @@ public class ProfileMainMenu : MonoBehaviour
 	private Ray ray;
 	private RaycastHit hit;
 	private TouchScreenKeyboard keyboard;
-	private DateTime cursorBlinkTime;
+	private DateTime lastCursorToggle;
 
 	/// <summary>
 	/// Flips every 0.8 seconds to make the cursor glyph blink in the active field.
@@ -278,8 +278,8 @@ public class ProfileMainMenu : MonoBehaviour
 				{
 					case "BGFName":
                         _SFXController.AudioPlaySFX(_PGS.TouchClipNo);
-						// Resetting cursorBlinkTime restarts the cursor blink at each new focus.
-						cursorBlinkTime = DateTime.UtcNow;
+						// Resetting lastCursorToggle restarts the cursor blink at each new focus.
+						lastCursorToggle = DateTime.UtcNow;
 
 						isFirstName = true;
 
@@ -298,7 +298,7 @@ public class ProfileMainMenu : MonoBehaviour
 						break;
 					case "BGLName":
                         _SFXController.AudioPlaySFX(_PGS.TouchClipNo);
-						cursorBlinkTime = DateTime.UtcNow;
+						lastCursorToggle = DateTime.UtcNow;
 
 						isLastName = true;
 
@@ -315,7 +315,7 @@ public class ProfileMainMenu : MonoBehaviour
 						break;
 					case "BGOPassword":
                         _SFXController.AudioPlaySFX(_PGS.TouchClipNo);
-						cursorBlinkTime = DateTime.UtcNow;
+						lastCursorToggle = DateTime.UtcNow;
 
 						isOldPassword = true;
 
@@ -334,7 +334,7 @@ public class ProfileMainMenu : MonoBehaviour
 						break;
 					case "BGNPassword":
                         _SFXController.AudioPlaySFX(_PGS.TouchClipNo);
-						cursorBlinkTime = DateTime.UtcNow;
+						lastCursorToggle = DateTime.UtcNow;
 
 						isNewPassword = true;
 
@@ -349,7 +349,7 @@ public class ProfileMainMenu : MonoBehaviour
 						break;
 					case "BGRTNPassword":
                         _SFXController.AudioPlaySFX(_PGS.TouchClipNo);
-						cursorBlinkTime = DateTime.UtcNow;
+						lastCursorToggle = DateTime.UtcNow;
 
 						isRetypeNewPassword = true;
 
@@ -751,11 +751,11 @@ public class ProfileMainMenu : MonoBehaviour
 		}
 		#endregion
 		#region Set Cursor
-		// cursorBlinkTime is also set when a field is tapped, so the first blink comes 0.8 seconds after focus.
-		if (cursorBlinkTime.AddSeconds(0.8f) < DateTime.UtcNow)
+		// lastCursorToggle is also set when a field is tapped, so the first blink comes 0.8 seconds after focus.
+		if (lastCursorToggle.AddSeconds(_PGS.CURSOR_SPEED) < DateTime.UtcNow)
 		{
 			isCursor = !isCursor;
-			cursorBlinkTime = DateTime.UtcNow;
+			lastCursorToggle = DateTime.UtcNow;
 		}
 
 		// keyboard is read here without a null check. Each focus flag is set only in the same

@@ -101,8 +101,8 @@ namespace IxlaVel.Gaming.Engine
 		public static bool isCareerMode = false;
 
 		public static float timer = 0f;
-		public static float SecondTimer = 0f;
-		public static float ThirdTimer = 0f;
+		public static float FbLoginTimer = 0f;
+		public static float EmailLoginTimer = 0f;
 		public static bool IsCountry = true;
 
 		bool isAPIInitialized = false;

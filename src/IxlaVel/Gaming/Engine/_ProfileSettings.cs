@@ -231,9 +231,9 @@ namespace IxlaVel.Gaming.Engine
 		void Update()
 		{
 			if(isFbLoginStart)
-			_PGS.SecondTimer += Time.deltaTime;
+			_PGS.FbLoginTimer += Time.deltaTime;
 			if(isEmailStart)
-			_PGS.ThirdTimer += Time.deltaTime;
+			_PGS.EmailLoginTimer += Time.deltaTime;
 			// Timers keep running even while UI input is blocked; only clicks are ignored.
 			if (!_PGS.IsUIAccess)
 			{
