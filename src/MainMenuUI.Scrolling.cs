@@ -227,12 +227,12 @@ public partial class MainMenuUI : MonoBehaviour {
         StringBuilder sb = new StringBuilder();
         // create file
         if (!File.Exists(GS.fileScores)) {
-            for (int c = 0; c < GS.nTracks * 3; c++) {
-                for (i = 0; i < 2; i++) {
+            for (int c = 0; c < nTotalRows; c++) {
+                for (i = 0; i < nLocalScoreTypes; i++) {
                     for (p = 0; p < topRowsOfRecords; p++)
-                        sb.Append(',');
+                        sb.Append(ScoreDelimiter);
 
-                    sb.Append('|');
+                    sb.Append(ScoreTypeDelimiter);
                 }
                 sb.Append('\n');
             }
@@ -244,10 +244,10 @@ public partial class MainMenuUI : MonoBehaviour {
             int nDiffLevel = (int)diffLevel;
             int nStartRowInFile = nDiffLevel * GS.nTracks;
             for (i = 0; i < GS.nTracks; i++) {
-                string[] strSingle = strScoresLocal[nStartRowInFile + i].Split('|');
+                string[] strSingle = strScoresLocal[nStartRowInFile + i].Split(ScoreTypeDelimiter);
 
-                string[] arstrTimesSingle = strSingle[0].Split(',');        // top topRowsOfRecords times
-                string[] arstrLapsAttempted = strSingle[1].Split(',');      // top topRowsOfRecords laps attempted
+                string[] arstrTimesSingle = strSingle[0].Split(ScoreDelimiter);        // top topRowsOfRecords times
+                string[] arstrLapsAttempted = strSingle[1].Split(ScoreDelimiter);      // top topRowsOfRecords laps attempted
 
                 for (p = 0; p < topRowsOfRecords; p++) {
                     tmRecordsLocal[i, p, 0].text =
@@ -268,10 +268,10 @@ public partial class MainMenuUI : MonoBehaviour {
         int nStartRowInFile = nDiffLevel * GS.nTracks;
         int i, p;
         StringBuilder sb = new StringBuilder();
-        for (i = 0; i < 2; i++) {
+        for (i = 0; i < nLocalScoreTypes; i++) {
             for (p = 0; p < topRowsOfRecords; p++)
-                sb.Append(',');
-            sb.Append('|');
+                sb.Append(ScoreDelimiter);
+            sb.Append(ScoreTypeDelimiter);
         }
         string temp = sb.ToString();
         for (i = nStartRowInFile; i < nStartRowInFile + GS.nTracks; i++) {

@@ -272,7 +272,7 @@ namespace IxlaVel.Gaming.Engine
             }
             if (camMain == null)
             {
-                camMain = GameObject.FindWithTag("MainCamera").camera;
+                camMain = GameObject.FindWithTag(Tags.DEFAULT_CAM).camera;
             }
         }
 

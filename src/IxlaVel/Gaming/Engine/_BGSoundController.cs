@@ -60,7 +60,7 @@ namespace IxlaVel.Gaming.Engine
 		
 		public static void ChangeBGSound ()
 		{			
-			switch (Application.loadedLevelName.ToString ()) {				
+			switch (Application.loadedLevelName) {				
 			case "MainMenu":
 			case "Wait":
 				if (defaultBackMusic == null)

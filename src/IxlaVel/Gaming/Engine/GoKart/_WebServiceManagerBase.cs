@@ -221,13 +221,13 @@ namespace IxlaVel.Gaming.Engine.GoKart
 			if(key == "ip")
 			{
 				if (dicResultSet.ContainsKey("query")) {
-					rValue = dicResultSet["query"].ToString();
+					rValue = dicResultSet["query"];
 				}
 			}
 			else if(key == "country")
 			{
 				if (dicResultSet.ContainsKey("country")) {
-					rValue = dicResultSet["country"].ToString();
+					rValue = dicResultSet["country"];
 				}
 			}
 			Utils.logObject(dicResultSet);
